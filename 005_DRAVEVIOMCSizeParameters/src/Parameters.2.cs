@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace DRAVEVIO.MCSize.Parameters
 {
-    public class Parameters
+    public partial class Parameters
     {
         public static void GetMechanicsParameters(Hashtable ht)
         {

@@ -6,7 +6,7 @@ namespace DRAVEVIO.MCSize.Parameters
 	/// Holds, per component type, the parameter rows that say which component codes are touched
 	/// when a parameter changes.
 	/// </summary>
-	public class Parameters
+	public partial class Parameters
 	{
 		/// <summary>
 		/// Fills ht with the table for nodeType, keyed by the empty string. Each row holds a

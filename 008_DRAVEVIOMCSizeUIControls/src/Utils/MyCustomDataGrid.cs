@@ -7,10 +7,6 @@ namespace DRAVEVIO.MCSize.UI.Controls.Utils
 {
     #region Custom Editable DataGrid
 
-    /// <summary>
-    /// Callback for an edit request on a row other than EditRow.
-    /// </summary>
-    public delegate void RecalculateOnClick();
 
     /// <summary>
 	/// ComboBoxColumn class overrides the DataGridColumn class. It provides a combobox instead of a textbox
@@ -192,7 +188,6 @@ namespace DRAVEVIO.MCSize.UI.Controls.Utils
     /// <summary>
     /// A handler sets ColType to ReadOnly to lock a cell and paint it grey.
     /// </summary>
-    public delegate void DataGridDisableCellHandler(object sender, DataGridDisableCellEventArgs e);
 
     /// <summary>
     /// DataGridDisableCellEventArgs class represents the EventArgs argument of DataGrid
@@ -367,7 +362,6 @@ namespace DRAVEVIO.MCSize.UI.Controls.Utils
 
     #region DataGridComboBoxColumn
 
-    public delegate void TextboxUpdate(object sender, string paramName, string paramValue);
     /// <summary>
 	/// DataGridComboBoxColumn class overrides the DataGridTextBoxColumn class. It provides a combobox instead of a textbox
 	/// for selecting an option in the data grid control. It is an advanced version of ComboBoxColumn.
