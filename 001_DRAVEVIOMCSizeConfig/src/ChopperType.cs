@@ -11,6 +11,8 @@ namespace DRAVEVIO.MCSize.Config
         /// </summary>
         Ignored = 0,
 
+        None = Ignored,
+
         Internal = 1,
 
         External = 2

@@ -48,7 +48,7 @@ namespace DRAVEVIO.MCSize.Config
                 // avoids repeating its work.
                 if (this.Reduction.Calculate() != ReturnType.Succeeded)
                 {
-                    this.Designer.PushMessage(this.Reduction.ID, "Unable to dimension the Reduction");
+                    Designer.PushMessage(this.Reduction.ID, "Unable to dimension the Reduction");
                     return ReturnType.Error;
                 }
             }
@@ -57,7 +57,7 @@ namespace DRAVEVIO.MCSize.Config
             // Initialized.
             if (this.Reduction.DimState != State.Initialized)
             {
-                this.Designer.PushMessage(this.Reduction.ID, "Unable to dimension the Reduction");
+                Designer.PushMessage(this.Reduction.ID, "Unable to dimension the Reduction");
                 return ReturnType.Error;
             }
 
@@ -78,15 +78,15 @@ namespace DRAVEVIO.MCSize.Config
             // power is refused.
             if (this.Results.Power <= 0)
             {
-                this.Designer.PushMessage(this.ID, "Error: Catalog power should be greater than 0.");
+                Designer.PushMessage(this.ID, "Error: Catalog power should be greater than 0.");
                 return ReturnType.Error;
             }
 
             // Selections are cleared first so that a family left over from an earlier run is not
             // reused.
-            this.ConfMotor.loadability.UnselectAllInuFamilies();
-            this.ConfMotor.loadability.UnselectAllLoadCurves();
-            foreach (LoadabInuFamily item in this.ConfMotor.loadability.InuFamily.AllValues)
+            ConfMotor.loadability.UnselectAllInuFamilies();
+            ConfMotor.loadability.UnselectAllLoadCurves();
+            foreach (LoadabInuFamily item in ConfMotor.loadability.InuFamily.AllValues)
             {
                 if (item.InuFamily.Equals(this.Requirements.InuFamily))
                 {
@@ -132,13 +132,13 @@ namespace DRAVEVIO.MCSize.Config
             this.Results.ICClass = sIFs[0];
             #endregion Set results of motor
 
-            ambientDerateVal = this.Ambient.AmbientDerating("Auto", this.ConfMotor.colDerating);
+            ambientDerateVal = this.Ambient.AmbientDerating("Auto", ConfMotor.colDerating);
 
             #region Find the tempmargin
             //Get tmax drop
             float safetyMargin;
 
-            this.ConfMotor.CalculateTmaxDrop(this.Requirements.MaxMargin, this.Requirements.MinVoltage, this.Requirements.MotorVoltage, out safetyMargin, out this.TMaxDrop);
+            ConfMotor.CalculateTmaxDrop(this.Requirements.MaxMargin, this.Requirements.MinVoltage, this.Requirements.MotorVoltage, out safetyMargin, out this.TMaxDrop);
             #endregion Find the tempmargin
 
             #region Find maxrmstorque vs. temperature rise & tempmargin            
@@ -234,19 +234,19 @@ namespace DRAVEVIO.MCSize.Config
                     }
                     else
                     {
-                        this.Designer.PushMessage(this.ID, "Error: Calculated temperature margins are negative");
+                        Designer.PushMessage(this.ID, "Error: Calculated temperature margins are negative");
                         return ReturnType.Error;
                     }
                 }
                 else
                 {
-                    this.Designer.PushMessage(this.ID, "Error: Calculated torque margins are negative");
+                    Designer.PushMessage(this.ID, "Error: Calculated torque margins are negative");
                     return ReturnType.Error;
                 }
             }
             else
             {
-                this.Designer.PushMessage(this.ID, "Error: Required speed is more than the catalog speed");
+                Designer.PushMessage(this.ID, "Error: Required speed is more than the catalog speed");
                 return ReturnType.Error;
             }
             #endregion Find maxrmstorque vs. temperature rise & tempmargin

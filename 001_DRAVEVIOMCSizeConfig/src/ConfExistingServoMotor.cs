@@ -39,14 +39,14 @@ namespace DRAVEVIO.MCSize.Config
             {
                 if (this.Reduction.Calculate() != ReturnType.Succeeded)
                 {
-                    this.Designer.PushMessage(this.Reduction.ID, "Unable to dimension the Reduction");
+                    Designer.PushMessage(this.Reduction.ID, "Unable to dimension the Reduction");
                     return ReturnType.Error;
                 }
             }
 
             if (this.Reduction.DimState != State.Initialized)
             {
-                this.Designer.PushMessage(this.Reduction.ID, "Unable to dimension the Reduction");
+                Designer.PushMessage(this.Reduction.ID, "Unable to dimension the Reduction");
                 return ReturnType.Error;
             }
 
@@ -63,11 +63,11 @@ namespace DRAVEVIO.MCSize.Config
             {
                 if (this.Results.Power <= 0)
                 {
-                    this.Designer.PushMessage(this.ID, "Error: Catalog power should be greater than 0.");
+                    Designer.PushMessage(this.ID, "Error: Catalog power should be greater than 0.");
                     return ReturnType.Error;
                 }
 
-                ambientDerateVal = this.Ambient.AmbientDerating("Auto", this.ConfMotor.colDerating);
+                ambientDerateVal = this.Ambient.AmbientDerating("Auto", ConfMotor.colDerating);
 
                 #region Set motor details
                 this.Results.NN = this.Results.Speed;
@@ -157,13 +157,13 @@ namespace DRAVEVIO.MCSize.Config
                     }
                     else
                     {
-                        this.Designer.PushMessage(this.ID, "Error: Calculated torque margins are negative");
+                        Designer.PushMessage(this.ID, "Error: Calculated torque margins are negative");
                         return ReturnType.Error;
                     }
                 }
                 else
                 {
-                    this.Designer.PushMessage(this.ID, "Error: Required speed is more than the catalog speed");
+                    Designer.PushMessage(this.ID, "Error: Required speed is more than the catalog speed");
                     return ReturnType.Error;
                 }
                 #endregion Find maxrmstorque vs. temperature rise & tempmargin
@@ -172,7 +172,7 @@ namespace DRAVEVIO.MCSize.Config
             }
             else
             {
-                this.Designer.PushMessage(this.ID, "Error: Existing motor is not selected ");
+                Designer.PushMessage(this.ID, "Error: Existing motor is not selected ");
                 return ReturnType.Error;
             }
         }

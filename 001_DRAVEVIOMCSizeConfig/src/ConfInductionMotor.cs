@@ -104,7 +104,7 @@ namespace DRAVEVIO.MCSize.Config
             // && stops at the first test when DimState is DimOK.
             if (Reduction.DimState != State.DimOK && Reduction.Calculate() != ReturnType.Success)
             {
-                this.Designer.PushMessage(Reduction.ID, "Unable to dimension the Reduction");
+                Designer.PushMessage(Reduction.ID, "Unable to dimension the Reduction");
                 return ReturnType.Error;
             }
 
@@ -112,7 +112,7 @@ namespace DRAVEVIO.MCSize.Config
             // is checked again before the reduction results are used.
             if (Reduction.DimState != State.DimOK)
             {
-                this.Designer.PushMessage(Reduction.ID, "Unable to dimension the Reduction");
+                Designer.PushMessage(Reduction.ID, "Unable to dimension the Reduction");
                 return ReturnType.Error;
             }
 
@@ -147,7 +147,7 @@ namespace DRAVEVIO.MCSize.Config
 
             if (!this.isUSRMot && db == null)
             {
-                this.Designer.PushMessage(this.ID, "Error: Motsize is not installed, Induction motor database is extraced from Motsize. To dimension induction motor install Motsize componenet and try again");
+                Designer.PushMessage(this.ID, "Error: Motsize is not installed, Induction motor database is extraced from Motsize. To dimension induction motor install Motsize componenet and try again");
                 return ReturnType.Error;
             }
 
@@ -346,7 +346,7 @@ namespace DRAVEVIO.MCSize.Config
 
                     if (!motorFound)
                     {
-                        this.Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because Power/Torque requirements are too high for all motors.");
+                        Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because Power/Torque requirements are too high for all motors.");
                     }
 
                     r1.Close();
@@ -379,11 +379,11 @@ namespace DRAVEVIO.MCSize.Config
                         // the speed limit, so the message names rms speed in that case.
                         if (this.rmsSpeed == motMaxTorque)
                         {
-                            this.Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because rms speeds are too high for all motors.");
+                            Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because rms speeds are too high for all motors.");
                         }
                         else
                         {
-                            this.Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because Max speeds are too high for all motors.");
+                            Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because Max speeds are too high for all motors.");
                         }
 
                         r1.Close();
@@ -401,11 +401,11 @@ namespace DRAVEVIO.MCSize.Config
                 {
                     if (this.Requirements.ReqSelection == 1)
                     {
-                        this.Designer.PushMessage(this.ID, "Error: Load not applicapable on selected motor. Motor dimensioning will be lost.");
+                        Designer.PushMessage(this.ID, "Error: Load not applicapable on selected motor. Motor dimensioning will be lost.");
                     }
                     else
                     {
-                        this.Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because there is no motor which meets the requirements.");
+                        Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because there is no motor which meets the requirements.");
                     }
 
                     return ReturnType.Error;
@@ -455,7 +455,7 @@ namespace DRAVEVIO.MCSize.Config
                 // curve, so the selection cannot continue.
                 if (this.selectedLIF == null)
                 {
-                    this.Designer.PushMessage(this.ID, "Info: The selected motor family is not acceptable for Motion controlled drive.");
+                    Designer.PushMessage(this.ID, "Info: The selected motor family is not acceptable for Motion controlled drive.");
                     return ReturnType.Error;
                 }
 
@@ -682,20 +682,20 @@ namespace DRAVEVIO.MCSize.Config
                     {
                         if (!isMotsLessTnRed)
                         {
-                            this.Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because Max inertia rule prevents the motor selection.");
+                            Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because Max inertia rule prevents the motor selection.");
                         }
                         else
                         {
-                            this.Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because motors have negative Thermal margin");
+                            Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because motors have negative Thermal margin");
                         }
                     }
                     else if (this.Requirements.ReqSelection == 1)
                     {
-                        this.Designer.PushMessage(this.ID, "Error: Load not applicapable on selected motor. Motor dimensioning will be lost.");
+                        Designer.PushMessage(this.ID, "Error: Load not applicapable on selected motor. Motor dimensioning will be lost.");
                     }
                     else
                     {
-                        this.Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because there is no motor which meets the requirements.");
+                        Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because there is no motor which meets the requirements.");
                     }
 
                     return ReturnType.Error;
@@ -705,11 +705,11 @@ namespace DRAVEVIO.MCSize.Config
             // This point is reached only when the query returned no reader at all.
             if (this.Requirements.ReqSelection == 1)
             {
-                this.Designer.PushMessage(this.ID, "Error: Load not applicapable on selected motor. Motor dimensioning will be lost.");
+                Designer.PushMessage(this.ID, "Error: Load not applicapable on selected motor. Motor dimensioning will be lost.");
             }
             else
             {
-                this.Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because there is no motor which meets the requirements.");
+                Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because there is no motor which meets the requirements.");
             }
 
             db.CloseConnection();

@@ -51,9 +51,13 @@ namespace DRAVEVIO.MCSize.Config
         /// <summary>
         /// Each of these arrays is allocated with 50 elements in CalcHarmonics before the call.
         /// </summary>
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 50)]
         public float[] I1harm;//[50];
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 50)]
         public float[] I2harm;//[50];
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 50)]
         public float[] U1harm;//[50];
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 50)]
         public float[] U2harm;//[50];
 
         public float IN, IN5, IN2, l, iz1, zdk;
@@ -75,6 +79,11 @@ namespace DRAVEVIO.MCSize.Config
         public UInt32 Isu;
 
         public float Uf_filter;
+
+        /// <summary>
+        /// Firing angle in degrees, set by ConfMCMD.
+        /// </summary>
+        public float Alfa;
     }
     #endregion
 

@@ -119,7 +119,7 @@ namespace DRAVEVIO.MCSize.Config
                 }
             }
 
-            funcStat += (Requirements.Cooling == DRAVEVIO.MCSize.Globals.CoolingType.Air) ? "A" : "C";
+            funcStat += (Requirements.Cooling == CoolingType.AirCooled) ? "A" : "C";
             // SelectItems never returns null, so this check cannot fire. An empty filter result
             // instead makes the loop below select nothing, and the method fails with the "no line
             // converter" message.
@@ -376,7 +376,7 @@ namespace DRAVEVIO.MCSize.Config
                         Th3_rise += (PLsw * Zdth1 - Th3_rise) / catalogData.Dtau1 * 0.001f;
                         Th4_rise += (PLsw * Zdth2 - Th4_rise) / catalogData.Dtau2 * 0.001f;
 
-                        if (Requirements.Cooling == DRAVEVIO.MCSize.Globals.CoolingType.ColdPlate)
+                        if (Requirements.Cooling == CoolingType.ColdPlate)
                         {
                             // Cold-plate units use a fixed 65 °C coolant temperature, the same
                             // value the TcoldPlate result reports.
@@ -687,7 +687,7 @@ namespace DRAVEVIO.MCSize.Config
                         Hashtable row;
 
                         // call the Results session
-                        if (this.Requirements.Cooling != DRAVEVIO.MCSize.Globals.CoolingType.Air)
+                        if (this.Requirements.Cooling != CoolingType.AirCooled)
                             evaluatePower = "1";
                         else
                             evaluatePower = "0";
@@ -866,7 +866,7 @@ namespace DRAVEVIO.MCSize.Config
 
             if (selectedIndex == null)
             {
-                this.Designer.PushMessage(this.ID, "Error in loading the Selected Motor");
+                Designer.PushMessage(this.ID, "Error in loading the Selected Motor");
                 return DRAVEVIO.MCSize.Globals.ReturnType.Failure;
             }
 
@@ -1419,7 +1419,7 @@ namespace DRAVEVIO.MCSize.Config
 
             pk = Transformer.Requirements.SecondaryVoltage > 0 ? pcont * 1000 / ULL : 0;
 
-            if (Transformer.ConfTrafoType == DRAVEVIO.MCSize.Globals.TrafoType.TwoWinding)
+            if (Transformer.ConfTrafoType == TrafoType.ABBMCSize_Trafo2winding)
             {
                 trafo = (ConfTrafo2winding)Transformer;
                 if (trafo != null && trafo.SelectedUnit != null)

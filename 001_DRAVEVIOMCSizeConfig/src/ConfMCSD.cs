@@ -501,7 +501,7 @@ namespace DRAVEVIO.MCSize.Config
                     u2n = Supply.Transformer.Requirements.SecondaryVoltage;
 
                     //Filter out the required inverter types and make them as a new collection.
-                    if (Supply.confSupplyType == ConfSupplyType.Internal)
+                    if (Supply.confSupplyType == SupplyType.INU)
                     {
                         // Internal supply also filters on the AC choke option.
                         colDrives = SelectItems(this.colMCSD, inuFamily, u2n, Requirements.ACChoke, Requirements.Fsw);
@@ -604,7 +604,7 @@ namespace DRAVEVIO.MCSize.Config
 
                         // An external chopper is checked only with an internal supply; the
                         // resistor check always follows.
-                        if (Supply.confSupplyType == ConfSupplyType.Internal)
+                        if (Supply.confSupplyType == SupplyType.INU)
                         {
                             this.computeExternalChopper(resultMCSDUnit);
                         }
@@ -3224,7 +3224,7 @@ namespace DRAVEVIO.MCSize.Config
                 udc = 0;
             }
 
-            if (Supply.Transformer.ConfTrafoType == ModuleName.MOD_TRAFO)
+            if (Supply.Transformer.ConfTrafoType == TrafoType.ABBMCSize_Trafo2winding)
             {
                 transtype = (ConfTrafo2winding)Supply.Transformer;
                 if (transtype != null)

@@ -213,7 +213,7 @@ namespace DRAVEVIO.MCSize.Config
 							break;
 						}
 						Hashtable internalRetValues =new Hashtable(); 
-						Designer.QueryParameter("Results",DRAVEVIO.MCSize.Globals.NodeType.MECH,"",internalRetValues); 
+						Module.Designer.QueryParameter("Results",DRAVEVIO.MCSize.Globals.NodeType.MECH,"",internalRetValues); 
 						currentValue = (string[,])internalRetValues[""]; 
 						resValues = new string[currentValue.GetLength(0),5]; 
 						for (int loopCounter = 0; loopCounter < currentValue.GetLength(0); loopCounter++)

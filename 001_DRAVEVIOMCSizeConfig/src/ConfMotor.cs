@@ -1177,7 +1177,7 @@ namespace DRAVEVIO.MCSize.Config
 			LoadabSize size;
 			LoadabPoint point;
 			//Get the reader on required parameters
-			System.Data.OleDb.OleDbDataReader dr = Utility.perUserMotor.ExecuteSQL(sqlCmd);
+			OleDbDataReader dr = Utility.perUserMotor.ExecuteSQL(sqlCmd);
 			if (dr != null)
 			{
 				while (dr.Read())

@@ -1,7 +1,6 @@
 using System;
 using DRAVEVIO.MCSize.Globals;
 using DRAVEVIO.MCSize.Data;
-using Reduction.Mechanics;
 
 namespace DRAVEVIO.MCSize.Config
 {

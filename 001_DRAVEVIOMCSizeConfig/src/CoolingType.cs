@@ -9,6 +9,7 @@ namespace DRAVEVIO.MCSize.Config
         /// Zero makes air cooling the default of an unset field.
         /// </summary>
         AirCooled = 0,
+        Standard = AirCooled,
         ColdPlate = 1
     }
 }

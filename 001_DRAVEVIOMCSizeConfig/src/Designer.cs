@@ -414,7 +414,7 @@ namespace DRAVEVIO.MCSize.Config
 		/// </summary>
 		public ReturnType GetUnitParValue(String ID, 
 			String parName, 
-			out String[] Values)
+			ref String[] Values)
 		{
 			ConfTrafo			trafo=null;
 			ConfInverter		inverter=null;
@@ -526,7 +526,7 @@ namespace DRAVEVIO.MCSize.Config
 		/// </summary>
 		public ReturnType GetUnitResult(String ID, 
 			String resName, 
-			out String[,] resValues)
+			ref String[,] resValues)
 		{
 			ConfTrafo			trafo=null;
 			ConfMotor			motor=null;
@@ -651,7 +651,7 @@ namespace DRAVEVIO.MCSize.Config
 		/// </summary>
 		public ReturnType GetUnitResult(String ID, 
 			String resName, 
-			out HashList resValues)
+			ref HashList resValues)
 		{
 			ConfMotor			motor=null;
 			ConfMotion			motion=null;
@@ -1004,7 +1004,7 @@ namespace DRAVEVIO.MCSize.Config
 		/// errArray stays null when no messages are queued. Reading the messages does not remove
 		/// them. Only ClearMessages empties the list.
 		/// </summary>
-		public ReturnType GetErrors(out string[] errArray)
+		public ReturnType GetErrors(ref string[] errArray)
 		{
 			errArray = null;
 			try

@@ -10,6 +10,8 @@ namespace DRAVEVIO.MCSize.Config
         /// </summary>
         ABBDSZ_DCFILTER = 0,
 
+        DC_FILTER = ABBDSZ_DCFILTER,
+
         ABBDSZ_ACFILTER = 1,
 
         ABBDSZ_ISUFILTER = 2

@@ -105,7 +105,7 @@ namespace DRAVEVIO.MCSize.Config
 		/// </summary>
 		/// <param name="errArray">Array of strings containing ID of Unit youself and Warning/error/critical
 		/// </param>
-		ReturnType GetErrors(out string[] errArray);
+		ReturnType GetErrors(ref string[] errArray);
 
 		/// <summary>
 		/// This function request the requested results for a specific unit to the concerned OB 
@@ -116,7 +116,7 @@ namespace DRAVEVIO.MCSize.Config
 		/// <param name="resValues">Results are sent in 2 dim array</param>
 		ReturnType GetUnitResult(string ID,
 		                         string resName,
-		                         out string[,] resValues);
+		                         ref string[,] resValues);
 
         /// <summary>
         /// This function request the requested results for a specific unit to the concerned OB 
@@ -127,7 +127,7 @@ namespace DRAVEVIO.MCSize.Config
         /// <param name="resValues">Results are sent in Hashlist</param>
 		ReturnType GetUnitResult(string ID,
 								string resName,
-								out HashList resValues);
+								ref HashList resValues);
 
         /// <summary>
         /// This function is used to set the values with respect to single unit
@@ -151,7 +151,7 @@ namespace DRAVEVIO.MCSize.Config
         ReturnType
             GetUnitParValue(string ID,
                             string parName,
-                            out string [] Values);
+                            ref string [] Values);
         
         #endregion
 
@@ -271,6 +271,7 @@ namespace DRAVEVIO.MCSize.Config
 			/// 2 winding transformer
 			/// </summary>
 			ABBMCSize_Trafo2winding = 0,
+			TWOWINDING = ABBMCSize_Trafo2winding,
 			/// <summary>
 			/// 3 winding transformer
 			/// </summary>
@@ -284,7 +285,17 @@ namespace DRAVEVIO.MCSize.Config
 		{
             DSU = 0,
 
-            ISU = 1
+            // The MCSD drive's own supply (INU, 2Q diode front end, no separate supply unit):
+            // ConfSupply dimensions its inverters, and the transformer takes their motor power.
+            INU = DSU,
+            NOSUPPLY = DSU,
+            SUP_DSU = DSU,
+            MCMD = DSU,
+
+            ISU = 1,
+
+            // Inverters on an ISU are fed from its DC link.
+            DCsupply = ISU
 		}
 
 		/// <summary>
@@ -293,6 +304,8 @@ namespace DRAVEVIO.MCSize.Config
 		internal enum ResistorType
 		{
             NotConsidered = 0,
+
+            None = NotConsidered,
 
             Selected = 1
 		}

@@ -26,7 +26,7 @@ namespace DRAVEVIO.MCSize.Data
             {
                 string theSQL = "";
                 PersistentDB theConnection = null;
-                System.Data.OleDb.OleDbDataReader theResult = null;
+                OleDbDataReader theResult = null;
                 TrafoIHarmonics theHarmonics = null;
 
                 theConnection = ThePersistent.ConnectionTrafo();

@@ -4,8 +4,16 @@ namespace DRAVEVIO.MCSize.Globals
 {
 	/// <summary>
 	/// StringToEnum parses this enum by name, so renaming a member breaks values stored as text.
+	/// Each unit class names its own three states: not dimensioned, dimensioned, and dimensioned
+	/// with a user choice (ReqSelection "2", Module.GetDimensionValue). ToString() gives the text
+	/// that is compared with "NotDimensioned", "Dimensioned" and "Modified"; for a value with several
+	/// names Mono returns the one its binary search over the names, in this order, meets first, so
+	/// those three stand 14th, 9th and 4th in their lines. Keep the order and the count per line.
 	/// </summary>
-	public enum State{NotDimensioned,Dimensioned,Modified};
+	public enum State{
+		NOT_DIMENSIONED, Not_dimensioned = NOT_DIMENSIONED, NOTDIMENSIONED = NOT_DIMENSIONED, UNDIMENSIONED = NOT_DIMENSIONED, StateUndimensioned = NOT_DIMENSIONED, NONE = NOT_DIMENSIONED, None = NOT_DIMENSIONED, NOT_DONE = NOT_DIMENSIONED, EMPTY = NOT_DIMENSIONED, NoDimensioning = NOT_DIMENSIONED, Dirty = NOT_DIMENSIONED, Defined = NOT_DIMENSIONED, OutOfScope = NOT_DIMENSIONED, NotDimensioned = NOT_DIMENSIONED, EmptyDim = NOT_DIMENSIONED, In_Progress = NOT_DIMENSIONED, ST_DEFAULT = NOT_DIMENSIONED, Idle = NOT_DIMENSIONED, INPROC = NOT_DIMENSIONED, noinput = NOT_DIMENSIONED,
+		DIMENSIONED, DIMENSION_COMPLETE = DIMENSIONED, DIMENSIONING = DIMENSIONED, Dimensioning = DIMENSIONED, SIZING_DONE = DIMENSIONED, DONE = DIMENSIONED, Initialized = DIMENSIONED, Calculated = DIMENSIONED, Dimensioned = DIMENSIONED, NORMAL = DIMENSIONED, UnOptimized = DIMENSIONED, DimOK = DIMENSIONED, Completed = DIMENSIONED, ST_PASS = DIMENSIONED, MCSize = DIMENSIONED, OK = DIMENSIONED, CURRENT_COMPUTED = DIMENSIONED, complete = DIMENSIONED, partly = DIMENSIONED,
+		MODIFIED, DIMENSION_COMPLETE_USER_POWERS = MODIFIED, DIM_FORCED = MODIFIED, Modified = MODIFIED, DIM_CALCULATED = MODIFIED, PARIALDIMENSIONED = MODIFIED, WARNING = MODIFIED, CHECKING_DONE = MODIFIED, FAILED = MODIFIED, Finalized = MODIFIED, Data_Error = MODIFIED, Optimized = MODIFIED, DimEdited = MODIFIED, Changed = MODIFIED, ST_OVERLOAD = MODIFIED, PreCalculated = MODIFIED, Manual = MODIFIED, StateTrouble = MODIFIED};
 
 	/// <summary>
 	/// Types of products supported. Values represent an index into 
@@ -24,8 +32,12 @@ namespace DRAVEVIO.MCSize.Globals
 
 	/// <summary>
 	/// Types of movement-curve.
+	/// The cur* names key the constants of MotionCurveTable (jerk share 0.01, 1/8, 5/16, 1/2 of the
+	/// segment). Linear stands 4th so that ToString() (reports, project files) gives it; NONE is no
+	/// curve of the accel-type list.
 	/// </summary>
-	public enum CurveType{Linear, OneByFourScurve, FiveByEightScurve, FullSCurve};
+	public enum CurveType{curairDirect, CT_LINEAR = curairDirect, CONSTANT_ACC_DEC = curairDirect, Linear = curairDirect, NoTrapezoidal = curairDirect, TRIANGULAR = curairDirect, curve_s = curairDirect,
+		OneByFourScurve, curxxxxTriangle = OneByFourScurve, FiveByEightScurve, curAF15Starter = FiveByEightScurve, FullSCurve, curairDInTriangle = FullSCurve, FULLSINE = FullSCurve, NONE};
 
 	/// <summary>
 	/// Types of Motors.
@@ -40,7 +52,7 @@ namespace DRAVEVIO.MCSize.Globals
 	/// <summary>
 	/// Types of load profile.
 	/// </summary>
-	public enum LoadType{SimpleCyclic, MultiformCyclic};
+	public enum LoadType{SimpleCyclic, MultiformCyclic, ROTATIONAL};
 
 	/// <summary>
 	/// Types of temprise class.
@@ -49,8 +61,11 @@ namespace DRAVEVIO.MCSize.Globals
 
 	/// <summary>
 	/// Types of motor speed-torque profile.
+	/// Motion.UpdateDetails splits the move time 1/3,1/3,1/3 under SYMMETRIC, 1/4,1/2,1/4 under
+	/// TRIANGULAR and 1/2,1/2 under TRAPEZOID; under UserDefined the user gives the ramp times.
 	/// </summary>
-	public enum ProfileType{TrapezoidalOneByThree, TrapezoidalOneByFour, TriangularOneByTwo, UserDefined};
+	public enum ProfileType{TrapezoidalOneByThree, TrapezoidalOneByFour, TriangularOneByTwo, UserDefined, CYCLOIDAL, PT_UNWINDER,
+		SYMMETRIC = TrapezoidalOneByThree, TRIANGULAR = TrapezoidalOneByFour, TRAPEZOID = TriangularOneByTwo, ProfTypeMaxSpeed = UserDefined, MULTISEG = UserDefined};
 
 	/// <summary>
 	/// Types of Distance unit.
@@ -68,9 +83,14 @@ namespace DRAVEVIO.MCSize.Globals
 	public enum FeedbackType{Encoder, Resolver};
 
 	/// <summary>
-	/// Types of error messages.
+	/// Types of error messages; the aliases are the message-box kinds of the callers' switches.
 	/// </summary>
-	public enum ErrorType {None, Critical, Exclamation, Information, Question};
+	public enum ErrorType {None, Critical, Exclamation, Information, Question,
+		none = None, NONE = None, NoError = None, Normal = None, Okay = None,
+		critical = Critical, CriticalError = Critical, Error = Critical, ERROR = Critical, ERROR_FATAL = Critical, Failure = Critical, UNRECOVERABLE_ERROR = Critical,
+		warning = Exclamation, Warning = Exclamation, WARNING = Exclamation, RECOVERABLE_ERROR = Exclamation, LOGIC = Exclamation, DATA = Exclamation,
+		information = Information, INFORMATION = Information, Info = Information,
+		question = Question, QUESTION = Question};
 
 	/// <summary>
 	/// Types of nodes.
@@ -84,8 +104,15 @@ namespace DRAVEVIO.MCSize.Globals
 
 	/// <summary>
 	/// Types of Class F Parameters.
+	/// GetRequirementGrid sends ParamType.ToString() to the grid, which opens a dropdown for
+	/// "ENUM_TYPE": Mono's binary search over these names in this order meets ENUM_TYPE first (13th
+	/// of 25), so keep the order and the count.
 	/// </summary>
-	public enum ParameterType{TXT_TYPE,NUM_TYPE,ENUM_TYPE,ARRAY_TYPE,DYNENUM_TYPE};
+	public enum ParameterType{TXT_TYPE, Text = TXT_TYPE, String = TXT_TYPE, TxtParam = TXT_TYPE, FREE = TXT_TYPE,
+		NUM_TYPE, Number = NUM_TYPE, Value = NUM_TYPE, Double = NUM_TYPE, NumParam = NUM_TYPE, RANGE = NUM_TYPE,
+		Integer, ENUM_TYPE = Integer, Enum = Integer, ENUMERATION = Integer, EnumParam = Integer,
+		ARRAY_TYPE, Matrix = ARRAY_TYPE, Segment = ARRAY_TYPE, ItemParam = ARRAY_TYPE, READONLY = ARRAY_TYPE,
+		DYNENUM_TYPE, Enumerative = DYNENUM_TYPE, TxtValParam = DYNENUM_TYPE, PLAINTEXT = DYNENUM_TYPE};
 
 	/// <summary>
 	/// Types of Graph to be displayed.
@@ -98,9 +125,18 @@ namespace DRAVEVIO.MCSize.Globals
 	public enum GearType{None,GearGear,GearBox,ChainAndSprocket,BeltAndPulley,Gearhead};
 
 	/// <summary>
-	/// Types of return values from a method
+	/// Types of return values from a method: 0 OK, 1 failed, 2 warning, 3 information (Dim_All:
+	/// the UI recalculates), 4 value corrected to its limits, 5 value rejected, 6 project file that
+	/// cannot be read. Each part has its own names; callers compare them across parts.
 	/// </summary>
-	public enum ReturnType{Zero,One,Two,Three,Four,Five};
+	public enum ReturnType{Zero,One,Two,Three,Four,Five,MD_FILE_BROKEN,
+		OK = Zero, Ok = Zero, Okay = Zero, O = Zero, SUCCESS = Zero, Success = Zero, success = Zero, Succeeded = Zero, No_Error = Zero, NoError = Zero, AllOK = Zero, ALLOK = Zero, AS_OK = Zero, Operation_OK = Zero, RET_OK = Zero, RET_SUCCEED = Zero, RET_SUCCESS = Zero, RETURN_OK = Zero, RETURN_MCSIZE_SUCCESS = Zero, RT_SUCCESS = Zero, R_OK = Zero, rtOK = Zero, Valid = Zero,
+		Error = One, ERROR = One, FAIL = One, FAILED = One, FAILURE = One, Fail = One, Failed = One, Failure = One, AS_NOT_OK = One, RETURN_NOK = One, RET_ERROR = One, RT_FAILED = One, SYSERROR = One, UNSUCCESSFUL = One, Result_Error = One, Value_Error = One, Exec = One, RE = One,
+		INVALID_INPUT = One, INVPARNAME = One, NOT_FOUND = One, NotFound = One, NOT_IN_DATABASE = One, NOVALUES = One, PARAMETER_ERROR = One, ParNotImplemented = One, UnknownPar = One, RETURN_PARAM = One, RT_INVALIDPARAM = One, Unit_Not_Found = One, WrongInput = One, RET_NOEXCEL = One, DATA_ERROR = One,
+		Warning = Two, WARNING = Two,
+		Information = Three, Dim_All = Three,
+		DATA_ADJUSTED = Four, DATA_NOT_VALID = Four, DATA_CRITICAL = Four,
+		DATA_INVALID = Five, NotValid = Five};
 
 	/// <summary>
 	/// Types of imports

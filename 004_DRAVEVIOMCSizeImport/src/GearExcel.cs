@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.OleDb;
 using System.Collections;
 using DRAVEVIO.MCSize.Globals;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace DRAVEVIO.MCSize.Import
 {

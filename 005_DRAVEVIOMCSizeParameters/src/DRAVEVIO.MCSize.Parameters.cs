@@ -120,6 +120,56 @@ namespace DRAVEVIO.MCSize.Parameters
 			}
 		}
 
+		/// <summary>
+		/// Counts the user induction and user servo motors and numbers their motor types after the
+		/// four fixed ones, user servo first. The family, size and cooling class lists are then
+		/// reloaded, because readMotValues reads the user tables only when these counts are set.
+		/// </summary>
+		private static void getUserMotorsCount()
+		{
+			userInductionMotCnt = 0;
+			userServoMotCnt = 0;
+			if (Utility.perUserMotor != null)
+			{
+				userInductionMotCnt = Utility.perUserMotor.ExecuteScalarSQL("SELECT Count(*) FROM [UserMotors]");
+				userServoMotCnt = Utility.perUserMotor.ExecuteScalarSQL("SELECT Count(*) FROM [UserServoMotors]");
+				Utility.perUserMotor.CloseConnection();
+			}
+			servoMotIndex = 4;
+			inductionMotIndex = (userServoMotCnt > 0) ? 5 : 4;
+			readMotValues();
+		}
+
+		/// <summary>
+		/// Builds the family table with five columns per row: family name, index, motor type and
+		/// two empty fields. Within a motor type the families are numbered from 1, because the
+		/// engine reads index 0 ("Not specified") as any family. Each type ends with its own
+		/// "Default" row, and the user types are listed only when user motors of that kind exist.
+		/// </summary>
+		private static void getDynamicFamilyTypes(out string[,] retValues)
+		{
+			System.Collections.ArrayList rows = new System.Collections.ArrayList();
+			HashList[] families = { Utility.servoFamilyList, Utility.inductionFamilyList, null, null, Utility.usrServoFamilyList, Utility.usrInductionFamilyList };
+			string[] types = { "0", "1", "2", "3", servoMotIndex.ToString(), inductionMotIndex.ToString() };
+			for (int t = 0; t < types.Length; t++)
+			{
+				if ((t == 4 && userServoMotCnt == 0) || (t == 5 && userInductionMotCnt == 0))
+					continue;
+				rows.Add(new string[] { "Not specified", "0", types[t], "", "" });
+				int k = 1;
+				if (families[t] != null)
+				{
+					foreach (string family in families[t].AllValues)
+						rows.Add(new string[] { family, (k++).ToString(), types[t], "", "" });
+				}
+				rows.Add(new string[] { "Default", "0", types[t], "", "" });
+			}
+			retValues = new string[rows.Count, 5];
+			for (int i = 0; i < rows.Count; i++)
+				for (int j = 0; j < 5; j++)
+					retValues[i, j] = ((string[])rows[i])[j];
+		}
+
         private static void readUsrMotFamilies()
         {
             int count = 0;

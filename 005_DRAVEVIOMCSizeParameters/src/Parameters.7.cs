@@ -184,6 +184,31 @@ namespace DRAVEVIO.MCSize.Parameters
         }
 
         /// <summary>
+        /// Result table of the line converter under the "" key, in the layout of
+        /// GetInverterResults. evaluatePower "1" (any cooling other than air) adds the cold plate
+        /// temperature row.
+        /// </summary>
+        public static void GetSupplyResults(string evaluatePower, Hashtable ht)
+        {
+            string[,] catalog = new string[11, 4] { 
+                { "TypeDesignation", "TypeDesignation", "CAT", "" }, { "Voltage", "Voltage [V]", "CAT", "[V]" }, { "Pn", "Nominal power [kW]", "CAT", "[kW]" }, { "Inn", "Nominal current [A]", "CAT", "[A]" }, { "Icont", "Continous current [A]", "CAT", "[A]" }, { "Ipeak", "Imax [A]", "CAT", "[A]" }, { "FrameType", "Frame type", "CAT", "" }, { "defIPClass", "IP class", "CAT", "" }, { "SwFre", "Nominal fsw [kHz]", "CAT", "[kHz]" }, 
+                { "Filter", "Line filter", "CAT", "" }, { "TcoldPlate", "Cold plate temperature [C]", "CAT", "[C]" }
+             };
+            string[,] resGrid = new string[21, 4] { 
+                { "Irms", "RMS -current [A]", "RES", "[A]" }, { "Immax", "Max -current [A]", "RES", "[A]" }, { "DimState", "DimState", "RES", "" }, { "DriveLosses", "DriveLosses [kW]", "RES", "[kW]" }, { "CycleTime", "Cycle time [s]", "RES", "[s]" }, { "PdcMax", "Pdc max [kW]", "RES", "[kW]" }, { "PdcMin", "Pdc min [kW]", "RES", "[kW]" }, 
+                { "ReqImax", "ReqImax [A]", "RESGRID", "[A]" }, { "ResImax", "ResImax [A]", "RESGRID", "[A]" }, { "MargImax", "MargImax [%]", "RESGRID", "[%]" }, { "ReqIcont", "ReqIcont [A]", "RESGRID", "[A]" }, { "ResIcont", "ResIcont [A]", "RESGRID", "[A]" }, { "MargIcont", "MargIcont [%]", "RESGRID", "[%]" }, 
+                { "ReqPmax", "ReqPmax [kW]", "RESGRID", "[kW]" }, { "ResPmax", "ResPmax [kW]", "RESGRID", "[kW]" }, { "MargPmax", "MargPmax", "RESGRID", "[%]" }, { "ReqPmin", "ReqPmin [kW]", "RESGRID", "[kW]" }, { "ResPmin", "ResPmin [kW]", "RESGRID", "[kW]" }, { "MargPmin", "MargPmin", "RESGRID", "[%]" }, 
+                { "Temperature", "Dyn current limit", "RESGRID", "[%]" }, { "TjMargin", "Tj margin", "RESGRID", "[%]" }
+             };
+            // Without cold plate only the first 10 catalog rows are copied.
+            int catalogRows = (evaluatePower == "1") ? 11 : 10;
+            string[,] supplyResults = new string[catalogRows + 21, 4];
+            Array.Copy(catalog, 0, supplyResults, 0, catalogRows * 4);
+            Array.Copy(resGrid, 0, supplyResults, catalogRows * 4, 21 * 4);
+            ht.Add("", supplyResults);
+        }
+
+        /// <summary>
         /// Adds the fixed 9-row transformer table under the "" key. Add throws if that key is
         /// already present.
         /// </summary>

@@ -425,5 +425,186 @@ namespace DRAVEVIO.MCSize.Parameters
 
             ht.Add("", parData);
         }
+
+        /// <summary>
+        /// Project-wide parameters of the global unit, in the layout of GetInverterParameters. The
+        /// REQ rows are the ambient values handed to the engine with SetGlobalParValue; the PROJ
+        /// rows are options and project information only.
+        /// </summary>
+        public static void GetGlobalParameters(Hashtable ht)
+        {
+            string[,] parData1 =
+            {
+                {"ParUnit",         "ENUM",     "Units",                "",         "PROJ",     "", "", "", "", "", ""},
+                {"Treelabels",      "ENUM",     "Tree labels",          "",         "PROJ",     "", "", "", "", "", ""},
+                {"FileName",        "TXT",      "File name",            "",         "PROJ",     "", "", "", "", "", ""},
+                {"Customer",        "TXT",      "Customer",             "",         "PROJ",     "", "", "", "", "", ""},
+                {"Project",         "TXT",      "Project",              "",         "PROJ",     "", "", "", "", "", ""},
+                {"CustRef",         "TXT",      "Customer reference",   "",         "PROJ",     "", "", "", "", "", ""},
+                {"Location",        "TXT",      "Location",             "",         "PROJ",     "", "", "", "", "", ""},
+                {"DRAVEVIORef",     "TXT",      "Reference",            "",         "PROJ",     "", "", "", "", "", ""},
+                {"Date",            "TXT",      "Date",                 "",         "PROJ",     "", "", "", "", "", ""},
+                {"Handledby",       "TXT",      "Handled by",           "",         "PROJ",     "", "", "", "", "", ""},
+                {"Filename",        "TXT",      "Filename",             "",         "PROJ",     "", "", "", "", "", ""},
+                {"Case",            "TXT",      "Case",                 "",         "PROJ",     "", "", "", "", "", ""},
+                {"Rev",             "TXT",      "Revision",             "",         "PROJ",     "", "", "", "", "", ""},
+                {"AltitudeMotor",   "NUM",      "Motor altitude [m]",   "[m]",      "REQ",      "", "", "", "", "", ""},
+                {"AltitudeDrive",   "NUM",      "Drive altitude [m]",   "[m]",      "REQ",      "", "", "", "", "", ""},
+                {"AltitudeTrafo",   "NUM",      "Transformer altitude [m]", "[m]",  "REQ",      "", "", "", "", "", ""},
+                {"TemperatureMotor","NUM",      "Motor temperature [°C]", "[°C]",   "REQ",      "", "", "", "", "", ""},
+                {"TemperatureDrive","NUM",      "Drive temperature [°C]", "[°C]",   "REQ",      "", "", "", "", "", ""},
+                {"TemperatureTrafo","NUM",      "Transformer temperature [°C]", "[°C]", "REQ",  "", "", "", "", "", ""},
+                {"PrimaryVoltage",  "NUM",      "Primary voltage [V]",  "[V]",      "REQ",      "", "", "", "", "", ""},
+                {"NetworkSk",       "NUM",      "Network Sk [MVA]",     "[MVA]",    "REQ",      "", "", "", "", "", ""}
+            };
+            ht.Add("", parData1);
+        }
+
+        /// <summary>
+        /// Same "" key rule as GetSupplyParDetails. ParUnit 0 is metric and 1 imperial; Treelabels
+        /// 0 shows the type designation and 1 the unit name in the tree.
+        /// </summary>
+        public static void GetGlobalParDetails(string parName, Hashtable ht)
+        {
+            string[,] parData = null;
+
+            switch (parName)
+            {
+                case "ParUnit":
+                    parData = new string[,] { {"Metric", "0", "", "", ""}, {"Imperial", "1", "", "", ""}, {"Default", "0", "", "", ""} };
+                    break;
+
+                case "Treelabels":
+                    parData = new string[,] { {"Type designation", "0", "", "", ""}, {"Unit name", "1", "", "", ""}, {"Default", "0", "", "", ""} };
+                    break;
+
+                case "Customer":
+                    parData = new string[,] { {"MaxLen", "45", "", "", ""}, {"Default", "[undefined]", "", "", ""} };
+                    break;
+
+                case "Project":
+                    parData = new string[,] { {"MaxLen", "45", "", "", ""}, {"Default", "[untitled]", "", "", ""} };
+                    break;
+
+                case "Location":
+                    parData = new string[,] { {"MaxLen", "45", "", "", ""}, {"Default", "none", "", "", ""} };
+                    break;
+
+                case "Case":
+                    parData = new string[,] { {"MaxLen", "45", "", "", ""}, {"Default", "1", "", "", ""} };
+                    break;
+
+                case "FileName":
+                case "CustRef":
+                case "DRAVEVIORef":
+                case "Date":
+                case "Handledby":
+                case "Filename":
+                case "Rev":
+                    parData = new string[,] { {"MaxLen", "45", "", "", ""}, {"Default", "", "", "", ""} };
+                    break;
+
+                case "AltitudeMotor":
+                case "AltitudeDrive":
+                case "AltitudeTrafo":
+                    // The derating tables start at 1000 m, and the engine reads the altitude as a
+                    // 16-bit whole number.
+                    parData = new string[,] { {"Decimals", "0", "", "", ""}, {"MinValue", "0", "", "", ""}, {"MaxValue", "5000", "", "", ""}, {"Default", "1000", "", "", ""} };
+                    break;
+
+                case "TemperatureMotor":
+                case "TemperatureDrive":
+                case "TemperatureTrafo":
+                    parData = new string[,] { {"Decimals", "0", "", "", ""}, {"MinValue", "0", "", "", ""}, {"MaxValue", "60", "", "", ""}, {"Default", "40", "", "", ""} };
+                    break;
+
+                case "PrimaryVoltage":
+                    parData = new string[,] { {"Decimals", "0", "", "", ""}, {"MinValue", "100", "", "", ""}, {"MaxValue", "36000", "", "", ""}, {"Default", "20000", "", "", ""} };
+                    break;
+
+                case "NetworkSk":
+                    parData = new string[,] { {"Decimals", "1", "", "", ""}, {"MinValue", "0.1", "", "", ""}, {"MaxValue", "10000", "", "", ""}, {"Default", "150", "", "", ""} };
+                    break;
+            }
+
+            ht.Add("", parData);
+        }
+
+        /// <summary>
+        /// Transformer parameters, in the layout of GetInverterParameters. SecondaryVoltage
+        /// depends on Frequency, as the engine maps its index per frequency.
+        /// </summary>
+        public static void GetTrafoParameters(Hashtable ht)
+        {
+            string[,] parData1 =
+            {
+                {"Name",            "TXT",      "Name",                 "",         "REQ",      "",         "", "", "", "", ""},
+                {"NumOfWindings",   "ENUM",     "Number of windings",   "",         "REQ",      "",         "", "", "", "", ""},
+                {"RequiredType",    "ENUM",     "Type",                 "",         "REQ",      "",         "", "", "", "", ""},
+                {"Frequency",       "ENUM",     "Frequency [Hz]",       "[Hz]",     "REQ",      "",         "", "", "", "", ""},
+                {"SecondaryVoltage","ENUM",     "Secondary voltage [V]","[V]",      "REQ",      "Frequency","", "", "", "", ""},
+                {"LoadPower",       "NUM",      "Load power [kVA]",     "[kVA]",    "LOAD",     "",         "", "", "", "", ""},
+                {"ReqTypeDes",      "TEXT",     "",                     "",         "REQUEST",  "",         "", "", "", "", ""},
+                {"ReqSelection",    "ENUM",     "",                     "",         "REQUEST",  "",         "", "", "", "", ""}
+            };
+            ht.Add("", parData1);
+        }
+
+        /// <summary>
+        /// Same "" key rule as GetSupplyParDetails. The option values are the indexes that the
+        /// engine's EnumValue maps to windings, frequencies and voltages; the voltage texts are
+        /// plain numbers because callers convert them.
+        /// </summary>
+        public static void GetTrafoParDetails(string parName, Hashtable ht)
+        {
+            string[,] parData = null;
+
+            switch (parName)
+            {
+                case "Name":
+                    parData = new string[,] { {"MaxLen", "25", "", "", ""}, {"Default", "[transformer]", "", "", ""} };
+                    break;
+
+                case "NumOfWindings":
+                    parData = new string[,] { {"2", "2", "", "", ""}, {"Default", "2", "", "", ""} };
+                    break;
+
+                case "RequiredType":
+                    parData = new string[,] { {"Dry type", "0", "", "", ""}, {"Oil type", "1", "", "", ""}, {"Default", "0", "", "", ""} };
+                    break;
+
+                case "Frequency":
+                    parData = new string[,] { {"50", "0", "", "", ""}, {"60", "1", "", "", ""}, {"Default", "0", "", "", ""} };
+                    break;
+
+                case "SecondaryVoltage":
+                    // Column 2 is the Frequency value: 0 is 50 Hz, 1 is 60 Hz.
+                    parData = new string[,]
+                    {
+                        {"100", "0", "0", "", ""}, {"110", "1", "0", "", ""}, {"115", "2", "0", "", ""}, {"200", "3", "0", "", ""},
+                        {"220", "4", "0", "", ""}, {"230", "5", "0", "", ""}, {"240", "6", "0", "", ""}, {"380", "7", "0", "", ""},
+                        {"400", "8", "0", "", ""}, {"415", "9", "0", "", ""}, {"500", "10", "0", "", ""}, {"Default", "8", "0", "", ""},
+                        {"100", "0", "1", "", ""}, {"110", "1", "1", "", ""}, {"115", "2", "1", "", ""}, {"120", "3", "1", "", ""},
+                        {"200", "4", "1", "", ""}, {"208", "5", "1", "", ""}, {"220", "6", "1", "", ""}, {"240", "7", "1", "", ""},
+                        {"380", "8", "1", "", ""}, {"440", "9", "1", "", ""}, {"460", "10", "1", "", ""}, {"480", "11", "1", "", ""},
+                        {"Default", "9", "1", "", ""}
+                    };
+                    break;
+
+                case "LoadPower":
+                    parData = new string[,] { {"Decimals", "1", "", "", ""}, {"MinValue", "0", "", "", ""}, {"MaxValue", "100000", "", "", ""}, {"Default", "0", "", "", ""} };
+                    break;
+
+                case "ReqTypeDes":
+                    parData = new string[,] { {"MaxLen", "45", "", "", ""}, {"Default", "[undefined]", "", "", ""} };
+                    break;
+
+                case "ReqSelection":
+                    parData = new string[,] { {"Not dimensioned", "0", "", "", ""}, {"DriveSize", "1", "", "", ""}, {"User", "2", "", "", ""}, {"Default", "0", "", "", ""} };
+                    break;
+            }
+
+            ht.Add("", parData);
+        }
     }
 }

@@ -18,6 +18,24 @@ namespace DRAVEVIO.MCSize.Project
 	}
 
 	/// <summary>
+	/// Report templates; the value is the first index of RangeMap.
+	/// </summary>
+	internal enum ReportID
+	{
+		PROJECT_REPORT = 0,
+		LINE_TECH_REPORT = 1,
+		CON_REPORT = 2,
+		SEC_TECH_REPORT = 3,
+		INV_TECH_REPORT = 4,
+		MOT_TECH_REPORT = 5,
+		DT_REPORT = 6,
+		OTH_REPORT = 7,
+		RED_REPORT = 8,
+		MM_REPORT = 9,
+		LINE_TECH_MD_REPORT = 10
+	}
+
+	/// <summary>
 	/// Drives Excel to build one report workbook. Call XLStart, then XLNewWorkBook, then
 	/// XLAddReport before any print call, since those fill xlApp, xlMasterBook and xlSheet.
 	/// </summary>

@@ -107,9 +107,9 @@ namespace DRAVEVIO.MCSize.UI
          ErrorType errType = ErrorType.NONE;
 			ReturnType rt;
 
-			// The engine fills the three values by ref; on any return other than RET_SUCCEED
+			// The engine fills the three values; on any return other than RET_SUCCEED
 			// nothing is shown.
-			rt=ProjectInterface. GetLastError(ref sErrTxt,ref errType,ref nErrNo);
+			rt=ProjectInterface. GetLastError(out sErrTxt,out errType,out nErrNo);
 			if(rt!=ReturnType. RET_SUCCEED)
 				return ;
 

@@ -308,10 +308,10 @@ namespace DRAVEVIO.MCSize.UI.Class
             return result;
         }
 
-        internal void GetGraphData(string unitId, string graphName, out DRAVEVIO.MCSize.Globals.HashList graphData)
+        internal DRAVEVIO.MCSize.Globals.ReturnType GetGraphData(string unitId, string graphName, out DRAVEVIO.MCSize.Globals.HashList graphData)
         {
 
-         ProjectBridge.ProjectInterface.GetUnitGraphResult(unitId, graphName, out graphData);           
+         return ProjectBridge.ProjectInterface.GetUnitGraphResult(unitId, graphName, out graphData);           
  
         }
 

@@ -638,19 +638,19 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 				txtCblLen.Focus();
 				return false;
 			}
-			if( !Validate.IsNumeric( txtNetworkSk.Text ) )
+			if( !Globals.Validate.IsNumeric( txtNetworkSk.Text ) )
 			{
 				txtNetworkSk.Text		= "0";
 			}
-			if( !Validate.IsNumeric( txtTransSn.Text ) )
+			if( !Globals.Validate.IsNumeric( txtTransSn.Text ) )
 			{
 				txtTransSn.Text			= "0";
 			}
-			if( !Validate.IsNumeric( txtTransPk.Text ) )
+			if( !Globals.Validate.IsNumeric( txtTransPk.Text ) )
 			{
 				txtTransPk.Text			= "0";
 			}
-			if( !Validate.IsNumeric( txtTransZk.Text ) )
+			if( !Globals.Validate.IsNumeric( txtTransZk.Text ) )
 			{
 				txtTransZk.Text			= "0";
 			}
@@ -3182,7 +3182,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 					tBox.Text					= "0";
 				text							= tBox.Text;
 			}
-			if( Validate.IsNumeric( text ) )	number = float.Parse( text );
+			if( Globals.Validate.IsNumeric( text ) )	number = float.Parse( text );
 			else								number = 0;
 			switch( tag )
 			{

@@ -334,7 +334,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 		private void InitializeComponent()
 		{
 			this.grpGrid = new System.Windows.Forms.GroupBox();
-			this.GrdMotionProfile = new DRAVEVIO.MCSize.UI.NewDataGrid();
+			this.GrdMotionProfile = new DRAVEVIO.MCSize.UI.Dialogs.NewDataGrid();
 			this.btnOK = new System.Windows.Forms.Button();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.btnReport = new System.Windows.Forms.Button();
@@ -1103,7 +1103,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 				return;
 			}
 
-			if(!Validate.IsNumeric(txtBox.Text))
+			if(!Globals.Validate.IsNumeric(txtBox.Text))
 			{
 				MessageBox.Show(this, "Please enter a valid digit","Invalid input");
 				txtBox.SelectAll();
@@ -2343,7 +2343,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			if( this.previousRow != -1 && 
 				this.previousRow < this.dataView.Count && 
 				this.previousCol > 2 && this.previousCol < 7 && 
-				!Validate.IsNumeric(this.GrdMotionProfile[this.previousRow, this.previousCol].ToString()))
+				!Globals.Validate.IsNumeric(this.GrdMotionProfile[this.previousRow, this.previousCol].ToString()))
 			{
 				if(!this.isUserFocus)
 					MessageBox.Show(this, "Please enter a valid digit ","Invalid input");
@@ -2612,7 +2612,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
         {
             bool error = false;
             // Validation - Numeric
-            if (!Validate.IsNumeric(this.txtMinY.Text))
+            if (!Globals.Validate.IsNumeric(this.txtMinY.Text))
             {
                 MessageBox.Show(this, "Please enter a valid margin", "Invalid input");
                 this.txtMinY.Text = this.prevMinY.ToString();
@@ -2626,7 +2626,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
                 error = true;
             }
 
-            if (!Validate.IsNumeric(this.txtMaxY.Text))
+            if (!Globals.Validate.IsNumeric(this.txtMaxY.Text))
             {
                 if (!error)
                 {
@@ -2653,7 +2653,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
                 this.prevMaxY = float.Parse(this.txtMaxY.Text);
             }
 
-            if (!Validate.IsNumeric(this.txtMaxX.Text))
+            if (!Globals.Validate.IsNumeric(this.txtMaxX.Text))
             {
                 if (!error)
                 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DRAVEVIO.MCSize.Globals;
-using ProjectBridge = DRAVEVIO.MCSize.Globals.MCSizeGlobals;
 using System.Drawing.Printing;
 
 namespace DRAVEVIO.MCSize.UI.Dialogs

@@ -533,4 +533,13 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 		private System.ComponentModel.Container components = null;
 		#endregion
 	}
+
+	/// <summary>
+	/// Columns of the gearhead list of the user selection (the order of the engine's list).
+	/// </summary>
+	internal enum UserSelModel
+	{
+		TYPEDES, FAMILY, GEARRATIO, RTDPOWER, STAGES, RTDSPEED, RTDSPEEDLIMIT, RTDM1, M1ACC,
+		RTDSPEEDOUT, RTDM2, M2ACC, INERTIA, BACKLASH, EFFICIENTCY
+	}
 }

@@ -3,10 +3,8 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using DRAVEVIO.MCSize.UI.Controls;
-using DRAVEVIO.MCSize.UI.Utility;
 using DRAVEVIO.MCSize.Globals;
 using DRAVEVIO.MCSize.UI.Controls.Utils;
-using DRAVEVIO.MCSize.UI.Controls.Grid;
 
 namespace DRAVEVIO.MCSize.UI.Dialogs
 {

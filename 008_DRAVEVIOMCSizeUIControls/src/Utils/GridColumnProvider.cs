@@ -45,7 +45,16 @@ namespace DRAVEVIO.MCSize.UI.Controls.Utils
         ReadOnlyColumn = 1,
         TextBoxColumn = 2,
         ComboBoxColumn = 3,
-        CustomComboBoxColumn = 4
+        CustomComboBoxColumn = 4,
+        // Names the dialogs use for read-only output and for plain text/number columns.
+        ColOutput = ReadOnlyColumn,
+        ReadOnlyText = ReadOnlyColumn,
+        ReadOnlyNumber = ReadOnlyColumn,
+        TEXT = ReadOnlyColumn,
+        ColText = TextBoxColumn,
+        TEXTBOX = TextBoxColumn,
+        String = TextBoxColumn,
+        Double = TextBoxColumn
     }
 
     public class GridColumnProvider
