@@ -1,10 +1,10 @@
+using System.Data.OleDb;
 namespace DRAVEVIO.MCSize.Config
 {
     using System;
     using System.Collections;
     using System.ComponentModel;
     using System.Data;
-    using System.Data.OleDb;
     using System.Windows.Forms;
     using DRAVEVIO.MCSize.Globals;
 

@@ -744,6 +744,210 @@ namespace DRAVEVIO.MCSize.Config
 		}			
 
 		/// <summary>
+		/// Hands an action of the project on to the configurator. ID is the engine ID of the unit
+		/// the action works on (the father's ID for the Add actions, which return the new ID in
+		/// outputValues[0,0]); its first two characters pick the unit kind.
+		/// </summary>
+		public ReturnType DoAction(String Action, 
+			String subAction, 
+			String ID, 
+			ref String[,] outputValues)
+		{
+			String newID = "";
+			String xmlOutput = String.Empty;
+			ReturnType ret = ReturnType.OK;
+
+			try
+			{
+				switch(Action)
+				{
+					case "Reset":
+						systemConfigurator = new SystemConfigurator();
+						systemConfigurator.Designer = this;
+						ClearMessages();
+						return ReturnType.No_Error;
+
+					case "AddTransformer":
+						newID = systemConfigurator.AddTransformer(subAction == "2winding" ? TrafoType.ABBMCSize_Trafo2winding : TrafoType.ABBMCSize_Trafo3winding);
+						break;
+
+					case "AddSupply":
+						newID = systemConfigurator.AddSupply(ID, (SupplyType)Enum.Parse(typeof(SupplyType), subAction, true));
+						break;
+
+					case "AddInverter":
+						// An inverter placed straight under the transformer gets its own INU supply;
+						// the supply type then decides between the MCSD and MCMD catalogues.
+						if(ID.Substring(0, 2) == "TR")
+							ID = systemConfigurator.AddSupply(ID, SupplyType.INU);
+						newID = systemConfigurator.AddInverter(ID, InverterType.MCSD);
+						break;
+
+					case "AddMotor":
+						newID = systemConfigurator.AddMotor(ID, (MotorType)Enum.Parse(typeof(MotorType), subAction, true));
+						break;
+
+					case "AddReduction":
+						newID = systemConfigurator.AddReduction(ID);
+						break;
+
+					case "AddMechanics":
+						newID = systemConfigurator.AddMechanics(ID, (MechanicsType)Enum.Parse(typeof(MechanicsType), subAction, true));
+						break;
+
+					case "AddMotion":
+						newID = systemConfigurator.AddMotion(ID);
+						break;
+
+					case "RemoveUnit":
+						switch(ID.Substring(0, 2))
+						{
+							case "TR": ret = systemConfigurator.RemoveTransformer(ID); break;
+							case "SU": ret = systemConfigurator.RemoveSupply(ID); break;
+							case "IN": ret = systemConfigurator.RemoveInverter(ID); break;
+							case "MO": ret = systemConfigurator.RemoveMotor(ID); break;
+							case "RN": ret = systemConfigurator.RemoveReduction(ID); break;
+							case "MS": ret = systemConfigurator.RemoveMechanics(ID); break;
+							case "MN": ret = systemConfigurator.RemoveMotion(ID); break;
+							default: return ReturnType.Error;
+						}
+						return (ret == ReturnType.RETURN_OK) ? ReturnType.No_Error : ReturnType.Error;
+
+					case "ReplaceMechanics":
+						ret = systemConfigurator.ReplaceMechanics(ID, (MechanicsType)Enum.Parse(typeof(MechanicsType), subAction, true));
+						return (ret == ReturnType.RETURN_OK) ? ReturnType.Ok : ReturnType.Error;
+
+					case "ResetComputation":
+						// Stops a background computation still running on the inverter or motor.
+						if(ID.Substring(0, 2) == "IN")
+							((ConfInverter)systemConfigurator.Inverters[ID]).BreakComputation();
+						else if(ID.Substring(0, 2) == "MO")
+							((ConfMotor)systemConfigurator.Motors[ID]).StopBackGroundComputation();
+						return ReturnType.No_Error;
+
+					case "DimUnit":
+						switch(ID.Substring(0, 2))
+						{
+							case "TR": ret = ((ConfTrafo)systemConfigurator.Transformers[ID]).Calculate(); break;
+							case "SU": ret = ((ConfSupply)systemConfigurator.Supplys[ID]).Calculate(); break;
+							case "IN": ret = ((ConfInverter)systemConfigurator.Inverters[ID]).Calculate(); break;
+							case "MO": ret = ((ConfMotor)systemConfigurator.Motors[ID]).Calculate(); break;
+							case "RN": ret = ((ConfReduction)systemConfigurator.Reductions[ID]).Calculate(); break;
+							case "MS": ret = ((ConfMechanics)systemConfigurator.Mechanics[ID]).Calculate(); break;
+							case "MN": ret = ((ConfMotion)systemConfigurator.Motions[ID]).Calculate(); break;
+							default: return ReturnType.Error;
+						}
+						return (ret == ReturnType.OK) ? ReturnType.No_Error : ReturnType.Error;
+
+					case "PartialDimUnit":
+						// Only the line converter has a partial step: its DC power profiles.
+						ret = ((ConfMCMD)systemConfigurator.Supplys[ID]).CalculatePdcProfiles();
+						return (ret == ReturnType.OK) ? ReturnType.No_Error : ReturnType.Error;
+
+					case "Harmonics":
+						// GetDefaults returns the parameter XML; Simulate reads it from
+						// outputValues[0,0] and returns the result XML in its place.
+						String xmlInput = (subAction == "Simulate") ? outputValues[0, 0] : String.Empty;
+						switch(ID.Substring(0, 2))
+						{
+							case "TR":
+								ConfTrafo trafo = (ConfTrafo)systemConfigurator.Transformers[ID];
+								if(subAction == "Simulate")
+									ret = trafo.SimulateHarmonics(xmlInput, out xmlOutput, persistentData.TrafoIEEE());
+								else
+									xmlOutput = trafo.GetDefaultValues();
+								break;
+							case "SU":
+								ConfMCMD mcmd = (ConfMCMD)systemConfigurator.Supplys[ID];
+								if(subAction == "Simulate")
+									ret = mcmd.SimulateHarmonics(xmlInput, out xmlOutput, persistentData.TrafoIEEE(), systemConfigurator.Harmonics);
+								else
+									xmlOutput = mcmd.GetDefaultValues();
+								break;
+							case "IN":
+								ConfInverter inverter = (ConfInverter)systemConfigurator.Inverters[ID];
+								if(subAction == "Simulate")
+									ret = inverter.SimulateHarmonics(xmlInput, out xmlOutput, persistentData.TrafoIEEE(), false);
+								else
+									xmlOutput = inverter.GetDefaultValues();
+								break;
+							default:
+								return ReturnType.Error;
+						}
+						outputValues = new String[,]{{xmlOutput}};
+						return ret;
+
+					case "UserSelection":
+						// USERGEAR asks for the gearhead catalogue instead of a unit. outputValues
+						// carries the selected row for SetSelection and the table otherwise.
+						if(ID == "USERGEAR")
+						{
+							if(subAction == "GetDef")
+							{
+								GetGearheadCalcDef(out outputValues);
+								return ReturnType.No_Error;
+							}
+							ret = GetGearheadCalcList(out outputValues);
+						}
+						else if(ID.Substring(0, 2) == "SU")
+						{
+							ConfSupply supply = (ConfSupply)systemConfigurator.Supplys[ID];
+							if(subAction == "GetDef") ret = supply.GetCalcDef(out outputValues);
+							else if(subAction == "GetList") ret = supply.GetCalcList(out outputValues);
+							else ret = supply.SetSelectedUnit(outputValues);
+						}
+						else if(ID.Substring(0, 2) == "IN")
+						{
+							ConfInverter inverter = (ConfInverter)systemConfigurator.Inverters[ID];
+							if(subAction == "GetDef") ret = inverter.GetCalcDef(out outputValues);
+							else if(subAction == "GetList") ret = inverter.GetCalcList(out outputValues);
+							else ret = inverter.SetSelectedUnit(outputValues);
+						}
+						else if(ID.Substring(0, 2) == "MO")
+						{
+							ConfMotor motor = (ConfMotor)systemConfigurator.Motors[ID];
+							if(subAction == "GetDef") ret = motor.GetCalcDef(out outputValues);
+							else if(subAction == "GetList") ret = motor.GetCalcList(out outputValues);
+							else ret = motor.SetSelectedUnit(outputValues);
+						}
+						else
+						{
+							return ReturnType.Error;
+						}
+						return (ret == ReturnType.OK) ? ReturnType.No_Error : ReturnType.Error;
+
+					case "DBGENERALINFO":
+						// Update records of the drive database, or of the transformer database for
+						// "Trafo": table name, updating date, responsible person.
+						HashList general = (subAction == "Trafo") ? persistentData.TrafoGeneral() : persistentData.MCSDGeneral();
+						outputValues = new String[general.Count, 3];
+						for(int i = 0; i < general.Count; i++)
+						{
+							General record = (General)general[i].Value;
+							outputValues[i, 0] = record.TableName;
+							outputValues[i, 1] = record.UpdatingDate.ToString();
+							outputValues[i, 2] = record.ResponsiblePerson;
+						}
+						return ReturnType.No_Error;
+
+					default:
+						return ReturnType.Error;
+				}
+
+				// Only the Add actions get here; an empty ID means the configurator refused the
+				// unit and has left its reason in the messages.
+				if(newID == "")
+					return ReturnType.Error;
+				outputValues = new String[,]{{newID}};
+				return ReturnType.No_Error;
+			}
+			catch(Exception)
+			{
+				return ReturnType.Error;
+			}
+		}
+
+		/// <summary>
 		/// Results are written into ht by the library method. The value returned by Invoke is
 		/// stored in oParameter but never read. Methods are found by name only, so each args array
 		/// must match the library's parameter list. A count or type mismatch throws inside the try

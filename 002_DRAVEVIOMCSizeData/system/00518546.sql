@@ -46,16 +46,16 @@ CREATE TABLE [2Q-drives] (TypeDesignation TEXT COLLATE NOCASE, InuFamily TEXT CO
   Imax0hsmidle REAL, Imax0hsmax REAL, ACChoke TEXT COLLATE NOCASE, DCChoke TEXT COLLATE NOCASE,
   BrakingResistor TEXT COLLATE NOCASE, EMCFilter TEXT COLLATE NOCASE);
 CREATE TABLE [Inverters] AS SELECT * FROM [2Q-drives] WHERE 0;
--- thermal current limits: 2.0 / 1.6 / 1.05 x the continuous current of the switching frequency (4, 8, 16 kHz) at the
--- low / middle / high heat sink temperature, 1.5 / 1.2 / 0.8 x the 8 kHz current at zero output frequency
+-- thermal current limits: 2.0 / 1.8 / 1.2 x the continuous current of the switching frequency (4, 8, 16 kHz) at the
+-- low / middle / high heat sink temperature, 1.9 / 1.7 / 1.1 x the 8 kHz current at zero output frequency
 INSERT INTO [2Q-drives] SELECT td, CASE kind WHEN 'D' THEN '2Q' ELSE '4Q' END, frame, 'IP20', u, 4000, 0.0001,
   round(1.732 * u * i / 1000, 1), round(pn * u / 400, 2), i, 2 * i, round(2 * pn * u / 400, 1), i, 0.85 * i, 0.6 * i, n,
   0.8, round(0.9 / ir, 5), 0.8, round(0.8 / ir, 5), 0.00016 * ir, 0.000064 * ir, 600, ir, 0.02, 15 + 0.5 * i,
   round(0.15 * rth, 5), round(0.25 * rth, 5), round(0.6 * rth, 5), 2, 20, t5, 125, cap, lac, 4, 0,
   CASE kind WHEN 'D' THEN 0.85 ELSE 0 END, CASE kind WHEN 'D' THEN round(0.5 / (ir * n), 5) ELSE 0 END, 720, rmin,
-  1.4e-6, 1.2, 1000, round(0.9 / ir, 5), rthc, 2 * i, 1.6 * i, 1.05 * i, 1.7 * i, 1.36 * i, 0.89 * i, 1.2 * i, 0.96 * i,
-  0.63 * i, CASE cool WHEN 'C' THEN 65 ELSE 40 END, CASE cool WHEN 'C' THEN 85 ELSE 75 END,
-  CASE cool WHEN 'C' THEN 100 ELSE 95 END, 1.28 * i, 1.02 * i, 0.68 * i, CASE WHEN lac > 0 THEN 'Internal' ELSE 'None' END,
+  1.4e-6, 1.2, 1000, round(0.9 / ir, 5), rthc, 2 * i, 1.8 * i, 1.2 * i, 1.7 * i, 1.53 * i, 1.02 * i, 1.2 * i, 1.08 * i,
+  0.72 * i, CASE cool WHEN 'C' THEN 65 ELSE 40 END, CASE cool WHEN 'C' THEN 85 ELSE 75 END,
+  CASE cool WHEN 'C' THEN 100 ELSE 95 END, 1.615 * i, 1.445 * i, 0.935 * i, CASE WHEN lac > 0 THEN 'Internal' ELSE 'None' END,
   'None', 'External', 'Internal' FROM d, v;
 INSERT INTO [Inverters] SELECT * FROM [2Q-drives] WHERE InuFamily = '4Q';
 DELETE FROM [2Q-drives] WHERE InuFamily = '4Q';

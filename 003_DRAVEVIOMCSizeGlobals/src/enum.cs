@@ -26,9 +26,13 @@ namespace DRAVEVIO.MCSize.Globals
 	}
 
 	/// <summary>
-	/// Types of Mechanics.
+	/// Types of Mechanics, by the mechanics RequiredType code. ToString() names the picture file.
 	/// </summary>
-	public enum MechanicsType{Conveyor, Cylinder, FeedRoll, LeadScrew, RackAndPinion, RotatingTable, UserDefined, Winder, UnWinder};
+	public enum MechanicsType{
+		Conveyor, Cylinder, ELECTRIC_CYLINDER = Cylinder, FreeRotational = FeedRoll, FeedRoll = 2, LeadScrew,
+		Linear = LeadScrew, RackAndPinion, RackPinion = RackAndPinion, Rotary = RotatingTable, RotatingTable = 5,
+		UNDEFINED = RotatingTable, UserDefined, UpDown = UserDefined, MECH_WINDER_1Q = Winder, Winder = 7, WinderHold = Winder,
+		Unwinder = UnWinder, UnWinder = 8, RMD_Unwind = UnWinder, WinderContinuous = UnWinder};
 
 	/// <summary>
 	/// Types of movement-curve.
@@ -40,14 +44,38 @@ namespace DRAVEVIO.MCSize.Globals
 		OneByFourScurve, curxxxxTriangle = OneByFourScurve, FiveByEightScurve, curAF15Starter = FiveByEightScurve, FullSCurve, curairDInTriangle = FullSCurve, FULLSINE = FullSCurve, NONE};
 
 	/// <summary>
-	/// Types of Motors.
+	/// Types of Motors. The value is the motor's RequiredType index (0 servo, 1 induction catalog,
+	/// 2 existing servo, 3 existing induction, 4 user servo, 5 user induction); each other name
+	/// stands in the group its callers test it for. UNKNOWN is no RequiredType.
 	/// </summary>
-	public enum MotorType{ServoMotor, InductionMotor, ExistingServoMotor, ExistingInductionMotor, UserDefinedServoMotor, UserDefinedInductionMotor};
+	public enum MotorType{
+		Servo = ServoMotor, IndMotor = ServoMotor, S1IM = ServoMotor, ASM = ServoMotor, MT_SERVO = ServoMotor, ServoMotor = 0,
+		Induction = InductionMotor, Spindle = InductionMotor, DRAVEVIO_AMK = InductionMotor, S3IM = InductionMotor,
+		Drive = InductionMotor, InductionMotor = 1, MT_STDINDUCTION = InductionMotor, CENT_WIND = InductionMotor,
+		GeneralPurpose = InductionMotor, MCIMStd = InductionMotor,
+		Existing_Servo = ExistingServoMotor, ExistingServoMotor = 2, PMSM = ExistingServoMotor, SimotionD = ExistingServoMotor,
+		S5IM = ExistingServoMotor, MT_INDUCTION = ExistingServoMotor,
+		Existing_Induction = ExistingInductionMotor, ExistingInductionMotor = 3, DRAVEVIO_MA = ExistingInductionMotor,
+		S8IM = ExistingInductionMotor, SM = ExistingInductionMotor, MT_NONSTDINDUCTION = ExistingInductionMotor,
+		EX_PROOF = ExistingInductionMotor, Dynaric = ExistingInductionMotor, MCIMPlatform = ExistingInductionMotor,
+		Servo_NoCooling = UserDefinedServoMotor, FE = UserDefinedServoMotor, S9IM = UserDefinedServoMotor,
+		PMSM20 = UserDefinedServoMotor, UserDefinedServoMotor = 4, MT_USERSERVO = UserDefinedServoMotor,
+		SERVO_MOTOR = UserDefinedServoMotor,
+		Induction_Standard = UserDefinedInductionMotor, NA = UserDefinedInductionMotor, UMR_IM = UserDefinedInductionMotor,
+		UserDefinedInductionMotor = 5, SMPLUS = UserDefinedInductionMotor, MT_USER = UserDefinedInductionMotor,
+		EFF1_AREAXD = UserDefinedInductionMotor, MCIMServo = UserDefinedInductionMotor,
+		INDUCTION_MOTOR = UserDefinedInductionMotor, UNKNOWN};
 
 	/// <summary>
-	/// Types of products.
+	/// Types of products: 0 single drive, 1 regenerative drive (supply units between transformer and
+	/// inverters), stored as ProdTypes. MCSize is the project type named to the host; GENERIC, EDM
+	/// and MODRIVE are none of this program's projects.
 	/// </summary>
-	public enum ProductType{MCSD, MCMD};
+	public enum ProductType{
+		SRD = MCSD, DRIVE = MCSD, SOFTLOAD = MCSD, CABINET = MCSD, MCSD = 0, PRODUCT_CM = MCSD, LowVoltage = MCSD,
+		PowerDriveSystem = MCSD,
+		DMM = MCMD, MCMD = 1, INDRIVE = MCMD, DRIVEGEN = MCMD, MASTER = MCMD, PRODUCT_MD = MCMD, MediumVoltage = MCMD,
+		MotionControl = MCMD, MCSize, GENERIC, EDM, MODRIVE};
 
 	/// <summary>
 	/// Types of load profile.
@@ -68,9 +96,17 @@ namespace DRAVEVIO.MCSize.Globals
 		SYMMETRIC = TrapezoidalOneByThree, TRIANGULAR = TrapezoidalOneByFour, TRAPEZOID = TriangularOneByTwo, ProfTypeMaxSpeed = UserDefined, MULTISEG = UserDefined};
 
 	/// <summary>
-	/// Types of Distance unit.
+	/// Types of Distance unit, by the motion DistanceUnit code: 0 distance [m], 1 top speed [m/s],
+	/// 2 angle [deg], 3 revolutions, 4 top speed [rpm]; callers name them by their conversion.
 	/// </summary>
-	public enum DistanceUnitType{Meter, MeterPerSec, Degree, Revolutions, RPM};
+	public enum DistanceUnitType{
+		MovementDistanceMeter = Meter, Millimeter = Meter, Meter = 0,
+		TopSpeedMeterPerSecond = MeterPerSec, RAD_PER_SEC = MeterPerSec, MeterPerSec = 1, Inch = MeterPerSec,
+		Foot = MeterPerSec, foot = MeterPerSec,
+		RotationalAngle = Degree, UNIT_DEGREE = Degree, Radian = Degree, Degree = 2, radian = Degree, Rad = Degree,
+		NumberOfRevolutions = Revolutions, REVOLUTION = Revolutions, Revolution = Revolutions, Rev = Revolutions,
+		Revolutions = 3, rev = Revolutions,
+		TopSpeedRpm = RPM, RPM = 4, RevsPerMin = RPM, revMinute = RPM, Deg = RPM};
 
 	/// <summary>
 	/// Types of units to be used.
@@ -93,9 +129,27 @@ namespace DRAVEVIO.MCSize.Globals
 		question = Question, QUESTION = Question};
 
 	/// <summary>
-	/// Types of nodes.
+	/// Types of nodes: one value per unit-id prefix (Utility.GetNodeType: TR, SU, IN, MO, RN, MS, MN);
+	/// the other names are the parts' own names for the same node. ROT is no node of the tree.
+	/// ToString() is saved in project files and matched as "Global", "Transformer", ... (DimRules,
+	/// DepUnit): for a value with several names Mono returns the one its binary search over the
+	/// names, in this order, meets first, so those names stand where that search lands. The same
+	/// holds for the other aliased enums of this file: check ToString() after adding a name.
 	/// </summary>
-	public enum NodeType{Global, Transformer, Supply, Inverter, Motor, Reduction, Motion, Mechanics};
+	public enum NodeType{
+		ambient = Global, Global = 0, ProdType = Global,
+		transformer = Transformer, NODE_RO = Transformer, Filter = Transformer, Network = Transformer, Tran = Transformer,
+		Transformer = 1, TRAFO = Transformer, TRANSFORMERTYPE = Transformer, totalsystem = Transformer, IO = Transformer,
+		supply = Supply, Data = Supply, Rectifier = Supply, Grid = Supply, Supply = 2, SU = Supply, SUP = Supply,
+		SUPPLYTYPE = Supply, SupplyUnit = Supply, supplyunit = Supply, supplysection = Supply, LC = Supply,
+		ccu = Inverter, Inverter = 3, MODULE = Inverter, Inv = Inverter, INV = Inverter, INVERTER = Inverter,
+		InverterUnit = Inverter, inverter = Inverter, MAINSUPPLYTYPE = Inverter, DRIVE = Inverter,
+		Motor, motor = Motor, NT_PLEXIM = Motor, Config = Motor, Mot = Motor, MOT = Motor, MOTOR = Motor, MOTORTYPE = Motor,
+		reduction = Reduction, Reduction = 5, E = Reduction, SwitchDevice = Reduction, Gear = Reduction, RED = Reduction,
+		GEARREF = Reduction, GearBox = Reduction, INVERTERTYPE = Reduction, CTL = Reduction,
+		Motion, motion = Motion, PARAMETER = Motion, Load = Motion, User = Motion, MOTIONSEGTYPE = Motion, FB = Motion,
+		mechanics = Mechanics, MECH = Mechanics, Mechanics = 7, Drive = Mechanics, Converter = Mechanics, LIN = Mechanics,
+		MACHINEREF = Mechanics, MechanicalUnit = Mechanics, GenMechanics = Mechanics, MECHANICSTYPE = Mechanics, ROT};
 
 	/// <summary>
 	/// Types of IC Classes.
@@ -120,9 +174,12 @@ namespace DRAVEVIO.MCSize.Globals
 	public enum GraphType{SpeedVsTime,DisplacementVsTime};
 
 	/// <summary>
-	/// Types of Gear used.
+	/// Types of Gear used, by the reduction RequiredType code. ToString() names the picture file.
 	/// </summary>
-	public enum GearType{None,GearGear,GearBox,ChainAndSprocket,BeltAndPulley,Gearhead};
+	public enum GearType{
+		None, DIRECT = None, GearGear, GEARS = GearGear, GearBox, GEARBOX = GearBox, ChainAndSprocket,
+		CHAIN = ChainAndSprocket, ChainSproc = ChainAndSprocket, BELT = BeltAndPulley, BeltAndPulley = 4,
+		BeltnPulleys = BeltAndPulley, Gearhead, GEARHEAD = Gearhead};
 
 	/// <summary>
 	/// Types of return values from a method: 0 OK, 1 failed, 2 warning, 3 information (Dim_All:
@@ -141,10 +198,16 @@ namespace DRAVEVIO.MCSize.Globals
 	/// <summary>
 	/// Types of imports
 	/// </summary>
-	public enum ImportType{ServoMotors,InductionMotors,PlanetaryGearheads};
+	public enum ImportType{
+		SERVO_MOTOR = ServoMotors, ServoMotors = 0, INDUCTION_MOTOR = InductionMotors, InductionMotors = 1,
+		INDUCT_MOTOR = InductionMotors, PlanetaryGearheads, GEAR = PlanetaryGearheads, GEARHEAD = PlanetaryGearheads};
 
 	/// <summary>
-	/// Types of Inverter used.
+	/// Types of Inverter used, by the inverter RequiredType code. Only an ACSM1 works as converter
+	/// (ProdTypes 1), so it is the one a radial inverter can be turned into a line converter from.
 	/// </summary>
-	public enum InverterRequiredType{ACSM1,MicroFlex,MicroFlexe100,MicroFlexe150,MotiFlexe100,MotiFlexe180};
+	public enum InverterRequiredType{
+		Converter = ACSM1, InverterRadial = ACSM1, ACSM1 = 0, MicroFlex, MicroFlex_E100 = MicroFlexe100, MicroFlexe100 = 2,
+		MicroFlexe150, MicroFlex_E150 = MicroFlexe150, MotiFlexe100, MotiFlex_E100 = MotiFlexe100, MotiFlexe180,
+		MotiFlex_E180 = MotiFlexe180};
 }

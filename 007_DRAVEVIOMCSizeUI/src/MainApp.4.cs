@@ -903,7 +903,7 @@ namespace DRAVEVIO.MCSize.UI
                         graphType = "DisplacementGraph";
                         selectedGraphColor = Color.Green;
                     }
-                    returnValue = motionObject.GetGraphData(unitId, graphType, out graphData);
+                    motionObject.GetGraphData(unitId, graphType, out graphData);
                     displayMotionGraph(graphData, selectedGraphColor);
                     break;
 

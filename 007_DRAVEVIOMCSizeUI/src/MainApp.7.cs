@@ -873,7 +873,7 @@ namespace DRAVEVIO.MCSize.UI
                 case NodeType.MechanicalUnit:
                     mechanicsObject.CalculateMechanicsDetails(unitId);
                     break;
-                case NodeType.Mechanics:
+                case NodeType.Motion:
                     motionObject.CalculateMotionDetails(unitId);
                     break;
 

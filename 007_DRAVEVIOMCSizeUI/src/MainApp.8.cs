@@ -906,6 +906,18 @@ namespace DRAVEVIO.MCSize.UI
                 focusedControl = Control.FromHandle(focusedHandle);
             return focusedControl;
         }
+
+        /// <summary>
+        /// The handle of the control that has the keyboard focus, as user32's GetFocus gives it.
+        /// Mono has no user32, so the focus is followed down the active form's active controls.
+        /// </summary>
+        private static IntPtr GetFocus()
+        {
+            Control control = Form.ActiveForm;
+            while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
+                control = ((ContainerControl)control).ActiveControl;
+            return control != null && control.Focused ? control.Handle : IntPtr.Zero;
+        }
         private void updateSupplyDutyType(object sender, System.EventArgs e)
         {
             if (cboSuppChangeProfile.SelectedIndex == 0)

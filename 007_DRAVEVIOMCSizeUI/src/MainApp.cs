@@ -25,6 +25,30 @@ namespace DRAVEVIO.MCSize.UI
         private bool isMetric=true;
         private bool firstTime = true;
         private bool isNewProject = true;
+        private string path;
+        private string[,] invSegmentData;
+        private int x, progMax;
+        private bool isSaved, isHiding, cntrlKey, insertDMM, textChanged, isUpdateValid, isValueUpdate, isFillCombo, isMultiform,
+            isMultiFormUpdate, resetMultiForm, isRotatingMechanics, isUsrCurentUpdate, isPrevPdc;
+        internal bool IsComponentSelected;
+        private object textBoxObject;
+        private System.Collections.ArrayList nodeList, examplesList;
+        private TreeNode currentNode, prevNode;
+        private System.Windows.Forms.Timer selectionFrmTimer;
+        private SelectionForm sfm;
+        private AppInterface appInterface;
+        private DRAVEVIO.MCSize.Globals.HashList selectedUnits;
+        private DRAVEVIO.MCSize.Globals.DistanceUnitType distanceUnitType;
+        private CurrencyManager CM;
+        private System.Data.DataView dataView;
+        private DRAVEVIO.MCSize.UI.Class.Motion motionObject;
+        private DRAVEVIO.MCSize.UI.Class.Mechanics mechanicsObject;
+        private DRAVEVIO.MCSize.UI.Class.Reduction reductionObject;
+        private DRAVEVIO.MCSize.UI.Class.Motor motorObject;
+        private DRAVEVIO.MCSize.UI.Class.Inverter inverterObject;
+        private DRAVEVIO.MCSize.UI.Class.Supply supplyObject;
+        private DRAVEVIO.MCSize.UI.Class.Transformer trafoObject;
+        private DRAVEVIO.MCSize.UI.Controls.Utils.GridColumnProvider GrdColProvider;
 
 #endregion Variable Declaration
 
