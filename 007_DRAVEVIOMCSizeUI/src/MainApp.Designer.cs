@@ -368,8 +368,10 @@ namespace DRAVEVIO.MCSize.UI
             lblErrorInfo.Height = 108;
 
             // Menus: the item texts are the commands of toolBarMainMenuHandler (through mainMenuClick).
-            mnuiExamples = new MenuItem("Examples", new[] { new MenuItem("") }) { OwnerDraw = true };
+            mnuiExamples = new MenuItem("Examples", new[] { new MenuItem("") });
             mnuiExamples.Popup += updateMenu;
+            // These two act only with OwnerDraw, which stays off: under Mono the item would stay blank
+            // (its draw state never is the NoAccelerator that menuItemDynamicMenu_DrawItem draws).
             mnuiExamples.MeasureItem += menuItemDynamicMenu_MeasureItem;
             mnuiExamples.DrawItem += menuItemDynamicMenu_DrawItem;
             MenuItem mnuResults = new MenuItem("&Results", new[] { mnuiDimResult = newMenuItem("Dimensioning Result"), mnuiGraphs = newMenuItem("Graphs"),
