@@ -55,7 +55,7 @@ namespace DRAVEVIO.MCSize.Globals
 
 		public static PersistentDB perServoMotor, perInductionMotor, perUserMotor, perDrive;
 
-		public static StreamWriter errorLog;
+		public static StreamWriter errorLog = new StreamWriter(Path.Combine(Path.GetTempPath(), "MCSize.log"), true) { AutoFlush = true };
 
 		internal static string conn1, conn2;
 
@@ -122,7 +122,7 @@ namespace DRAVEVIO.MCSize.Globals
 		private static Image getImage(string AppStartPath, string imageName)
 		{
 			Image img = null;
-			string imgPath = AppStartPath + "\\Image\\" + imageName + ".PNG";
+			string imgPath = AppStartPath + "/Image/" + imageName + ".PNG";
 			
 			try
 			{

@@ -162,11 +162,11 @@ namespace DRAVEVIO.MCSize.Globals
 	/// "ENUM_TYPE": Mono's binary search over these names in this order meets ENUM_TYPE first (13th
 	/// of 25), so keep the order and the count.
 	/// </summary>
-	public enum ParameterType{TXT_TYPE, Value = TXT_TYPE, String = TXT_TYPE, TxtParam = TXT_TYPE, FREE = TXT_TYPE,
+	public enum ParameterType{TXT_TYPE, Value = TXT_TYPE, Enumerative = TXT_TYPE, TxtParam = TXT_TYPE, FREE = TXT_TYPE,
 		NUM_TYPE, Number = NUM_TYPE, Double = NUM_TYPE, NumParam = NUM_TYPE, RANGE = NUM_TYPE,
 		Integer, Enum = Integer, ENUM_TYPE = Integer, ENUMERATION = Integer, EnumParam = Integer,
 		ARRAY_TYPE, Matrix = ARRAY_TYPE, Segment = ARRAY_TYPE, ItemParam = ARRAY_TYPE, READONLY = ARRAY_TYPE,
-		DYNENUM_TYPE, Text = DYNENUM_TYPE, Enumerative = DYNENUM_TYPE, TxtValParam = DYNENUM_TYPE, PLAINTEXT = DYNENUM_TYPE};
+		DYNENUM_TYPE, Text = DYNENUM_TYPE, String = DYNENUM_TYPE, TxtValParam = DYNENUM_TYPE, PLAINTEXT = DYNENUM_TYPE};
 
 	/// <summary>
 	/// Types of Graph to be displayed.

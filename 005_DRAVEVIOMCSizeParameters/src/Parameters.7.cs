@@ -18,7 +18,7 @@ namespace DRAVEVIO.MCSize.Parameters
             switch (type)
             {
                 case MotorType.GeneralPurpose:
-                case MotorType.Servo:
+                case MotorType.MCIMServo:
                 case MotorType.Dynaric:
                     // 33 rows = 15 standard catalog + 10 standard grid + 8 result rows.
                     motorResults = new string[0x21, 4];
@@ -55,7 +55,7 @@ namespace DRAVEVIO.MCSize.Parameters
             switch (type)
             {
                 case MotorType.GeneralPurpose:
-                case MotorType.Servo:
+                case MotorType.MCIMServo:
                 case MotorType.Dynaric:
                     // 15 rows × 4 = 60 elements at offset 0. The grid then starts at 60, and the
                     // result rows at 60 + 10 × 4 = 100.

@@ -155,7 +155,9 @@ namespace DRAVEVIO.MCSize.Project
 			unitParam.Value = value.ToString();
 			if (param.ParamType == ParameterType.ENUM_TYPE)
 			{
-				ParItem item = findItem(param, unitRef, config, unitParam.Value, true);
+				// The text of the item the dependencies allow, else of any item with that data.
+				HashList enums = param.GetEnumList(unitRef, config);
+				ParItem item = findItem(enums == null ? null : enums.AllValues, unitParam.Value, true) ?? findItem(param.Items, unitParam.Value, true);
 				if (item != null)
 					unitParam.TextValue = item.Item;
 			}
@@ -179,9 +181,9 @@ namespace DRAVEVIO.MCSize.Project
 
 			if (param.ParamType == ParameterType.ENUM_TYPE)
 			{
-				ParItem item = findItem(param, unitRef, config, txtValue, false);
-				if (item == null)
-					item = findItem(param, unitRef, config, txtValue, true);
+				HashList enums = param.GetEnumList(unitRef, config);
+				IEnumerable allowed = enums == null ? null : enums.AllValues;
+				ParItem item = findItem(allowed, txtValue, false) ?? findItem(allowed, txtValue, true);
 				if (item == null)
 					return ReturnType.NotValid;
 				unitParam.Value = item.Data;
@@ -197,18 +199,17 @@ namespace DRAVEVIO.MCSize.Project
 		}
 
 		/// <summary>
-		/// The item, among those the unit's dependencies allow, whose data (byData) or text equals
-		/// the value.
+		/// The first item, "Default" left out, whose data (byData) or text equals the value.
 		/// </summary>
-		private ParItem findItem(ProdParam param, Unit unitRef, Configuration config, string value, bool byData)
+		private static ParItem findItem(IEnumerable items, string value, bool byData)
 		{
-			HashList enums = param.GetEnumList(unitRef, config);
-			if (enums == null)
-				return null;
-			foreach (ParItem item in enums.AllValues)
+			if (items != null)
 			{
-				if ((byData ? item.Data : item.Item) == value)
-					return item;
+				foreach (ParItem item in items)
+				{
+					if (item.Item != "Default" && (byData ? item.Data : item.Item) == value)
+						return item;
+				}
 			}
 			return null;
 		}

@@ -39,8 +39,8 @@ namespace DRAVEVIO.MCSize.UI
 			installPath=installPath.Replace("DRAVEVIO.MCSize.UI.dll","");
 			// Images are read from an Image folder next to the dll; a missing file throws while
 			// the form is being built.
-			picMCSD.Image = Image.FromFile(installPath+"\\Image\\Mcsd.png");
-			picMCMD.Image=Image.FromFile(installPath+"\\Image\\Mcmd.png");
+			picMCSD.Image = Image.FromFile(installPath+"/Image/Mcsd.png");
+			picMCMD.Image=Image.FromFile(installPath+"/Image/Mcmd.png");
 
 		}
 

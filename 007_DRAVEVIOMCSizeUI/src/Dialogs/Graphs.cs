@@ -337,7 +337,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			}
 			workingGraph.IsMultiCurve =false;
 			
-			picLegend.Image = Image.FromFile(path+"\\Image\\PPLegend.png");
+			picLegend.Image = Image.FromFile(path+"/Image/PPLegend.png");
 
 			lblMasterTitle.Text ="";
 			lblSlaveTitle.Text ="";
@@ -467,7 +467,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			float conversionFactor = 0.7375f;
 			picLegend.Visible = true;
 
-			picLegend.Image = Image.FromFile(path+"\\Image\\LoadLegend.PNG");
+			picLegend.Image = Image.FromFile(path+"/Image/LoadLegend.PNG");
 
 			if(master)
 			{
@@ -665,7 +665,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 
 			if(Utility.GetNodeType(unitId) == NodeType.SU)
 			{
-				picLegend.Image = Image.FromFile(path + "\\Image\\PdcLegend.PNG");
+				picLegend.Image = Image.FromFile(path + "/Image/PdcLegend.PNG");
 				ProjectBridge.ProjectInterface.GetUnitGraphResult(unitId, "PdcLongGraph", out graphs);
 
 				tmpGraph = (ArrayList) graphs["PdcLongGraph"];
@@ -689,7 +689,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 				// both unit systems.
 				if(rdoCurrent.Checked)
 				{
-					picLegend.Image = Image.FromFile(path + "\\Image\\InverterLegend.PNG");
+					picLegend.Image = Image.FromFile(path + "/Image/InverterLegend.PNG");
 					tmpGraph = (ArrayList) graphs["ActualCurrentGraph"];
 					if(tmpGraph != null)
 					{
@@ -726,7 +726,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 				}
 				else
 				{
-					picLegend.Image = Image.FromFile(path+ "\\Image\\PdcLegend.PNG");
+					picLegend.Image = Image.FromFile(path+ "/Image/PdcLegend.PNG");
 					tmpGraph = (ArrayList) graphs["PdcGraph"];
 					if(tmpGraph != null)
 					{
