@@ -59,7 +59,8 @@ namespace DRAVEVIO.MCSize.UI
 
         /// <summary>
         /// Builds the main window: the drive tree on the left, and on the right one data screen and
-        /// one result screen per node type, all hidden and shown by the code.
+        /// one result screen per node type, all hidden and shown by the code. A specification group
+        /// lies in its data group, which hides it with the screen.
         /// </summary>
         private void InitializeComponent()
         {
@@ -76,7 +77,7 @@ namespace DRAVEVIO.MCSize.UI
             printDialog = new PrintDialog();
 
             // Transformer
-            grpTransData = newGroup("Transformer", 210, 35, 360, 125);
+            grpTransData = newGroup("Transformer", 210, 35, 360, 435);
             lblTRLoadPwr = newLabel(grpTransData, 8, 22, 170, "Load power [kW]");
             txtLoadPwr = newTextBox(grpTransData, 185, 20, 80, "LoadPower");
             newLabel(grpTransData, 8, 47, 170, "Frequency [Hz]");
@@ -85,14 +86,14 @@ namespace DRAVEVIO.MCSize.UI
             cboSecVolt = newCombo(grpTransData, 185, 70, 80, "SecondaryVoltage");
             lblTRCalcLoadPwr = newLabel(grpTransData, 8, 97, 170, "Calc load power [kVA]");
             txtCalcLoadPwr = newTextBox(grpTransData, 185, 95, 80, null);
-            grpTransSpec = newGroup("Specification", 210, 165, 360, 300);
+            grpTransSpec = new GroupBox { Parent = grpTransData, Text = "Specification", Bounds = new Rectangle(8, 122, 344, 300) };
             grdTransSpec = new MCSizeGrid { Parent = grpTransSpec, Location = new Point(8, 18) };
             grpTransRslt = newGroup("Result", 580, 35, 370, 435);
             lblTypeDesVal = newLabel(grpTransRslt, 8, 20, 350, "");
             grdTransRslt = new MCSizeGrid { Parent = grpTransRslt, Location = new Point(8, 42) };
 
             // Supply
-            grpSuppData = newGroup("Supply", 210, 35, 330, 300);
+            grpSuppData = newGroup("Supply", 210, 35, 330, 610);
             newLabel(grpSuppData, 8, 22, 80, "Load type");
             cboSuppChangeProfile = newCombo(grpSuppData, 90, 20, 150, null, "Speed/torque", "Power vs time");
             grdSuppData = new NewDataGrid { Parent = grpSuppData, Bounds = new Rectangle(8, 48, 314, 240) };
@@ -103,7 +104,7 @@ namespace DRAVEVIO.MCSize.UI
             txtPdcmin = newTextBox(pnlSupplyData, 125, 25, 80, null);
             newLabel(pnlSupplyData, 0, 53, 120, "Cycle time [s]");
             txtCycletime = newTextBox(pnlSupplyData, 125, 50, 80, null);
-            grpSuppSpec = newGroup("Specification", 210, 340, 330, 300);
+            grpSuppSpec = new GroupBox { Parent = grpSuppData, Text = "Specification", Bounds = new Rectangle(8, 295, 314, 305) };
             grdSuppSpec = new MCSizeGrid { Parent = grpSuppSpec, Location = new Point(8, 18) };
             grpSuppRslt = newGroup("Result", 550, 35, 405, 500);
             lblSupDriveSize = newLabel(grpSuppRslt, 8, 20, 390, "");
@@ -112,7 +113,7 @@ namespace DRAVEVIO.MCSize.UI
             grdSuppRslt = new MCSizeGrid { Parent = grpSuppRslt, Location = new Point(8, 64) };
 
             // Inverter
-            grpInvData = newGroup("Drive", 210, 35, 420, 225);
+            grpInvData = newGroup("Drive", 210, 35, 420, 520);
             newLabel(grpInvData, 8, 22, 80, "Duty type");
             cboINDutyType = newCombo(grpInvData, 90, 20, 150, null, "Simple cyclic", "Multiform cyclic");
             cboINDutyType.Enabled = false;
@@ -139,7 +140,7 @@ namespace DRAVEVIO.MCSize.UI
             txtINRMSCalc = newTextBox(grpInvData, 230, 168, 85, null);
             lblINMaxCurrent = newLabel(grpInvData, 8, 195, 215, "Max current [A]");
             txtINMaxCurrent = newTextBox(grpInvData, 230, 192, 85, null);
-            grpINSpecification = newGroup("Specification", 210, 265, 420, 290);
+            grpINSpecification = new GroupBox { Parent = grpInvData, Text = "Specification", Bounds = new Rectangle(8, 222, 404, 290) };
             grdINSpec = new MCSizeGrid { Parent = grpINSpecification, Location = new Point(8, 18) };
             grpINRslt = newGroup("Result", 640, 35, 315, 500);
             lblINDriveSize = newLabel(grpINRslt, 8, 20, 300, "");
@@ -148,7 +149,7 @@ namespace DRAVEVIO.MCSize.UI
             grdINResult = new MCSizeGrid { Parent = grpINRslt, Location = new Point(8, 64) };
 
             // Motor: the quadrant rows stand 24 pixels apart (rearrangeMotorScreen).
-            grpMotorLoad = newGroup("Motor load", 210, 35, 440, 305);
+            grpMotorLoad = newGroup("Motor load", 210, 35, 440, 630);
             lblMOLoadTypeVal = newLabel(grpMotorLoad, 8, 20, 420, "");
             newLabel(grpMotorLoad, 130, 42, 150, "User input");
             newLabel(grpMotorLoad, 285, 42, 150, "Calculated");
@@ -188,7 +189,7 @@ namespace DRAVEVIO.MCSize.UI
             txtMOMaxPwr = newTextBox(grpMotorLoad, 285, 252, 70, null);
             lblMOReflInertia = newLabel(grpMotorLoad, 8, 279, 270, "Reflected inertia [kgm^2]");
             txtMOReflInertia = newTextBox(grpMotorLoad, 285, 276, 70, null);
-            grpMOSpec = newGroup("Specification", 210, 345, 440, 320);
+            grpMOSpec = new GroupBox { Parent = grpMotorLoad, Text = "Specification", Bounds = new Rectangle(8, 305, 424, 318) };
             grdMotorSpec = new MCSizeGrid { Parent = grpMOSpec, Location = new Point(8, 18) };
             grpMOResult = newGroup("Result", 655, 35, 300, 500);
             lblMOSelectionRes = newLabel(grpMOResult, 8, 20, 285, "");

@@ -66,6 +66,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 				Axis x = area.AxisX, y = area.AxisY, y2 = area.AxisY2;
 				bool second = area.HasSecondary;
 				foreach (Axis a in second ? new[] { x, y, y2 } : new[] { x, y })
+				{
+					float free = float.MinValue;	// an X label that would overlap the one before is left out
 					using (Pen grid = new Pen(a.MajorGrid.LineColor))
 						foreach (double v in a.Marks())
 						{
@@ -76,7 +78,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 							{
 								if (a.MajorGrid.Enabled)
 									g.DrawLine(grid, at, p.Top, at, p.Bottom);
-								g.DrawString(text, Font, Brushes.Black, at - size.Width / 2, p.Bottom + 2);
+								if (at - size.Width / 2 >= free)
+								{
+									g.DrawString(text, Font, Brushes.Black, at - size.Width / 2, p.Bottom + 2);
+									free = at + size.Width / 2;
+								}
 							}
 							else
 							{
@@ -85,6 +91,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 								g.DrawString(text, Font, Brushes.Black, a == y ? p.Left - size.Width - 2 : p.Right + 2, at - size.Height / 2);
 							}
 						}
+				}
 				DrawTitle(g, x, p.Left, p.Bottom + Font.Height + 4, p.Width, 0);
 				DrawTitle(g, y, b.Left, p.Bottom, p.Height, -90);
 				if (second)

@@ -118,7 +118,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			set => maximum = value;
 		}
 
-		// Limits rounded out to an interval of 1, 2 or 5 times a power of ten giving about five steps.
+		// Limits rounded out to an interval of 1, 2 or 5 times a power of ten giving about five steps
+		// (columns keep half a unit clear on the X axis).
 		internal void Scale(IEnumerable<Series> series)
 		{
 			double lo = double.NaN, hi = double.NaN;
@@ -126,10 +127,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 				for (int i = 0; i < s.Points.Count; i++)
 				{
 					double v = kind == 0 ? s.X(i) : (kind == 1 && s.YAxisType == AxisType.Primary) || (kind == 3 && s.YAxisType == AxisType.Secondary) ? s.Points[i].YValues[0] : double.NaN;
+					double margin = kind == 0 && s.ChartType == SeriesChartType.Column ? 0.5 : 0;
 					if (double.IsNaN(v))
 						continue;
-					if (!(v >= lo)) lo = v;
-					if (!(v <= hi)) hi = v;
+					if (!(v - margin >= lo)) lo = v - margin;
+					if (!(v + margin <= hi)) hi = v + margin;
 				}
 			if (double.IsNaN(lo)) { lo = 0; hi = 1; }
 			if (IsStartedFromZero) { lo = Math.Min(lo, 0); hi = Math.Max(hi, 0); }
@@ -137,7 +139,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			if (!double.IsNaN(maximum)) hi = maximum;
 			if (hi <= lo) hi = lo + 1;
 			double step = Math.Pow(10, Math.Floor(Math.Log10((hi - lo) / 5))), f = (hi - lo) / 5 / step;
-			Interval = step *= f <= 1 ? 1 : f <= 2 ? 2 : f <= 5 ? 5 : 10;
+			Interval = step *= f <= 1.2 ? 1 : f <= 2.4 ? 2 : f <= 6 ? 5 : 10;
 			scaleMin = Math.Floor(lo / step + 1e-9) * step;
 			scaleMax = Math.Ceiling(hi / step - 1e-9) * step;
 		}
@@ -159,13 +161,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		// Where the opposite axis is drawn: at Crossing, or at the minimum when it is automatic.
 		internal double CrossingValue => double.IsNaN(Crossing) ? Minimum : Math.Max(Minimum, Math.Min(Maximum, Crossing));
 
-		// The label (and grid) values from the minimum on, every LabelStyle.Interval.
+		// The label (and grid) values: the multiples of LabelStyle.Interval from the minimum to the maximum.
 		internal IEnumerable<double> Marks()
 		{
-			double step = LabelStyle.Interval, n = (Maximum - Minimum) / step;
+			double step = LabelStyle.Interval, first = Math.Ceiling(Minimum / step - 1e-9) * step, n = (Maximum - first) / step;
 			if (n >= 0 && n <= 100)
 				for (int i = 0; i <= n + 1e-9; i++)
-					yield return Math.Round(Minimum + i * step, 9);
+					yield return Math.Round(first + i * step, 9);
 		}
 	}
 
