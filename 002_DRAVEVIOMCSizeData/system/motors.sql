@@ -1,7 +1,7 @@
 -- motors.accdb stand-in (induction motor catalogue, found through the VsdSize\Data CONNSTRING folder).
 CREATE TABLE [Motors] (TypeDesignation TEXT COLLATE NOCASE, Catno TEXT COLLATE NOCASE, Family TEXT COLLATE NOCASE,
   MotorRangeID INTEGER, FrameMaterialID INTEGER, IECH INTEGER, Poles INTEGER, Frequency INTEGER, RtdVolt TEXT COLLATE NOCASE,
-  RtdPower REAL, RtdSpeed INTEGER, RtdIn REAL, RtdTn REAL, RtdCos REAL, RtdEff REAL, RtdTmax REAL, Jrot REAL,
+  RtdPower REAL, RtdSpeed REAL, RtdIn REAL, RtdTn REAL, RtdCos REAL, RtdEff REAL, RtdTmax REAL, Jrot REAL,
   TempRiseClass TEXT COLLATE NOCASE, Pu TEXT COLLATE NOCASE, Resuv REAL, RtdTetaMeas INTEGER, RtdInoload REAL, RtdPnoload REAL,
   MaxSpeed INTEGER, MaxSpeed2 INTEGER);
 -- kW, rpm, A, Nm, efficiency %, Tmax/Tn, kgm^2, Resuv ohm (mOhm from frame 280), no-load A and W

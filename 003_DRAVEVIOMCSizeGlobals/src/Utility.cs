@@ -47,7 +47,7 @@ namespace DRAVEVIO.MCSize.Globals
         public const string PROJECTDLL = "DRAVEVIO.MCSize.Project.dll";
 		#endregion
 
-		public static int UsrInductionMotIndex;
+		public static int UsrInductionMotIndex = -1;
 
 		public static HashList usrServoFamilyList, usrInductionFamilyList, servoFamilyList, inductionFamilyList;
 		public static HashList servoICClassList, servoSizeList;

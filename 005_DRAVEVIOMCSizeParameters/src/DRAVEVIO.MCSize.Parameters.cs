@@ -137,6 +137,7 @@ namespace DRAVEVIO.MCSize.Parameters
 			}
 			servoMotIndex = 4;
 			inductionMotIndex = (userServoMotCnt > 0) ? 5 : 4;
+			Utility.UsrInductionMotIndex = inductionMotIndex;
 			readMotValues();
 		}
 

@@ -759,9 +759,9 @@ namespace DRAVEVIO.MCSize.UI
 
                 // if the assembly node is selected, then changes should be reflected in the tree node of the inverter.
                 // tree update happens only for the node for which calculation is done.
-                if (Globals.Utility.GetNodeType(unitId) == Globals.NodeType.Mechanics)
+                if (Globals.Utility.GetNodeType(unitId) == Globals.NodeType.Motion)
                 {
-                    // For a mechanics node the field unitId is moved to its parent, so the
+                    // For a motion node the field unitId is moved to its parent mechanics, so the
                     // refresh, and later calls that use this field, act on the parent.
                     unitId = ProjectBridge.ProjectInterface.GetFatherId(unitId);
                 }

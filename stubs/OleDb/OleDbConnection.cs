@@ -1,7 +1,10 @@
 // Stand-in for System.Data.OleDb.OleDbConnection: opens, as SQLite, the file named after
 // "Data Source=" (backslashes read as '/'); Provider and Jet OLEDB keys (System database) are ignored.
+// With Extended Properties naming Excel (Jet's Excel driver), the data source is a workbook in the
+// Excel stand-in's text format, read into an in-memory database (ExcelSheets.cs).
 using System;
 using System.Data;
+using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace OleDbStandIn
@@ -9,6 +12,7 @@ namespace OleDbStandIn
 	public class OleDbConnection
 	{
 		internal readonly SqliteConnection Sqlite;
+		private readonly string workbook;
 
 		static OleDbConnection()
 		{
@@ -24,6 +28,11 @@ namespace OleDbStandIn
 				if (eq > 0 && part.Substring(0, eq).Trim().Equals("Data Source", StringComparison.OrdinalIgnoreCase))
 					dataSource = part.Substring(eq + 1).Trim().Replace('\\', '/');
 			}
+			if (Regex.IsMatch(connectionString, @"Extended Properties\s*=\s*""?Excel", RegexOptions.IgnoreCase))
+			{
+				workbook = dataSource;
+				dataSource = ":memory:";
+			}
 			Sqlite = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = dataSource, FailIfMissing = true }.ToString());
 		}
 
@@ -37,6 +46,8 @@ namespace OleDbStandIn
 			try
 			{
 				Sqlite.Open();
+				if (workbook != null)
+					ExcelSheets.Load(workbook, Sqlite);
 			}
 			catch (Exception e)
 			{

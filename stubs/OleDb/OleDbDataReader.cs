@@ -28,8 +28,8 @@ namespace OleDbStandIn
 
 		public bool IsDBNull(int ordinal) { return reader.IsDBNull(ordinal); }
 		public string GetString(int ordinal) { return reader.GetString(ordinal); }
-		public short GetInt16(int ordinal) { return reader.GetInt16(ordinal); }
-		public int GetInt32(int ordinal) { return reader.GetInt32(ordinal); }
+		public short GetInt16(int ordinal) { return Convert.ToInt16(reader.GetValue(ordinal)); }
+		public int GetInt32(int ordinal) { return Convert.ToInt32(reader.GetValue(ordinal)); }
 		public float GetFloat(int ordinal) { return reader.GetFloat(ordinal); }
 		public double GetDouble(int ordinal) { return reader.GetDouble(ordinal); }
 		public bool GetBoolean(int ordinal) { return reader.GetBoolean(ordinal); }

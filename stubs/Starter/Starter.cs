@@ -23,14 +23,14 @@ namespace Starter
 			// units, which the Options dialog changes later.
 			string bin = AppDomain.CurrentDomain.BaseDirectory;
 			string key = @"SOFTWARE\DRAVEVIO Oy\DriveSize2\";
-			Registry.LocalMachine.CreateSubKey(key + "Starter").SetValue("HOMEPATH", bin);
-			Registry.LocalMachine.CreateSubKey(key + @"Components\4.0\MCSize\Data").SetValue("CONNSTRING", bin + "system");
-			Registry.LocalMachine.CreateSubKey(key + @"Components\4.0\VsdSize\Data").SetValue("CONNSTRING", bin + "system");
-			RegistryKey common = Registry.LocalMachine.CreateSubKey(key + @"Components\4.0\MCSize\Common");
-			if (common.GetValue("METRIC") == null)
+			// Each key is closed after writing: Mono shows a value to another open of the key only then.
+			set(key + "Starter", "HOMEPATH", bin);
+			set(key + @"Components\4.0\MCSize\Data", "CONNSTRING", bin + "system");
+			set(key + @"Components\4.0\VsdSize\Data", "CONNSTRING", bin + "system");
+			if (Registry.LocalMachine.OpenSubKey(key + @"Components\4.0\MCSize\Common")?.GetValue("METRIC") == null)
 			{
-				common.SetValue("METRIC", "True");
-				common.SetValue("UNITNAME", "True");
+				set(key + @"Components\4.0\MCSize\Common", "METRIC", "True");
+				set(key + @"Components\4.0\MCSize\Common", "UNITNAME", "True");
 			}
 
 			Starter host = new Starter();
@@ -43,6 +43,12 @@ namespace Starter
 			else
 				host.newProject();
 			Application.Run();
+		}
+
+		private static void set(string key, string name, string value)
+		{
+			using (RegistryKey k = Registry.LocalMachine.CreateSubKey(key))
+				k.SetValue(name, value);
 		}
 
 		private void newProject()
