@@ -151,6 +151,8 @@ namespace DRAVEVIO.MCSize.UI
         /// </summary>
         private void showSplash()
         {
+            // A second UI thread shares Mono's one X connection and stalls the loading form.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             try
             {
                 Dialogs.SplashScreen splashForm = new Dialogs.SplashScreen();
