@@ -1363,7 +1363,7 @@ namespace DRAVEVIO.MCSize.Config
                         float a = 100.0F;
                         AddAttribute(xmlDoc, xmlHarmonicsNode, "n", "1");
                         AddAttribute(xmlDoc, xmlHarmonicsNode, "f", Convert.ToString(networkCheckParams.Frequency));
-                        AddAttribute(xmlDoc, xmlHarmonicsNode, "Current", Convert.ToString(Math.Round(primBaseCurrent)));
+                        AddAttribute(xmlDoc, xmlHarmonicsNode, "Current", Convert.ToString(Math.Round(primBaseCurrent, 4)));
                         AddAttribute(xmlDoc, xmlHarmonicsNode, "InI1", a.ToString());
                         AddAttribute(xmlDoc, xmlHarmonicsNode, "Voltage", Convert.ToString(Math.Round(primVoltage, 1)));
                         AddAttribute(xmlDoc, xmlHarmonicsNode, "UnU1", a.ToString());
@@ -1462,7 +1462,7 @@ namespace DRAVEVIO.MCSize.Config
                         float a = 100F;
                         AddAttribute(xmlDoc, xmlHarmonicsNode, "n", "1");
                         AddAttribute(xmlDoc, xmlHarmonicsNode, "f", Convert.ToString(networkCheckParams.Frequency));
-                        AddAttribute(xmlDoc, xmlHarmonicsNode, "Current", Convert.ToString(Math.Round(secBaseCurrent)));
+                        AddAttribute(xmlDoc, xmlHarmonicsNode, "Current", Convert.ToString(Math.Round(secBaseCurrent, 4)));
                         AddAttribute(xmlDoc, xmlHarmonicsNode, "InI1", a.ToString());
                         AddAttribute(xmlDoc, xmlHarmonicsNode, "Voltage", Convert.ToString(Math.Round(secVoltage, 1)));
                         AddAttribute(xmlDoc, xmlHarmonicsNode, "UnU1", a.ToString());

@@ -297,6 +297,19 @@ namespace DRAVEVIO.MCSize.Config
 		//-----------------------------------------------------------------------------
 		//				Consolidate Results MEthod
 		//-----------------------------------------------------------------------------
+		private static string[,] ZeroResults(int rows)
+		{
+			string[,] results = new string[rows,10];
+			for(int i = 0; i < rows; i++)
+			{
+				for(int k = 0; k < 10; k++)
+				{
+					results[i,k] = "0";
+				}
+			}
+			return results;
+		}
+
 		private string ConsolidateResults(string xmlInput,NetworkCheckResults dcPrim,NetworkCheckResults dcSec,NetworkCheckResults acPrim,NetworkCheckResults acSec,NetworkCheckResults isuPrim,NetworkCheckResults isuSec)
 		{
 			XmlDocument xmlDocIn = new XmlDocument();
@@ -351,45 +364,41 @@ namespace DRAVEVIO.MCSize.Config
 					}
 				}
 			}
+			// The root element carries the type designation.
 			xmlRootParams = xmlDocIn.DocumentElement;
-			xmlNodeMap = xmlRootParams.ChildNodes[0].Attributes;
-			xmlNameNode = xmlNodeMap.GetNamedItem("Name");
-			xmlValueNode = xmlNodeMap.GetNamedItem("Value");
-			if(xmlNameNode.Value == "TypeDesignation")
-			{
-				xmlValueNode.Value = typeDesignation;
-			}
+			xmlNodeMap = xmlRootParams.Attributes;
+			xmlValueNode = xmlNodeMap.GetNamedItem("TypeDesignation");
+			xmlValueNode.Value = typeDesignation;
 			xmlHarmonicsResults = xmlElemIn.ChildNodes[1];
 			xmlNodeInParams = xmlHarmonicsResults.ChildNodes[0];
 			xmlIdentParams = xmlNodeInParams.ChildNodes[0];
 			xmlHarmonicsParams = xmlNodeInParams.ChildNodes[1];
 			xmlRootParams = xmlHarmonicsParams;
 			j = xmlRootParams.ChildNodes.Count;
-			// A filter type that was never simulated has no table. An array of nulls is put in its
-			// place. Its entries are not "0", so float.Parse on them fails.
+			// A filter type that was never simulated has no table; a table of "0" is put in its place.
 			if(dcPrim.HarmonicsResults == null)
 			{
-				dcPrim.HarmonicsResults = new string[j,10];
+				dcPrim.HarmonicsResults = ZeroResults(j);
 			}
 			if(acPrim.HarmonicsResults == null)
 			{
-				acPrim.HarmonicsResults = new string[j,10];
+				acPrim.HarmonicsResults = ZeroResults(j);
 			}
 			if(isuPrim.HarmonicsResults == null)
 			{
-				isuPrim.HarmonicsResults = new string[j,10];
+				isuPrim.HarmonicsResults = ZeroResults(j);
 			}
 			if(dcSec.HarmonicsResults == null)
 			{
-				dcSec.HarmonicsResults = new string[j,10];
+				dcSec.HarmonicsResults = ZeroResults(j);
 			}
 			if(acSec.HarmonicsResults == null)
 			{
-				acSec.HarmonicsResults = new string[j,10];
+				acSec.HarmonicsResults = ZeroResults(j);
 			}
 			if(isuSec.HarmonicsResults == null)
 			{
-				isuPrim.HarmonicsResults = new string[j,10];
+				isuSec.HarmonicsResults = ZeroResults(j);
 			}
 			// The terminal voltage of the fundamental row is taken from the first filter type with
 			// a positive value, in the order DC, AC, ISU.
@@ -449,7 +458,7 @@ namespace DRAVEVIO.MCSize.Config
 					// Per-order current relative to the rated current Sn/(V·√3). Sn was scaled
 					// ×1000 when the inputs were read. PrimVolt or TransformerSn equal to 0 gives
 					// infinity or NaN.
-					xmlNodeMap.GetNamedItem("IEEECalcCurrent").Value = (Single.Parse(xmlNodeMap.GetNamedItem("Current").Value)/(harmSnTrafo/harmPrimVolt*Math.Sqrt(3)) * 100).ToString();
+					xmlNodeMap.GetNamedItem("IEEECalcCurrent").Value = (Single.Parse(xmlNodeMap.GetNamedItem("Current").Value)/(harmSnTrafo/(harmPrimVolt*Math.Sqrt(3))) * 100).ToString();
 					xmlNodeMap.GetNamedItem("IEEECalcVoltage").Value = (Single.Parse(xmlNodeMap.GetNamedItem("Voltage").Value)/harmPrimVolt * 100).ToString();
 					// Only rows with index below 40 count toward the distortion sums. Rows from
 					// index 40 on are left out of THD.
@@ -468,22 +477,19 @@ namespace DRAVEVIO.MCSize.Config
 				xmlNodeMap = xmlHarmonicsParams.ChildNodes[i].Attributes;
 				xmlNameNode = xmlNodeMap.GetNamedItem("Name");
 				xmlValueNode = xmlNodeMap.GetNamedItem("Value");
-				// The computed values are written into the Name attribute, not the Value
-				// attribute. A second pass over these parameters no longer finds the original
-				// names.
 				switch (xmlNameNode.Value)
 				{
 					case "THDCurrent":
-						xmlNameNode.Value = (Math.Sqrt(prodVrmsSec)/Urms).ToString();						
+						xmlValueNode.Value = (Math.Sqrt(prodVrmsSec)/Urms).ToString();						
 						break;
 					case "THDVoltage":
-						xmlNameNode.Value = (Math.Sqrt(prodVrms)/Vterminal).ToString();						
+						xmlValueNode.Value = (Math.Sqrt(prodVrms)/Vterminal).ToString();						
 						break;
 					case "IEEECalcCurrent":
-						xmlNameNode.Value = Math.Round(Math.Sqrt(prodVrmsSec)/(harmSnTrafo/harmPrimVolt*Math.Sqrt(3)) * 100,3).ToString();
+						xmlValueNode.Value = Math.Round(Math.Sqrt(prodVrmsSec)/(harmSnTrafo/(harmPrimVolt*Math.Sqrt(3))),3).ToString();
 						break;
 					case "IEEECalcVoltage":
-						xmlNameNode.Value = Math.Round(Math.Sqrt(prodVrms)/harmPrimVolt,3).ToString();
+						xmlValueNode.Value = Math.Round(Math.Sqrt(prodVrms)/harmPrimVolt,3).ToString();
 						break;
 					default:
 						break;
@@ -539,10 +545,10 @@ namespace DRAVEVIO.MCSize.Config
 				switch (xmlNameNode.Value)
 				{
 					case "THDCurrent":
-						xmlNameNode.Value = (Math.Sqrt(prodISec)/UrmsSec).ToString();						
+						xmlValueNode.Value = (Math.Sqrt(prodISec)/UrmsSec).ToString();						
 						break;
 					case "THDVoltage":
-						xmlNameNode.Value = (Math.Sqrt(prodV)/VterminalSec).ToString();						
+						xmlValueNode.Value = (Math.Sqrt(prodV)/VterminalSec).ToString();						
 						break;
 					default:
 						break;
@@ -572,13 +578,13 @@ namespace DRAVEVIO.MCSize.Config
 						}
 						xmlValueNode.Value = cosfi.ToString();
 						break;
-					// Total power factor = fundamental current × cos φ / sum of squared currents.
+					// Total power factor = fundamental current × cos φ / RMS current.
 					// This relies on Cosfi coming before TotPowerFactor in the parameter list, so
 					// that cosfi is already set.
 					case "TotPowerFactor":
 						if(IrmsTotal != 0)
 						{
-							totPowFactor = IsingleSec * cosfi / IrmsTotal;
+							totPowFactor = IsingleSec * cosfi / (float)Math.Sqrt(IrmsTotal);
 						}
 						else
 						{
@@ -925,13 +931,13 @@ namespace DRAVEVIO.MCSize.Config
 			for(int i = 0; i < numColumns; i++)
 			{
 				xmlNodeMap = xmlRootParams.ChildNodes[i].Attributes;
-				xmlNameNode = xmlNodeMap.GetNamedItem("Name");
-				xmlValueNode = xmlNodeMap.GetNamedItem("Value");
-				switch (xmlNameNode.Value)
+				// Each attribute of a row is one column of the table.
+				for(int k = 0; k < xmlNodeMap.Count; k++)
+				{
+				xmlNameNode = xmlNodeMap.Item(k);
+				switch (xmlNameNode.Name)
 				{
 					case "n":
-						// The array cell receives the attribute's name, not its value. Each row
-						// therefore stores the column label.
 						nwkChkResultsPrim.HarmonicsResults[i,0] = xmlNameNode.Value;
 						break;
 					case "f":
@@ -961,6 +967,7 @@ namespace DRAVEVIO.MCSize.Config
 					case "IEEELimitVoltage":
 						nwkChkResultsPrim.HarmonicsResults[i,9] = xmlNameNode.Value;
 						break;
+				}
 				}
 			}
 			//------------------Secondary Identification Results
@@ -1016,9 +1023,11 @@ namespace DRAVEVIO.MCSize.Config
 			for(int i = 0; i < numHarmnRows; i++)
 			{
 				xmlNodeMap = xmlRootParams.ChildNodes[i].Attributes;
-				xmlNameNode = xmlNodeMap.GetNamedItem("Name");
-				xmlValueNode = xmlNodeMap.GetNamedItem("Value");
-				switch (xmlNameNode.Value)
+				// Each attribute of a row is one column of the table.
+				for(int k = 0; k < xmlNodeMap.Count; k++)
+				{
+				xmlNameNode = xmlNodeMap.Item(k);
+				switch (xmlNameNode.Name)
 				{
 					case "n":
 						nwkChkResultsSec.HarmonicsResults[i,0] = xmlNameNode.Value;
@@ -1050,6 +1059,7 @@ namespace DRAVEVIO.MCSize.Config
 					case "IEEELimitVoltage":
 						nwkChkResultsSec.HarmonicsResults[i,9] = xmlNameNode.Value;
 						break;
+				}
 				}
 			}
 			return 0;
@@ -1220,8 +1230,8 @@ namespace DRAVEVIO.MCSize.Config
 				}
 			}
 
-			// The input of the last simulated filter type is the template for the merged report.
-			xmlOutput = ConsolidateResults(xmlInput,nwkChkResultsDCPrim,nwkChkResultsDCSec,nwkChkResultsACPrim,nwkChkResultsACSec,nwkChkResultsISUPrim,nwkChkResultsISUSec);
+			// The result of the last simulated filter type is the template for the merged report.
+			xmlOutput = ConsolidateResults(xmlOutput,nwkChkResultsDCPrim,nwkChkResultsDCSec,nwkChkResultsACPrim,nwkChkResultsACSec,nwkChkResultsISUPrim,nwkChkResultsISUSec);
 
 
 			return ReturnType.OK;

@@ -7,7 +7,7 @@ INSERT INTO v VALUES (380), (400), (415), (440), (460), (480), (500);
 
 -- drives and inverters: code, kind (D = [2Q-drives], I = [Inverters]), cooling, frame, Pn at 400 V, rated current at
 -- 4 kHz, IGBT module rating, parallel modules, heat sink Rth, heat sink time constant, AC choke uH (0: none; the
--- nominal choke is the 4 % one of the rated current), DC link uF,
+-- nominal choke is the 4 % one of the rated current), DC link uF (the table holds mF),
 -- minimum braking resistance, chopper Rth
 CREATE TEMP TABLE d (td TEXT, kind TEXT, cool TEXT, frame TEXT, pn REAL, i REAL, ir REAL, n REAL, rth REAL, t5 REAL,
   lac INTEGER, cap REAL, rmin REAL, rthc REAL);
@@ -52,7 +52,7 @@ CREATE TABLE [Inverters] AS SELECT * FROM [2Q-drives] WHERE 0;
 INSERT INTO [2Q-drives] SELECT td, CASE kind WHEN 'D' THEN '2Q' ELSE '4Q' END, frame, 'IP20', u, 4000, 0.0001,
   round(1.732 * u * i / 1000, 1), round(pn * u / 400, 2), i, 2 * i, round(2 * pn * u / 400, 1), i, 0.85 * i, 0.6 * i, n,
   0.8, round(0.9 / ir, 5), 0.8, round(0.8 / ir, 5), 0.00016 * ir, 0.000064 * ir, 600, ir, 0.02, 15 + 0.5 * i,
-  round(0.15 * rth, 5), round(0.25 * rth, 5), round(0.6 * rth, 5), 2, 20, t5, 125, cap, lac, round(0.04 * u / (1.732 * 314.16 * i) * 1e6), 0,
+  round(0.15 * rth, 5), round(0.25 * rth, 5), round(0.6 * rth, 5), 2, 20, t5, 125, cap / 1000, lac, round(0.04 * u / (1.732 * 314.16 * i) * 1e6), 0,
   CASE kind WHEN 'D' THEN 0.85 ELSE 0 END, CASE kind WHEN 'D' THEN round(0.5 / (ir * n), 5) ELSE 0 END, 720, rmin,
   1.4e-6, 1.2, 1000, round(0.9 / ir, 5), rthc, 2 * i, 1.8 * i, 1.2 * i, 1.7 * i, 1.53 * i, 1.02 * i, 1.2 * i, 1.08 * i,
   0.72 * i, CASE cool WHEN 'C' THEN 65 ELSE 40 END, CASE cool WHEN 'C' THEN 85 ELSE 75 END,

@@ -6690,7 +6690,7 @@ namespace DRAVEVIO.MCSize.Project
 
 					this.allUnits.Add(tmp.Guiid, tmp);
 
-					tmp.SetParamValue(this, "ProdTypes", new string[1, 1] { { this.productType.ToString() } }, false);
+					tmp.SetParamValue(this, "ProdTypes", new string[1, 1] { { ((int)this.productType).ToString() } }, false);
 
 					break;
 
@@ -6710,7 +6710,7 @@ namespace DRAVEVIO.MCSize.Project
 
 					this.allUnits.Add(tmp.Guiid, tmp);
 
-					tmp.SetParamValue(this, "ProdTypes", new string[1, 1] { { this.productType.ToString() } }, false);
+					tmp.SetParamValue(this, "ProdTypes", new string[1, 1] { { ((int)this.productType).ToString() } }, false);
 
 					break;
 

@@ -278,13 +278,14 @@ namespace DRAVEVIO.MCSize.Project
             {
                 string unitType = theUnit.TypeOfUnit.UnitTypeName.ToString();
 
-                // Except for network, grid and motor units, units with ReqSelection "0" return to
-                // Initialized after the restore dimensioning.
+                // Except for network, grid and motor units, units with ReqSelection "0" (not
+                // dimensioned when saved) return to Idle after the restore dimensioning; units
+                // without ReqSelection keep their state.
                 if (unitType != NodeType.Network.ToString() && unitType != NodeType.Grid.ToString() && unitType != NodeType.Motor.ToString())
                 {
-                    if ((theUnit.UnitParamsCol["ReqSelection"] as UnitParam).Value.Equals("0"))
+                    if ((theUnit.UnitParamsCol["ReqSelection"] as UnitParam)?.Value == "0")
                     {
-                        theUnit.DimState = State.Initialized;
+                        theUnit.DimState = State.Idle;
                     }
                 }
             }

@@ -1078,8 +1078,8 @@ namespace DRAVEVIO.MCSize.Project
 					}
 				}
 				// itemCol[0] is the old value, and it is only filled on the GUI path of a changed
-				// scalar; in every other case the index throws and the method returns Failed.
-				if(this.TypeOfUnit.UnitTypeName == NodeType.Motor && parName == "RequiredType" && int.Parse(itemCol[0].ToString()) == 4)
+				// scalar.
+				if(this.TypeOfUnit.UnitTypeName == NodeType.Motor && parName == "RequiredType" && itemCol.Count > 0 && int.Parse(itemCol[0].ToString()) == 4)
 				{
 					PrepareExistingMotor(config);
 				}

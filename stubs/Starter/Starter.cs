@@ -11,28 +11,14 @@ using DRAVEVIODriveSizeLib2;
 
 namespace Starter
 {
-	internal class Starter : IMainComponent
+	public class Starter : IMainComponent
 	{
 		private IAppInterface app;
 
 		[STAThread]
 		private static void Main(string[] args)
 		{
-			// What the installer writes under HKEY_LOCAL_MACHINE (ModifyRegistry reads value names in
-			// upper case): the folder of DriveSize.exe.config, the database folders, and the default
-			// units, which the Options dialog changes later.
-			string bin = AppDomain.CurrentDomain.BaseDirectory;
-			string key = @"SOFTWARE\DRAVEVIO Oy\DriveSize2\";
-			// Each key is closed after writing: Mono shows a value to another open of the key only then.
-			set(key + "Starter", "HOMEPATH", bin);
-			set(key + @"Components\4.0\MCSize\Data", "CONNSTRING", bin + "system");
-			set(key + @"Components\4.0\VsdSize\Data", "CONNSTRING", bin + "system");
-			if (Registry.LocalMachine.OpenSubKey(key + @"Components\4.0\MCSize\Common")?.GetValue("METRIC") == null)
-			{
-				set(key + @"Components\4.0\MCSize\Common", "METRIC", "True");
-				set(key + @"Components\4.0\MCSize\Common", "UNITNAME", "True");
-			}
-
+			SetInstallerValues();
 			Starter host = new Starter();
 			host.app = (IAppInterface)Activator.CreateInstance(Type.GetType("DRAVEVIO.MCSize.UI.AppInterface, DRAVEVIO.MCSize.UI", true));
 			IMainComponent callback = host;
@@ -43,6 +29,26 @@ namespace Starter
 			else
 				host.newProject();
 			Application.Run();
+		}
+
+		public static void SetInstallerValues()
+		{
+			// What the installer writes under HKEY_LOCAL_MACHINE (ModifyRegistry reads value names in
+			// upper case): the folder of DriveSize.exe.config, the database folders, and the default
+			// units, which the Options dialog changes later.
+			// The folder of this assembly (a test host's base directory may be another, or lack the
+			// final separator).
+			string bin = Path.GetDirectoryName(typeof(Starter).Assembly.Location) + Path.DirectorySeparatorChar;
+			string key = @"SOFTWARE\DRAVEVIO Oy\DriveSize2\";
+			// Each key is closed after writing: Mono shows a value to another open of the key only then.
+			set(key + "Starter", "HOMEPATH", bin);
+			set(key + @"Components\4.0\MCSize\Data", "CONNSTRING", bin + "system");
+			set(key + @"Components\4.0\VsdSize\Data", "CONNSTRING", bin + "system");
+			if (Registry.LocalMachine.OpenSubKey(key + @"Components\4.0\MCSize\Common")?.GetValue("METRIC") == null)
+			{
+				set(key + @"Components\4.0\MCSize\Common", "METRIC", "True");
+				set(key + @"Components\4.0\MCSize\Common", "UNITNAME", "True");
+			}
 		}
 
 		private static void set(string key, string name, string value)
