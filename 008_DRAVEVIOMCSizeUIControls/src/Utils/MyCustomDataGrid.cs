@@ -416,8 +416,8 @@ namespace DRAVEVIO.MCSize.UI.Controls.Utils
 		{
             // If a typed value is still pending when another cell is entered, the host is told
             // before the base Edit moves the textbox. The row is taken as the one above, or 0 for
-            // the first row.
-            if (isTextEdit)
+            // the first row. Mono calls Edit once more for the cell just edited; that is no move.
+            if (isTextEdit && rowNum != iCurrentRow)
             {
                 int rowId = rowNum == 0 ? rowNum : (rowNum - 1);
                 TextBoxChanged(txtBoxEdit, this.DataGridTableStyle.DataGrid[rowId, 3].ToString(), (txtBoxEdit as TextBox).Text);                
@@ -548,7 +548,9 @@ namespace DRAVEVIO.MCSize.UI.Controls.Utils
         private void TextBox_TextChanged(object sender, EventArgs e)
         {
             // Typing and then restoring the original text clears the flag, so no update is sent.
-            isTextEdit = (sender as TextBox).Text.Equals(strTextBoxString) ? false : true;
+            // The text Edit puts in before the box has focus is no typing (under Mono the grid's
+            // Enter, raised by that Focus, runs Edit again before the box's own Enter).
+            isTextEdit = (sender as TextBox).Focused && !(sender as TextBox).Text.Equals(strTextBoxString);
         }
 
         private void TextBox_Leave(object sender, EventArgs e)
