@@ -51,7 +51,7 @@ UNION ALL SELECT 'Current', p, 35, r, round(h35 * k, 2), 0 FROM g, q UNION ALL S
 UNION ALL SELECT 'Voltage', p, 0, 0, 3, 0 FROM q UNION ALL SELECT 'Voltage', 0, 0, 0, 5, 1;
 
 CREATE TABLE [Iharmonic] (fn INTEGER, Voltage INTEGER, n INTEGER, Iharmonic REAL);
--- line current spectrum of the regenerative supply in % of the fundamental, orders 2..50
+-- line current spectrum of the regenerative supply in % of its rated current (scaled by its Icontmax), orders 2..50
 INSERT INTO [Iharmonic]
 WITH RECURSIVE h(n) AS (SELECT 2 UNION ALL SELECT n + 1 FROM h WHERE n < 50),
  f(fn) AS (VALUES (50), (60)), v(u) AS (VALUES (230), (400), (500), (690))

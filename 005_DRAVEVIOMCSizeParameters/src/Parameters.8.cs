@@ -309,11 +309,10 @@ namespace DRAVEVIO.MCSize.Parameters
 					break;
                 case "Global":
 					// Six rows, paired as temperature and altitude for motor, drive and
-					// transformer. Each pair shares the same code strings, apart from the first
-					// entry's second column as it stands.
+					// transformer. Each pair shares the same code strings.
 					string[,] arraylist_Gl = new string[6, 3] 
                                              {
-                                                { "TemperatureMotor", "TRISUNMO", "TRSUIN"},
+                                                { "TemperatureMotor", "TRSUINMO", "TRSUIN"},
                                                 { "AltitudeMotor", "TRSUINMO", "TRSUIN"},
                                                 { "TemperatureDrive", "SUIN", "SUIN"},
                                                 { "AltitudeDrive", "SUIN", "SUIN"},

@@ -232,11 +232,10 @@ namespace DRAVEVIO.MCSize.UI
 
             try
             {
-                // IsBackground is set after Start, so the thread starts as a foreground thread;
-                // abortThread below ends it in any case.
+                // abortThread below ends the thread in any case.
                 th = new Thread(showSplash);
-                th.Start();
                 th.IsBackground = true;
+                th.Start();
             }
             catch
             {
@@ -298,8 +297,8 @@ namespace DRAVEVIO.MCSize.UI
             try
             {
                 th = new Thread(showSplash);
-                th.Start();
                 th.IsBackground = true;
+                th.Start();
             }
             catch
             {
