@@ -144,9 +144,9 @@ namespace DRAVEVIO.MCSize.Globals
 		SUPPLYTYPE = Supply, SupplyUnit = Supply, supplyunit = Supply, supplysection = Supply, LC = Supply,
 		ccu = Inverter, Inverter = 3, MODULE = Inverter, Inv = Inverter, INV = Inverter, INVERTER = Inverter,
 		InverterUnit = Inverter, inverter = Inverter, MAINSUPPLYTYPE = Inverter, DRIVE = Inverter,
-		Motor, motor = Motor, NT_PLEXIM = Motor, Config = Motor, Mot = Motor, MOT = Motor, MOTOR = Motor, MOTORTYPE = Motor,
+		Motor, motor = Motor, NT_PLEXIM = Motor, Config = Motor, Mot = Motor, MOT = Motor, MOTOR = Motor, INVERTERTYPE = Motor,
 		reduction = Reduction, Reduction = 5, E = Reduction, SwitchDevice = Reduction, Gear = Reduction, RED = Reduction,
-		GEARREF = Reduction, GearBox = Reduction, INVERTERTYPE = Reduction, CTL = Reduction,
+		GEARREF = Reduction, GearBox = Reduction, MOTORTYPE = Reduction, CTL = Reduction,
 		Motion, motion = Motion, PARAMETER = Motion, Load = Motion, User = Motion, MOTIONSEGTYPE = Motion, FB = Motion,
 		mechanics = Mechanics, MECH = Mechanics, Mechanics = 7, Drive = Mechanics, Converter = Mechanics, LIN = Mechanics,
 		MACHINEREF = Mechanics, MechanicalUnit = Mechanics, GenMechanics = Mechanics, MECHANICSTYPE = Mechanics, ROT};

@@ -87,6 +87,9 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			// loaded from its Image subfolder.
 			path= Assembly.GetExecutingAssembly().Location;
 			path=path.Replace("DRAVEVIO.MCSize.UI.dll","");
+			// Windows clicks the checked radio button when the shown dialog first focuses it, which
+			// draws the first graph (see changeGraph); Mono does not.
+			Shown += changeGraph;
 		}
 
 		internal Graphs(string unitId) : this ()
