@@ -118,6 +118,18 @@ namespace DRAVEVIO.MCSize.Tests
 			return new string[,] { { value } };
 		}
 
+		/// <summary>
+		/// Waits for a message box whose text holds the given part (Mono's message box form keeps
+		/// its text in a field) and closes it with the answer.
+		/// </summary>
+		public void AnswerMessageBox(string textPart, DialogResult answer)
+		{
+			Func<Form> box = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm"
+				&& ((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Contains(textPart));
+			Assert.True(Ui.WaitFor(() => box() != null), "no message box with \"" + textPart + "\"");
+			Ui.Run(() => { box().DialogResult = answer; });
+		}
+
 		/// <summary>The first control under parent, at any depth, that matches.</summary>
 		public static Control Find(Control parent, Func<Control, bool> match)
 		{

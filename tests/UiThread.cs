@@ -41,6 +41,14 @@ namespace DRAVEVIO.MCSize.Tests
 		}
 
 		/// <summary>
+		/// Queues the action on the UI thread without waiting, for one that opens a modal dialog.
+		/// </summary>
+		public void Post(Action action)
+		{
+			invoker.BeginInvoke(action);
+		}
+
+		/// <summary>
 		/// Polls the condition on the UI thread (so queued messages, timers and modal loops go on
 		/// between polls) until it holds; false after the timeout.
 		/// </summary>
