@@ -826,6 +826,9 @@ namespace DRAVEVIO.MCSize.Config
 						return ReturnType.No_Error;
 
 					case "DimUnit":
+						// A unit whose required type changed (e.g. servo to existing motor) is
+						// replaced by one of the new type before anything is dimensioned.
+						systemConfigurator.ChkTransformerChanges();
 						switch(ID.Substring(0, 2))
 						{
 							case "TR": ret = ((ConfTrafo)systemConfigurator.Transformers[ID]).Calculate(); break;

@@ -367,15 +367,26 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 		}
 		/// <summary>
 		/// Writes every row back, including unchanged ones, and an empty table writes nothing.
-		/// Column 3 holds the parameter name and column 1 the value. The grid's DataSource must be
-		/// a DataTable; otherwise dt is null and the loop throws.
+		/// Column 3 holds the parameter name and column 1 the value, for an enumeration row the
+		/// item text, which is written as the item's index like the combo choice. The grid's
+		/// DataSource must be a DataTable; otherwise dt is null and the loop throws.
 		/// </summary>
 		private void btnOK_Click(System.Object sender, System.EventArgs e)
 		{
 			DataTable dt = grdExistingMtr.Grid.DataSource as DataTable;
 			foreach(DataRow dr in dt.Rows)
 			{
-                ProjectBridge.ProjectInterface.SetUnitPar(unitId, Convert.ToString(dr[3]), new string[1, 1] { { Convert.ToString(dr[1]) } });
+				string value = Convert.ToString(dr[1]);
+				string[,] items;
+				if (Convert.ToString(dr[2]) == "ENUM_TYPE" && ProjectBridge.ProjectInterface.GetEnumList(unitId, Convert.ToString(dr[3]), out items) == ReturnType.AllOK)
+				{
+					for (int i = 0; i < items.GetLength(0); i++)
+					{
+						if (items[i, 0] == Convert.ToString(dr[1]))
+							value = items[i, 1];
+					}
+				}
+                ProjectBridge.ProjectInterface.SetUnitPar(unitId, Convert.ToString(dr[3]), new string[1, 1] { { value } });
 			}
 			Close();
 		}
