@@ -18,9 +18,9 @@ namespace DRAVEVIO.MCSize.Tests
 		// The user's own servo motor, as typed into the Existing Motor dialog (enumerations by their item text).
 		private static readonly Dictionary<string, string> myServo = new Dictionary<string, string> {
 			{ "ServoCatTypeDes", "MyServo" }, { "ServoCatVoltage", "400" }, { "ServoCatFrequency", "100" }, { "ServoCatPn", "5" },
-			{ "ServoCatPoles", "4" }, { "ServoCatSpeed", "1500" }, { "ServoCatEff", "90" }, { "ServoCatICClass", "IC416" },
+			{ "ServoCatPoles", "4" }, { "ServoCatSpeed", "3000" }, { "ServoCatEff", "90" }, { "ServoCatICClass", "IC416" },
 			{ "ServoCatTempriseclass", "F[<105K]" }, { "ServoCatMcs", "40" }, { "ServoCatMn", "35" }, { "ServoCatMp0", "100" },
-			{ "ServoCatMp1", "90" }, { "ServoCatMp2", "80" }, { "ServoCatn1", "1000" }, { "ServoCatn2", "2000" }, { "ServoCatn3", "3000" },
+			{ "ServoCatMp1", "90" }, { "ServoCatMp2", "80" }, { "ServoCatn1", "3000" }, { "ServoCatn2", "3500" }, { "ServoCatn3", "4000" },
 			{ "ServoCatKt", "1.5" }, { "ServoCatInertia", "0.05" }, { "ServoCatLuv", "0.01" }, { "ServoCatRuv", "0.5" }, { "ServoCatEMF", "200" } };
 		private readonly AppFixture fx;
 
@@ -69,6 +69,9 @@ namespace DRAVEVIO.MCSize.Tests
 		public void ExistingMotorTypedByTheUserIsTheOneDimensionedAlsoAfterReopening()
 		{
 			MainApp main = fx.StartNewProject();
+			// An 8:1 gear box, so that the catalogues hold motors for the load.
+			fx.AppProject.SetUnitPar("RN4", "R1RequiredType", AppFixture.Cell("2"));
+			fx.AppProject.SetUnitPar("RN4", "R1GearRatio", AppFixture.Cell("8"));
 			string motorId = selectMotor(main);
 			Assert.NotEqual("MyServo", dimension(main, motorId)["TypeDesignation"]);
 
@@ -105,12 +108,12 @@ namespace DRAVEVIO.MCSize.Tests
 			isMyServo(dimension(main, motorId));
 
 			// Back to the catalogues: a servo motor, then an induction motor of the IEC 34 catalogue.
-			foreach (MotorType type in new[] { MotorType.ServoMotor, MotorType.InductionMotor })
-			{
-				chooseType(main, motorId, (int)type);
-				Dictionary<string, string> catalogue = dimension(main, motorId);
-				Assert.NotEqual("MyServo", catalogue["TypeDesignation"]);
-			}
+			chooseType(main, motorId, (int)MotorType.ServoMotor);
+			string servo = dimension(main, motorId)["TypeDesignation"];
+			chooseType(main, motorId, (int)MotorType.InductionMotor);
+			string induction = dimension(main, motorId)["TypeDesignation"];
+			Assert.DoesNotContain("[undefined]", new[] { servo, induction });
+			Assert.Equal(3, new HashSet<string> { "MyServo", servo, induction }.Count);
 		}
 	}
 }
