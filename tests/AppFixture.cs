@@ -161,5 +161,11 @@ namespace DRAVEVIO.MCSize.Tests
 		{
 			Ui.Dispose();
 		}
+
+		/// <summary>A private field of a form or dialog (its controls are fields of the class).</summary>
+		public static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
 	}
 }

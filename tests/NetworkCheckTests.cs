@@ -1,4 +1,6 @@
+using System;
 using System.Globalization;
+using System.Linq;
 using System.Xml;
 using DRAVEVIO.MCSize.Globals;
 using Xunit;
@@ -36,23 +38,37 @@ namespace DRAVEVIO.MCSize.Tests
 			return double.Parse(results.SelectSingleNode(xpath).Value, CultureInfo.InvariantCulture);
 		}
 
+		private static void near(double expected, double actual, string what)
+		{
+			Assert.True(Math.Abs(expected - actual) <= 1e-5 * Math.Abs(expected) + 1e-9, what + ": " + actual + " for " + expected);
+		}
+
 		[Fact]
-		public void HarmonicCurrentsOfTheDriveFallAsOneOverTheirOrder()
+		public void HarmonicTablesAndDistortionFiguresFollowFromTheSimulatedSpectrum()
 		{
 			fx.NewEngineProject(ProductType.MCSD);
 			XmlDocument results = simulate();
-
-			// The six-pulse spectrum of the supply: I(n) = I(1) / n for n = 5, 7, none at n = 3.
-			string row = "//SecondarySide/Table/Row[@n='{0}']/@{1}";
-			double fundamental = value(results, string.Format(row, 1, "Current"));
-			Assert.True(fundamental > 0);
-			Assert.Equal(fundamental / 5, value(results, string.Format(row, 5, "Current")), 3);
-			Assert.Equal(fundamental / 7, value(results, string.Format(row, 7, "Current")), 3);
-			Assert.Equal(0, value(results, string.Format(row, 3, "Current")));
-			Assert.Equal(100.0 / 5, value(results, string.Format(row, 5, "InI1")), 0);
-			Assert.Equal(100.0 / 7, value(results, string.Format(row, 7, "InI1")), 0);
-			// On the primary side through the transformer's voltage ratio.
-			Assert.Equal(fundamental * 400 / 20000, value(results, "//PrimarySide/Table/Row[@n='1']/@Current"), 4);
+			foreach (string side in new[] { "PrimarySide", "SecondarySide" })
+			{
+				// Each harmonic in percent of the fundamental (row n = 1); the THDs over orders 2-40.
+				Func<string, double[]> column = name => results.SelectNodes("//" + side + "/Table/Row/@" + name).Cast<XmlNode>()
+					.Select(a => double.Parse(a.Value, CultureInfo.InvariantCulture)).ToArray();
+				double[] current = column("Current"), voltage = column("Voltage"), currentPercent = column("InI1"), voltagePercent = column("UnU1");
+				Assert.Equal(49, current.Length);
+				for (int i = 1; i < current.Length; i++)
+				{
+					near(100 * current[i] / current[0], currentPercent[i], side + " I" + (i + 1));
+					near(100 * voltage[i] / voltage[0], voltagePercent[i], side + " U" + (i + 1));
+				}
+				Func<double[], double> thd = v => Math.Sqrt(v.Skip(1).Take(39).Sum(x => x * x)) / v[0];
+				string figure = "//" + side + "/THD/Result[@Name='{0}']/@Value";
+				near(thd(current), value(results, string.Format(figure, "THDCurrent")), side + " THD current");
+				near(thd(voltage), value(results, string.Format(figure, "THDVoltage")), side + " THD voltage");
+				// The total power factor: the fundamental's share of the drive's RMS current, times cos phi.
+				if (side == "SecondarySide")
+					near(current[0] * value(results, "//Results/Result[@Name='Cosfi']/@Value") / Math.Sqrt(current.Sum(x => x * x)),
+						value(results, "//Results/Result[@Name='TotPowerFactor']/@Value"), "total power factor");
+			}
 		}
 
 		[Fact]

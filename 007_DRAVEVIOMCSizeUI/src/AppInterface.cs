@@ -74,6 +74,9 @@ namespace DRAVEVIO.MCSize.UI
         {
             try
             {
+                // Where showSplash returns at once the thread needs no abort: Mono crashes when
+                // one reaches a thread that is ending.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) { thread.Join(); return; }
                 // Abort raises ThreadAbortException inside the thread; Join then waits until the
                 // thread has really ended before the caller goes on.
                 thread.Abort();
