@@ -1,0 +1,102 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using DRAVEVIO.MCSize.Globals;
+using DRAVEVIO.MCSize.Project;
+using DRAVEVIO.MCSize.UI;
+using Xunit;
+
+namespace DRAVEVIO.MCSize.Tests
+{
+	[Collection("app")]
+	public class DimensioningStateTests
+	{
+		private readonly AppFixture fx;
+
+		public DimensioningStateTests(AppFixture fx)
+		{
+			this.fx = fx;
+		}
+
+		private static string[] states(ProjectInterface project)
+		{
+			string[,] tree;
+			project.GetUnitTree(out tree);
+			return Enumerable.Range(0, tree.GetLength(0)).Select(i => tree[i, 3] + " " + tree[i, 1]).ToArray();
+		}
+
+		/// <summary>The transformer's request parameters as the file holds them.</summary>
+		private static string savedRequest(string file)
+		{
+			XmlDocument saved = new XmlDocument();
+			using (XmlReader reader = XmlReader.Create(file, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore }))
+				saved.Load(reader);
+			Func<string, string> par = name => ((XmlElement)saved.SelectSingleNode("//Unit[@ID='TR1']/Parameter[@Name='" + name + "']")).GetAttribute("Value");
+			return par("ReqSelection") + " " + par("ReqTypeDes");
+		}
+
+		[Fact]
+		public void AUnitTheUserKeptOpensAgainAsSaved()
+		{
+			// The lead screw example; a new load power on its transformer, and Yes to "keep the same
+			// unit?" when the user moves on (the window then recalculates the unit), then Save.
+			string folder = Path.GetDirectoryName(typeof(MainApp).Assembly.Location), file = Path.Combine(Path.GetTempPath(), "kept unit.mdd");
+			fx.NewEngineProject(ProductType.MCSD);
+			Assert.Equal(ReturnType.AllOK, fx.Engine.OpenProject(Path.Combine(folder, "Single drive lead screw.mdd")));
+			Assert.Equal(ReturnType.AllOK, fx.Engine.SetUnitPar("TR1", "LoadPower", AppFixture.Cell("0.2")));
+			string[,] none = null, type;
+			Assert.Equal(ReturnType.Dim_All, fx.Engine.ProjAction("Confirm", "", "TR1", ref none));
+			Assert.Contains(fx.Messages, m => m.Contains("keep the same unit"));
+			Assert.Equal(ReturnType.No_Error, fx.Engine.ProjAction("Calculate", "recalc", "TR1", ref none));
+			fx.Engine.SaveProject(file);
+			Assert.Equal("2 TRD-100-24/0.4", savedRequest(file));
+
+			// Opened again, the transformer is the kept one, and a second save writes it as before.
+			Assert.Equal(ReturnType.AllOK, fx.Engine.OpenProject(file));
+			Assert.DoesNotContain("TR1 NotDimensioned", states(fx.Engine));
+			fx.Engine.GetUnitResult("TR1", "TypeDesignation", out type);
+			Assert.Equal("TRD-100-24/0.4", type[0, 0]);
+			fx.Engine.SaveProject(file);
+			Assert.Equal("2 TRD-100-24/0.4", savedRequest(file));
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void DimensionAllWithAManualPdcProfileDimensionsTheWholeChain()
+		{
+			// A new regenerative project; on the supply, load type "Power vs time" and the profile
+			// (0, 20 kW), (2, 20 kW), (5, 0) in its dialog; then Dimension All on the transformer.
+			MainApp main = fx.StartNewProject(true);
+			TreeView tree = fx.Ui.Run(() => (TreeView)AppFixture.Find(main, c => c is TreeView));
+			fx.Ui.Run(() => AppFixture.Click(tree, tree.Nodes[0].Nodes[0]));
+			ComboBox loadType = (ComboBox)typeof(MainApp).GetField("cboSuppChangeProfile", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+			fx.Ui.Post(() => loadType.SelectedIndex = 1);
+			Func<Form> dialog = () => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.Name == "InverterProfile");
+			Assert.True(fx.Ui.WaitFor(() => dialog() != null), "the profile dialog did not open");
+			fx.Ui.Run(() =>
+			{
+				DataTable points = (DataTable)((DataGrid)dialog().Controls.Find("grdInverter", true).Single()).DataSource;
+				points.Rows.Clear();
+				points.Rows.Add("1", "0", "20");
+				points.Rows.Add("2", "2", "20");
+				points.Rows.Add("3", "5", "0");
+				((Button)dialog().Controls.Find("btnOk", true).Single()).PerformClick();
+			});
+			Assert.True(fx.Ui.WaitFor(() => dialog() == null), "the profile dialog did not close");
+			Assert.Equal("1", AppFixture.Par(fx.AppProject, "SU2", "LoadType"));
+
+			MenuItem dimensionAll = main.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "&Dimension").MenuItems.Cast<MenuItem>().Single(m => m.Text == "Dimension All");
+			fx.Ui.Run(() => AppFixture.Click(tree, tree.Nodes[0]));
+			fx.Ui.Post(dimensionAll.PerformClick);
+			Assert.True(fx.Ui.WaitFor(() => !states(fx.AppProject).Contains("TR1 NotDimensioned")), "the transformer was not dimensioned");
+			Assert.Equal(new[] { "TR1", "SU2", "IN3", "MO4", "RN5", "MS6", "MN7" }.Select(id => id + " Dimensioned"), states(fx.AppProject));
+			string[,] errors = null;
+			fx.AppProject.ProjAction("DimErrors", "all", "TR1", ref errors);
+			Assert.Empty(errors.Cast<string>().Where(e => e != ""));
+		}
+	}
+}
