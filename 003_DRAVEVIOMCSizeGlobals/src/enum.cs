@@ -130,16 +130,16 @@ namespace DRAVEVIO.MCSize.Globals
 
 	/// <summary>
 	/// Types of nodes: one value per unit-id prefix (Utility.GetNodeType: TR, SU, IN, MO, RN, MS, MN);
-	/// the other names are the parts' own names for the same node. ROT is no node of the tree.
+	/// the other names are the parts' own names for the same node. ROT and IO (Global) are no tree nodes.
 	/// ToString() is saved in project files and matched as "Global", "Transformer", ... (DimRules,
 	/// DepUnit): for a value with several names Mono returns the one its binary search over the
 	/// names, in this order, meets first, so those names stand where that search lands. The same
 	/// holds for the other aliased enums of this file: check ToString() after adding a name.
 	/// </summary>
 	public enum NodeType{
-		ambient = Global, Global = 0, ProdType = Global,
-		transformer = Transformer, NODE_RO = Transformer, Filter = Transformer, Network = Transformer, Tran = Transformer,
-		Transformer = 1, TRAFO = Transformer, TRANSFORMERTYPE = Transformer, totalsystem = Transformer, IO = Transformer,
+		ambient = Global, ProdType = Global, IO = Global, Global = 0,
+		transformer = Transformer, NODE_RO = Transformer, Filter = Transformer, Network = Transformer,
+		Transformer = 1, Tran = Transformer, TRAFO = Transformer, TRANSFORMERTYPE = Transformer, totalsystem = Transformer,
 		supply = Supply, Data = Supply, Rectifier = Supply, Grid = Supply, Supply = 2, SU = Supply, SUP = Supply,
 		SUPPLYTYPE = Supply, SupplyUnit = Supply, supplyunit = Supply, supplysection = Supply, LC = Supply,
 		ccu = Inverter, Inverter = 3, MODULE = Inverter, Inv = Inverter, INV = Inverter, INVERTER = Inverter,
