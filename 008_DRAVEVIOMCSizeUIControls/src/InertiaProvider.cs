@@ -163,6 +163,7 @@ namespace DRAVEVIO.MCSize.UI.Controls {
 			{
 				this.txtInertia.Text = previousValue;
 			}
+			this.txtInertia.Modified = true;
 		}
 
 		/// <summary>
