@@ -80,6 +80,7 @@ namespace DRAVEVIO.MCSize.UI
 
 				txtRNGHIner1.Focus();
 				txtRNGHIner1.Text = inertia.ToString();
+				txtRNGHIner1.Modified = true;
 				Application.DoEvents();
 				txtRNGHEffy1.Focus();
 				Application.DoEvents();
