@@ -7,7 +7,8 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 {
 	/// <summary>
 	/// Dialog for the project information kept in the global unit GL0 and saved with the project
-	/// (the fields that AppInterface reports as FILEINFO).
+	/// (those that AppInterface reports as FILEINFO, and the rest that the project data sheet prints;
+	/// Filename is set on saving).
 	/// </summary>
 	internal class ProjectDetails : System.Windows.Forms.Form
 	{
@@ -16,15 +17,25 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 		private System.Windows.Forms.Label lblProject;
 		private System.Windows.Forms.Label lblLocation;
 		private System.Windows.Forms.Label lblCase;
+		private System.Windows.Forms.Label lblCustRef;
+		private System.Windows.Forms.Label lblReference;
+		private System.Windows.Forms.Label lblDate;
+		private System.Windows.Forms.Label lblHandledby;
+		private System.Windows.Forms.Label lblRev;
 		private System.Windows.Forms.TextBox txtCustomer;
 		private System.Windows.Forms.TextBox txtProject;
 		private System.Windows.Forms.TextBox txtLocation;
 		private System.Windows.Forms.TextBox txtCase;
+		private System.Windows.Forms.TextBox txtCustRef;
+		private System.Windows.Forms.TextBox txtReference;
+		private System.Windows.Forms.TextBox txtDate;
+		private System.Windows.Forms.TextBox txtHandledby;
+		private System.Windows.Forms.TextBox txtRev;
 		private System.Windows.Forms.Button btnOk;
 		private System.Windows.Forms.Button btnCancel;
 
 		// GL0 parameter names, in the order of parBoxes.
-		private string[] parNames = { "Customer", "Project", "Location", "Case" };
+		private string[] parNames = { "Customer", "Project", "Location", "Case", "CustRef", "DRAVEVIORef", "Date", "Handledby", "Rev" };
 		private TextBox[] parBoxes;
 
 		/// <summary>
@@ -37,7 +48,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			string[,] value = null;
 			InitializeComponent();
 
-			parBoxes = new TextBox[] { txtCustomer, txtProject, txtLocation, txtCase };
+			parBoxes = new TextBox[] { txtCustomer, txtProject, txtLocation, txtCase, txtCustRef, txtReference, txtDate, txtHandledby, txtRev };
 			for (int i = 0; i < parNames.Length; i++)
 			{
 				if (ProjectBridge.ProjectInterface.GetUnitPar("GL0", parNames[i], out value) == ReturnType.SUCCESS && value != null)
@@ -74,10 +85,20 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			this.lblProject = new System.Windows.Forms.Label();
 			this.lblLocation = new System.Windows.Forms.Label();
 			this.lblCase = new System.Windows.Forms.Label();
+			this.lblCustRef = new System.Windows.Forms.Label();
+			this.lblReference = new System.Windows.Forms.Label();
+			this.lblDate = new System.Windows.Forms.Label();
+			this.lblHandledby = new System.Windows.Forms.Label();
+			this.lblRev = new System.Windows.Forms.Label();
 			this.txtCustomer = new System.Windows.Forms.TextBox();
 			this.txtProject = new System.Windows.Forms.TextBox();
 			this.txtLocation = new System.Windows.Forms.TextBox();
 			this.txtCase = new System.Windows.Forms.TextBox();
+			this.txtCustRef = new System.Windows.Forms.TextBox();
+			this.txtReference = new System.Windows.Forms.TextBox();
+			this.txtDate = new System.Windows.Forms.TextBox();
+			this.txtHandledby = new System.Windows.Forms.TextBox();
+			this.txtRev = new System.Windows.Forms.TextBox();
 			this.btnOk = new System.Windows.Forms.Button();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.grpDetails.SuspendLayout();
@@ -93,9 +114,19 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			this.grpDetails.Controls.Add(this.txtLocation);
 			this.grpDetails.Controls.Add(this.lblCase);
 			this.grpDetails.Controls.Add(this.txtCase);
+			this.grpDetails.Controls.Add(this.lblCustRef);
+			this.grpDetails.Controls.Add(this.txtCustRef);
+			this.grpDetails.Controls.Add(this.lblReference);
+			this.grpDetails.Controls.Add(this.txtReference);
+			this.grpDetails.Controls.Add(this.lblDate);
+			this.grpDetails.Controls.Add(this.txtDate);
+			this.grpDetails.Controls.Add(this.lblHandledby);
+			this.grpDetails.Controls.Add(this.txtHandledby);
+			this.grpDetails.Controls.Add(this.lblRev);
+			this.grpDetails.Controls.Add(this.txtRev);
 			this.grpDetails.Location = new System.Drawing.Point(8, 0);
 			this.grpDetails.Name = "grpDetails";
-			this.grpDetails.Size = new System.Drawing.Size(344, 128);
+			this.grpDetails.Size = new System.Drawing.Size(344, 258);
 			this.grpDetails.TabIndex = 0;
 			this.grpDetails.TabStop = false;
 			// 
@@ -159,22 +190,97 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			this.txtCase.Size = new System.Drawing.Size(240, 20);
 			this.txtCase.TabIndex = 4;
 			// 
+			// lblCustRef
+			// 
+			this.lblCustRef.Location = new System.Drawing.Point(8, 124);
+			this.lblCustRef.Name = "lblCustRef";
+			this.lblCustRef.Size = new System.Drawing.Size(80, 20);
+			this.lblCustRef.Text = "Customer ref.";
+			// 
+			// txtCustRef
+			// 
+			this.txtCustRef.Location = new System.Drawing.Point(96, 122);
+			this.txtCustRef.MaxLength = 45;
+			this.txtCustRef.Name = "txtCustRef";
+			this.txtCustRef.Size = new System.Drawing.Size(240, 20);
+			this.txtCustRef.TabIndex = 5;
+			// 
+			// lblReference
+			// 
+			this.lblReference.Location = new System.Drawing.Point(8, 150);
+			this.lblReference.Name = "lblReference";
+			this.lblReference.Size = new System.Drawing.Size(80, 20);
+			this.lblReference.Text = "Reference";
+			// 
+			// txtReference
+			// 
+			this.txtReference.Location = new System.Drawing.Point(96, 148);
+			this.txtReference.MaxLength = 45;
+			this.txtReference.Name = "txtReference";
+			this.txtReference.Size = new System.Drawing.Size(240, 20);
+			this.txtReference.TabIndex = 6;
+			// 
+			// lblDate
+			// 
+			this.lblDate.Location = new System.Drawing.Point(8, 176);
+			this.lblDate.Name = "lblDate";
+			this.lblDate.Size = new System.Drawing.Size(80, 20);
+			this.lblDate.Text = "Date";
+			// 
+			// txtDate
+			// 
+			this.txtDate.Location = new System.Drawing.Point(96, 174);
+			this.txtDate.MaxLength = 45;
+			this.txtDate.Name = "txtDate";
+			this.txtDate.Size = new System.Drawing.Size(240, 20);
+			this.txtDate.TabIndex = 7;
+			// 
+			// lblHandledby
+			// 
+			this.lblHandledby.Location = new System.Drawing.Point(8, 202);
+			this.lblHandledby.Name = "lblHandledby";
+			this.lblHandledby.Size = new System.Drawing.Size(80, 20);
+			this.lblHandledby.Text = "Handled by";
+			// 
+			// txtHandledby
+			// 
+			this.txtHandledby.Location = new System.Drawing.Point(96, 200);
+			this.txtHandledby.MaxLength = 45;
+			this.txtHandledby.Name = "txtHandledby";
+			this.txtHandledby.Size = new System.Drawing.Size(240, 20);
+			this.txtHandledby.TabIndex = 8;
+			// 
+			// lblRev
+			// 
+			this.lblRev.Location = new System.Drawing.Point(8, 228);
+			this.lblRev.Name = "lblRev";
+			this.lblRev.Size = new System.Drawing.Size(80, 20);
+			this.lblRev.Text = "Revision";
+			// 
+			// txtRev
+			// 
+			this.txtRev.Location = new System.Drawing.Point(96, 226);
+			this.txtRev.MaxLength = 45;
+			this.txtRev.Name = "txtRev";
+			this.txtRev.Size = new System.Drawing.Size(240, 20);
+			this.txtRev.TabIndex = 9;
+			// 
 			// btnOk
 			// 
-			this.btnOk.Location = new System.Drawing.Point(96, 136);
+			this.btnOk.Location = new System.Drawing.Point(96, 266);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(80, 24);
-			this.btnOk.TabIndex = 5;
+			this.btnOk.TabIndex = 10;
 			this.btnOk.Text = "&OK";
 			this.btnOk.Click += new System.EventHandler(this.commandHandler);
 			// 
 			// btnCancel
 			// 
 			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnCancel.Location = new System.Drawing.Point(184, 136);
+			this.btnCancel.Location = new System.Drawing.Point(184, 266);
 			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.Size = new System.Drawing.Size(80, 24);
-			this.btnCancel.TabIndex = 6;
+			this.btnCancel.TabIndex = 11;
 			this.btnCancel.Text = "&Cancel";
 			// 
 			// ProjectDetails
@@ -182,7 +288,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			this.AcceptButton = this.btnOk;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.CancelButton = this.btnCancel;
-			this.ClientSize = new System.Drawing.Size(360, 168);
+			this.ClientSize = new System.Drawing.Size(360, 298);
 			this.Controls.Add(this.grpDetails);
 			this.Controls.Add(this.btnOk);
 			this.Controls.Add(this.btnCancel);
