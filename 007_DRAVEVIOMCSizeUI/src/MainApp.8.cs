@@ -385,9 +385,9 @@ namespace DRAVEVIO.MCSize.UI
             path = System.IO.Path.GetDirectoryName(mods[0].FullyQualifiedName);
 
 
-            // A trailing backslash is added so that a file name can be appended directly.
-            if (path != "" && path[path.Length - 1] != '\\')
-                path += '\\';
+            // A trailing separator is added so that a file name can be appended directly.
+            if (path != "" && path[path.Length - 1] != System.IO.Path.DirectorySeparatorChar)
+                path += System.IO.Path.DirectorySeparatorChar;
 
             return path;
         }
@@ -452,11 +452,11 @@ namespace DRAVEVIO.MCSize.UI
             if ((path != null) && (path != string.Empty))
             {
                 // Any path containing "mdd" anywhere, in a directory name as well as in the
-                // extension, is listed as an example. Only the part after the last backslash is
+                // extension, is listed as an example. Only the part after the last separator is
                 // kept.
                 if (path.IndexOf("mdd") >= 0)
                 {
-                    fileNameLen = path.LastIndexOf("\\");
+                    fileNameLen = path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                     if (fileNameLen != -1)
                     {
                         fileNameLen += 1;
