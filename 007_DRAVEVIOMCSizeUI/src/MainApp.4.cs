@@ -42,8 +42,9 @@ namespace DRAVEVIO.MCSize.UI
             if (sender is TextBox)
             {
                 TextBox currentTextbox = sender as TextBox;
-                // Only edits typed by the user are passed on; text set by code leaves Modified
-                // false, so no feedback loop starts here.
+                // Only edits typed by the user, or set by code that marks them Modified (the inertia
+                // calculator, a catalogue gearhead), are passed on; other text set by code leaves
+                // Modified false, so no feedback loop starts here.
                 if (!currentTextbox.Modified)
                 {
                     return;
