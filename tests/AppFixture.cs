@@ -97,12 +97,12 @@ namespace DRAVEVIO.MCSize.Tests
 			return Ui.Run(() => Application.OpenForms.OfType<MainApp>().Single());
 		}
 
-		/// <summary>A left click on the node, as the tree view gets it from the mouse.</summary>
-		public static void Click(TreeView tree, TreeNode node)
+		/// <summary>A click (left unless told) on the node, as the tree view gets it from the mouse.</summary>
+		public static void Click(TreeView tree, TreeNode node, MouseButtons button = MouseButtons.Left)
 		{
 			Rectangle bounds = node.Bounds;
 			typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-				.Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, bounds.X + 2, bounds.Y + bounds.Height / 2, 0) });
+				.Invoke(tree, new object[] { new MouseEventArgs(button, 1, bounds.X + 2, bounds.Y + bounds.Height / 2, 0) });
 		}
 
 		/// <summary>The project's value of a parameter, as GetUnitPar gives it.</summary>
