@@ -87,6 +87,8 @@ namespace DRAVEVIO.MCSize.Tests
 				((Button)dialog().Controls.Find("btnOk", true).Single()).PerformClick();
 			});
 			Assert.True(fx.Ui.WaitFor(() => dialog() == null), "the profile dialog did not close");
+			// The load type is set after the dialog has closed, on the UI thread.
+			fx.Ui.WaitFor(() => AppFixture.Par(fx.AppProject, "SU2", "LoadType") == "1");
 			Assert.Equal("1", AppFixture.Par(fx.AppProject, "SU2", "LoadType"));
 
 			MenuItem dimensionAll = main.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "&Dimension").MenuItems.Cast<MenuItem>().Single(m => m.Text == "Dimension All");
