@@ -162,6 +162,24 @@ namespace DRAVEVIO.MCSize.Tests
 			Ui.Dispose();
 		}
 
+		/// <summary>The command of that text in the main window's menus.</summary>
+		public static MenuItem Command(MainApp main, string text)
+		{
+			return main.Menu.MenuItems.Cast<MenuItem>().SelectMany(m => m.MenuItems.Cast<MenuItem>()).Single(m => m.Text == text);
+		}
+
+		/// <summary>
+		/// Queues the click (the dialog it opens is modal) and waits for the dialog of that name;
+		/// returns the dialog while it is open, null once it has closed.
+		/// </summary>
+		public Func<Form> Open(System.Action click, string dialogName)
+		{
+			Ui.Post(click);
+			Func<Form> dialog = () => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.Name == dialogName);
+			Assert.True(Ui.WaitFor(() => dialog() != null), dialogName + " did not open");
+			return dialog;
+		}
+
 		/// <summary>A private field of a form or dialog (its controls are fields of the class).</summary>
 		public static T Field<T>(object owner, string name)
 		{

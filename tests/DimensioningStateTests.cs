@@ -74,9 +74,7 @@ namespace DRAVEVIO.MCSize.Tests
 			TreeView tree = fx.Ui.Run(() => (TreeView)AppFixture.Find(main, c => c is TreeView));
 			fx.Ui.Run(() => AppFixture.Click(tree, tree.Nodes[0].Nodes[0]));
 			ComboBox loadType = (ComboBox)typeof(MainApp).GetField("cboSuppChangeProfile", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-			fx.Ui.Post(() => loadType.SelectedIndex = 1);
-			Func<Form> dialog = () => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.Name == "InverterProfile");
-			Assert.True(fx.Ui.WaitFor(() => dialog() != null), "the profile dialog did not open");
+			Func<Form> dialog = fx.Open(() => loadType.SelectedIndex = 1, "InverterProfile");
 			fx.Ui.Run(() =>
 			{
 				DataTable points = (DataTable)((DataGrid)dialog().Controls.Find("grdInverter", true).Single()).DataSource;
@@ -91,7 +89,7 @@ namespace DRAVEVIO.MCSize.Tests
 			fx.Ui.WaitFor(() => AppFixture.Par(fx.AppProject, "SU2", "LoadType") == "1");
 			Assert.Equal("1", AppFixture.Par(fx.AppProject, "SU2", "LoadType"));
 
-			MenuItem dimensionAll = main.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "&Dimension").MenuItems.Cast<MenuItem>().Single(m => m.Text == "Dimension All");
+			MenuItem dimensionAll = AppFixture.Command(main, "Dimension All");
 			fx.Ui.Run(() => AppFixture.Click(tree, tree.Nodes[0]));
 			fx.Ui.Post(dimensionAll.PerformClick);
 			Assert.True(fx.Ui.WaitFor(() => !states(fx.AppProject).Contains("TR1 NotDimensioned")), "the transformer was not dimensioned");

@@ -26,7 +26,7 @@ namespace DRAVEVIO.MCSize.Tests
 		{
 			TreeView tree = fx.Ui.Run(() => (TreeView)AppFixture.Find(main, c => c is TreeView));
 			string shape(TreeNodeCollection nodes) => string.Join(",", nodes.Cast<TreeNode>().Select(n => n.Tag + (n.Nodes.Count > 0 ? "(" + shape(n.Nodes) + ")" : "")));
-			fx.Ui.Post(main.Menu.MenuItems[1].MenuItems.Cast<MenuItem>().Single(m => m.Text == command).PerformClick);
+			fx.Ui.Post(AppFixture.Command(main, command).PerformClick);
 			fx.Ui.WaitFor(() => shape(tree.Nodes) == expected, 5000);
 			Assert.Equal(expected, fx.Ui.Run(() => shape(tree.Nodes)));
 			Assert.EndsWith("* ]", fx.Ui.Run(() => main.Text));

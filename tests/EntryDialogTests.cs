@@ -24,10 +24,7 @@ namespace DRAVEVIO.MCSize.Tests
 		/// <summary>Clicks the button on the UI thread without waiting, and returns the dialog it opens.</summary>
 		private Form open(Action click, string dialogName)
 		{
-			fx.Ui.Post(click);
-			Func<Form> dialog = () => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.Name == dialogName);
-			Assert.True(fx.Ui.WaitFor(() => dialog() != null), dialogName + " did not open");
-			return fx.Ui.Run(dialog);
+			return fx.Ui.Run(fx.Open(click, dialogName));
 		}
 
 		[Fact]
@@ -71,8 +68,7 @@ namespace DRAVEVIO.MCSize.Tests
 			Dictionary<string, string> fields = new Dictionary<string, string> { { "txtCustomer", "Customer" }, { "txtProject", "Project" },
 				{ "txtCustRef", "CustRef" }, { "txtLocation", "Location" }, { "txtReference", "DRAVEVIORef" }, { "txtDate", "Date" },
 				{ "txtHandledby", "Handledby" }, { "txtCase", "Case" }, { "txtRev", "Rev" } };
-			MenuItem item = main.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "&File").MenuItems.Cast<MenuItem>().Single(m => m.Text == "Project Info..");
-			Form dialog = open(item.PerformClick, "ProjectDetails");
+			Form dialog = open(AppFixture.Command(main, "Project Info..").PerformClick, "ProjectDetails");
 			fx.Ui.Run(() =>
 			{
 				foreach (string box in fields.Keys)

@@ -41,17 +41,16 @@ namespace DRAVEVIO.MCSize.Tests
 		}
 
 		/// <summary>A choice of the motor type in the specification grid (MainApp.UpdateDataGrid, the grid's combo handler).</summary>
-		private void chooseType(MainApp main, string motorId, int type)
+		private static Action chooseType(MainApp main, string motorId, int type)
 		{
-			fx.Ui.Post(() => typeof(MainApp).GetMethod("UpdateDataGrid", BindingFlags.NonPublic | BindingFlags.Instance)
-				.Invoke(main, new object[] { motorId, "RequiredType", type, null }));
+			return () => typeof(MainApp).GetMethod("UpdateDataGrid", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(main, new object[] { motorId, "RequiredType", type, null });
 		}
 
 		/// <summary>Dimension > Dimension Unit; the motor's catalogue figures (name to value).</summary>
 		private Dictionary<string, string> dimension(MainApp main, string motorId)
 		{
-			MenuItem item = main.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "&Dimension").MenuItems.Cast<MenuItem>().Single(m => m.Text == "Dimension Unit");
-			fx.Ui.Run(item.PerformClick);
+			fx.Ui.Run(AppFixture.Command(main, "Dimension Unit").PerformClick);
 			string[,] grid, type;
 			Assert.Equal(ReturnType.AllOK, fx.AppProject.GetUnitGridResult(motorId, "Catalog", out grid));
 			fx.AppProject.GetUnitResult(motorId, "TypeDesignation", out type);
@@ -76,9 +75,7 @@ namespace DRAVEVIO.MCSize.Tests
 			Assert.NotEqual("MyServo", dimension(main, motorId)["TypeDesignation"]);
 
 			// ExistingServoMotor opens the dialog; the user's data, then OK.
-			chooseType(main, motorId, (int)MotorType.ExistingServoMotor);
-			Func<Form> dialog = () => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.Name == "ExistingMotor");
-			Assert.True(fx.Ui.WaitFor(() => dialog() != null), "the existing motor dialog did not open");
+			Func<Form> dialog = fx.Open(chooseType(main, motorId, (int)MotorType.ExistingServoMotor), "ExistingMotor");
 			fx.Ui.Run(() =>
 			{
 				foreach (DataRow row in ((DataTable)((MCSizeGrid)dialog().Controls.Find("grdExistingMtr", true).Single()).Grid.DataSource).Rows)
@@ -108,9 +105,9 @@ namespace DRAVEVIO.MCSize.Tests
 			isMyServo(dimension(main, motorId));
 
 			// Back to the catalogues: a servo motor, then an induction motor of the IEC 34 catalogue.
-			chooseType(main, motorId, (int)MotorType.ServoMotor);
+			fx.Ui.Run(chooseType(main, motorId, (int)MotorType.ServoMotor));
 			string servo = dimension(main, motorId)["TypeDesignation"];
-			chooseType(main, motorId, (int)MotorType.InductionMotor);
+			fx.Ui.Run(chooseType(main, motorId, (int)MotorType.InductionMotor));
 			string induction = dimension(main, motorId)["TypeDesignation"];
 			Assert.DoesNotContain("[undefined]", new[] { servo, induction });
 			Assert.Equal(3, new HashSet<string> { "MyServo", servo, induction }.Count);

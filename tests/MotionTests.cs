@@ -72,15 +72,12 @@ namespace DRAVEVIO.MCSize.Tests
 			MainApp main = mechanics(out motionId);
 			Func<string[,]> segments = () => { string[,] s; fx.AppProject.GetUnitPar(motionId, "SegmentData", out s); return s; };
 			int before = segments().GetLength(0);
-			Func<Form> dialog = () => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.Name == "OverloadConditions");
-			MenuItem profile = main.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "&Dimension").MenuItems.Cast<MenuItem>().Single(m => m.Text == "Motion Profile");
 			// Dimension > Motion Profile (multiform duty): the last segment deleted from the grid's
 			// row header menu (the model follows each edit), then OK; the same again, then Cancel.
 			string[,] afterOk = null;
 			foreach (string button in new[] { "btnOK", "btnCancel" })
 			{
-				fx.Ui.Post(profile.PerformClick);
-				Assert.True(fx.Ui.WaitFor(() => dialog() != null), "the motion profile dialog did not open");
+				Func<Form> dialog = fx.Open(AppFixture.Command(main, "Motion Profile").PerformClick, "OverloadConditions");
 				int rows = segments().GetLength(0);
 				fx.Ui.Run(() =>
 				{

@@ -40,10 +40,7 @@ namespace DRAVEVIO.MCSize.Tests
 			});
 
 			// Results > Dimensioning Result opens the dialog modally.
-			MenuItem item = main.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "&Results").MenuItems.Cast<MenuItem>().Single(m => m.Text == "Dimensioning Result");
-			fx.Ui.Post(item.PerformClick);
-			Func<Form> dialog = () => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.Name == "DriveResult");
-			Assert.True(fx.Ui.WaitFor(() => dialog() != null), "the result dialog did not open");
+			Func<Form> dialog = fx.Open(AppFixture.Command(main, "Dimensioning Result").PerformClick, "DriveResult");
 			string typeShown = fx.Ui.Run(() => dialog().Controls.Find("lblTypeDesVal", true).Single().Text);
 			DataTable table = fx.Ui.Run(() => (DataTable)((MCSizeGrid)dialog().Controls.Find("grdResult", true).Single()).Grid.DataSource);
 			fx.Ui.Run(() => ((Button)AppFixture.Find(dialog(), c => c.Text == "&Return")).PerformClick());

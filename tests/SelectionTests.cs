@@ -44,13 +44,9 @@ namespace DRAVEVIO.MCSize.Tests
 		}
 
 		/// <summary>Opens a dialog from the window's menu (modal: its loop runs on the UI thread).</summary>
-		private Func<Form> open(MainApp main, string menu, string item, string dialogName)
+		private Func<Form> open(MainApp main, string item, string dialogName)
 		{
-			MenuItem command = main.Menu.MenuItems.Cast<MenuItem>().Single(m => m.Text == menu).MenuItems.Cast<MenuItem>().Single(m => m.Text == item);
-			fx.Ui.Post(command.PerformClick);
-			Func<Form> dialog = () => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.Name == dialogName);
-			Assert.True(fx.Ui.WaitFor(() => dialog() != null), dialogName + " did not open");
-			return dialog;
+			return fx.Open(AppFixture.Command(main, item).PerformClick, dialogName);
 		}
 
 		private string result(string unitId, string name)
@@ -64,7 +60,7 @@ namespace DRAVEVIO.MCSize.Tests
 		public void ManualSelectionMakesTheChosenCatalogueMotorTheSelection()
 		{
 			MainApp main = dimensioned("MO3");
-			Func<Form> dialog = open(main, "&Dimension", "Manual Selection", "UserSelection");
+			Func<Form> dialog = open(main, "Manual Selection", "UserSelection");
 			// The list numbers its rows from the engine's choice (0); the user picks the motor two
 			// sizes below it (checked once the dialog has closed), then OK (the pointer on it), and Yes
 			// to the question.
@@ -93,7 +89,7 @@ namespace DRAVEVIO.MCSize.Tests
 		{
 			MainApp main = dimensioned("IN2");
 			// Results > Graphs on the drive: its type and its current curves, the actual current first.
-			Func<Form> dialog = open(main, "&Results", "Graphs", "Graphs");
+			Func<Form> dialog = open(main, "Graphs", "Graphs");
 			HashList graphs;
 			fx.AppProject.GetUnitGraphResult("IN2", "InverterGraph", out graphs);
 			fx.Ui.Run(() =>
@@ -108,7 +104,7 @@ namespace DRAVEVIO.MCSize.Tests
 			Assert.True(fx.Ui.WaitFor(() => dialog() == null), "the graphs did not close");
 
 			// Results > Units Selected: the selected units, motion, reduction and mechanics aside.
-			dialog = open(main, "&Results", "Units Selected", "ListSelected");
+			dialog = open(main, "Units Selected", "ListSelected");
 			DataTable table = fx.Ui.Run(() => (DataTable)AppFixture.Field<DataGrid>(dialog(), "grdData").DataSource);
 			fx.Ui.Run(() => ((Button)AppFixture.Find(dialog(), c => c.Text == "&Return")).PerformClick());
 			Assert.True(fx.Ui.WaitFor(() => dialog() == null), "the units selected did not close");

@@ -21,10 +21,7 @@ namespace DRAVEVIO.MCSize.Tests
 		/// <summary>Clicks a command of the main window's menus; returns the dialog it opens.</summary>
 		private Form open(MainApp main, string command, string dialogName)
 		{
-			fx.Ui.Post(main.Menu.MenuItems.Cast<MenuItem>().SelectMany(m => m.MenuItems.Cast<MenuItem>()).Single(m => m.Text == command).PerformClick);
-			Func<Form> dialog = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == dialogName);
-			Assert.True(fx.Ui.WaitFor(() => dialog() != null), dialogName + " did not open");
-			return dialog();
+			return fx.Ui.Run(fx.Open(AppFixture.Command(main, command).PerformClick, dialogName));
 		}
 
 		/// <summary>Clicks the dialog's button; waits until the dialog has closed.</summary>
