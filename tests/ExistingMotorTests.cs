@@ -54,7 +54,9 @@ namespace DRAVEVIO.MCSize.Tests
 			string[,] grid, type;
 			Assert.Equal(ReturnType.AllOK, fx.AppProject.GetUnitGridResult(motorId, "Catalog", out grid));
 			fx.AppProject.GetUnitResult(motorId, "TypeDesignation", out type);
-			return Enumerable.Range(0, grid.GetLength(0)).ToDictionary(i => grid[i, 3], i => grid[i, 1]).Concat(new[] { new KeyValuePair<string, string>("TypeDesignation", type[0, 0]) }).ToDictionary(p => p.Key, p => p.Value);
+			Dictionary<string, string> catalogue = Enumerable.Range(0, grid.GetLength(0)).ToDictionary(i => grid[i, 3], i => grid[i, 1]);
+			catalogue["TypeDesignation"] = type[0, 0];
+			return catalogue;
 		}
 
 		private Dictionary<string, string> catalogueShown(string motorId)
