@@ -48,21 +48,38 @@ namespace DRAVEVIO.MCSize.Tests
 			fx.NewEngineProject(ProductType.MCSD);
 			Assert.Equal(ReturnType.AllOK, fx.Engine.OpenProject(Path.Combine(folder, "Single drive lead screw.mdd")));
 			Assert.Equal(ReturnType.AllOK, fx.Engine.SetUnitPar("TR1", "LoadPower", AppFixture.Cell("0.2")));
-			string[,] none = null, type;
+			string[,] none = null;
 			Assert.Equal(ReturnType.Dim_All, fx.Engine.ProjAction("Confirm", "", "TR1", ref none));
 			Assert.Contains(fx.Messages, m => m.Contains("keep the same unit"));
 			Assert.Equal(ReturnType.No_Error, fx.Engine.ProjAction("Calculate", "recalc", "TR1", ref none));
 			fx.Engine.SaveProject(file);
 			Assert.Equal("2 TRD-100-24/0.4", savedRequest(file));
 
-			// Opened again, the transformer is the kept one, and a second save writes it as before.
+			reopenKept(file);
+
+			// The same when the drive below it was undimensioned: a new load mass, OK to undimension
+			// and Yes to keep the user selected units; the drive's empty request is loaded as saved.
+			Assert.Equal(ReturnType.AllOK, fx.Engine.OpenProject(Path.Combine(folder, "Single drive lead screw.mdd")));
+			Assert.Equal(ReturnType.AllOK, fx.Engine.SetUnitPar("MS5", "LoadMass", AppFixture.Cell("65")));
+			fx.Engine.ProjAction("Confirm", "", "MS5", ref none);
+			Assert.Contains(fx.Messages, m => m.Contains("keep User selected units"));
+			fx.Engine.SaveProject(file);
+			Assert.Equal("2 TRD-100-24/0.4", savedRequest(file));
+			reopenKept(file);
+			Assert.Contains("IN2 NotDimensioned", states(fx.Engine));
+			File.Delete(file);
+		}
+
+		/// <summary>Opened again, the transformer is the kept one, and a second save writes it as before.</summary>
+		private void reopenKept(string file)
+		{
+			string[,] type;
 			Assert.Equal(ReturnType.AllOK, fx.Engine.OpenProject(file));
-			Assert.DoesNotContain("TR1 NotDimensioned", states(fx.Engine));
+			Assert.Contains("TR1 Dimensioned", states(fx.Engine));
 			fx.Engine.GetUnitResult("TR1", "TypeDesignation", out type);
 			Assert.Equal("TRD-100-24/0.4", type[0, 0]);
 			fx.Engine.SaveProject(file);
 			Assert.Equal("2 TRD-100-24/0.4", savedRequest(file));
-			File.Delete(file);
 		}
 
 		[Fact]

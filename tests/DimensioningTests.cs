@@ -85,6 +85,10 @@ namespace DRAVEVIO.MCSize.Tests
 			string errors;
 			Assert.NotEqual(ReturnType.Success, dimension(out errors));
 			Assert.Contains("Error: Motor dimensioning failed", errors);
+			// Dimensioned again, the panel shows this run's messages only, not the earlier run's too.
+			string again;
+			Assert.NotEqual(ReturnType.Success, dimension(out again));
+			Assert.Equal(errors, again);
 			string[,] tree, type;
 			fx.Engine.GetUnitTree(out tree);
 			Assert.All(Enumerable.Range(0, tree.GetLength(0)), i => Assert.Equal("NotDimensioned", tree[i, 1]));

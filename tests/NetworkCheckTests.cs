@@ -1,8 +1,10 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Xml;
 using DRAVEVIO.MCSize.Globals;
+using DRAVEVIO.MCSize.UI;
 using Xunit;
 
 namespace DRAVEVIO.MCSize.Tests
@@ -18,15 +20,15 @@ namespace DRAVEVIO.MCSize.Tests
 		}
 
 		/// <summary>
-		/// The Network Check dialog's exchange on the dimensioned transformer: its default
-		/// parameters, sent back as they are to the simulation; the results.
+		/// The Network Check dialog's exchange on the dimensioned unit (the transformer unless
+		/// told): its default parameters, sent back as they are to the simulation; the results.
 		/// </summary>
-		private XmlDocument simulate()
+		private XmlDocument simulate(string unit = "TR1")
 		{
 			string[,] none = null, parameters = null;
-			Assert.Equal(ReturnType.Success, fx.Engine.ProjAction("Calculate", "subtree", "TR1", ref none));
-			Assert.Equal(ReturnType.SUCCESS, fx.Engine.ProjAction("Harmonics", "GetDefaults", "TR1", ref parameters));
-			Assert.Equal(ReturnType.SUCCESS, fx.Engine.ProjAction("Harmonics", "Simulate", "TR1", ref parameters));
+			Assert.Equal(ReturnType.Success, fx.Engine.ProjAction("Calculate", "subtree", unit, ref none));
+			Assert.Equal(ReturnType.SUCCESS, fx.Engine.ProjAction("Harmonics", "GetDefaults", unit, ref parameters));
+			Assert.Equal(ReturnType.SUCCESS, fx.Engine.ProjAction("Harmonics", "Simulate", unit, ref parameters));
 			XmlDocument results = new XmlDocument();
 			results.LoadXml(parameters[0, 0]);
 			Assert.Equal("NetworkCheckResults", results.DocumentElement.Name);
@@ -85,6 +87,15 @@ namespace DRAVEVIO.MCSize.Tests
 			XmlDocument weak = simulate();
 			Assert.True(value(weak, string.Format(thd, "IEEECalcVoltage")) > value(weak, string.Format(thd, "IEEELimitVoltage")),
 				"voltage distortion " + value(weak, string.Format(thd, "IEEECalcVoltage")) + " within the limit");
+		}
+
+		[Fact]
+		public void ATransformerFeedingALineConverterIsCheckedAsThatSupply()
+		{
+			// The regenerative example: the check on the transformer gives the supply's results.
+			fx.NewEngineProject(ProductType.MCSD);
+			Assert.Equal(ReturnType.AllOK, fx.Engine.OpenProject(Path.Combine(Path.GetDirectoryName(typeof(MainApp).Assembly.Location), "Regenerative drive rotating table.mdd")));
+			Assert.Equal(simulate("SU2").OuterXml, simulate().OuterXml);
 		}
 	}
 }

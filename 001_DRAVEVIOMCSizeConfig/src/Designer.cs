@@ -826,6 +826,9 @@ namespace DRAVEVIO.MCSize.Config
 						return ReturnType.No_Error;
 
 					case "DimUnit":
+						// The Project layer reads the messages after dimensioning and user selection:
+						// the list holds the messages of this action only.
+						ClearMessages();
 						// A unit whose required type changed (e.g. servo to existing motor) is
 						// replaced by one of the new type before anything is dimensioned.
 						systemConfigurator.ChkTransformerChanges();
@@ -843,6 +846,7 @@ namespace DRAVEVIO.MCSize.Config
 						return (ret == ReturnType.OK) ? ReturnType.No_Error : ReturnType.Error;
 
 					case "PartialDimUnit":
+						ClearMessages();
 						// Only the line converter has a partial step: its DC power profiles.
 						ret = ((ConfMCMD)systemConfigurator.Supplys[ID]).CalculatePdcProfiles();
 						return (ret == ReturnType.OK) ? ReturnType.No_Error : ReturnType.Error;
@@ -851,6 +855,12 @@ namespace DRAVEVIO.MCSize.Config
 						// GetDefaults returns the parameter XML; Simulate reads it from
 						// outputValues[0,0] and returns the result XML in its place.
 						String xmlInput = (subAction == "Simulate") ? outputValues[0, 0] : String.Empty;
+						// A transformer that feeds a line converter (MCMD) is simulated as that
+						// supply, the last one, whose template its defaults are (ConfTrafo.GetDefaultValues).
+						if(subAction == "Simulate" && ID.Substring(0, 2) == "TR")
+							foreach(ConfSupply supply in ((ConfTrafo)systemConfigurator.Transformers[ID]).Supplys.AllValues)
+								if(supply is ConfMCMD)
+									ID = supply.ID;
 						switch(ID.Substring(0, 2))
 						{
 							case "TR":
@@ -881,6 +891,7 @@ namespace DRAVEVIO.MCSize.Config
 						return ret;
 
 					case "UserSelection":
+						ClearMessages();
 						// USERGEAR asks for the gearhead catalogue instead of a unit. outputValues
 						// carries the selected row for SetSelection and the table otherwise.
 						if(ID == "USERGEAR")

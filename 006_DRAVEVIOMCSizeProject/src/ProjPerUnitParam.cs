@@ -121,7 +121,7 @@ namespace DRAVEVIO.MCSize.Project
                             rtType   = unit.SetParamValue(persistent.Config, currUnitParam.Name, pStrArray, false);
 							break;
 						case ParameterType.TxtParam:
-							rtType   = unit.SetParamTxtValue(persistent.Config, currUnitParam.Name, pStrArray[0,0], false);
+							rtType   = unit.SetParamTxtValue(persistent.Config, currUnitParam.Name, pStrArray[0,0], true);
 							break;
 						case ParameterType.ItemParam:
 							rtType = ReturnType.Valid;
