@@ -457,13 +457,13 @@ namespace DRAVEVIO.MCSize.UI.Controls.Utils
                         comboBox.DisplayMember = dTable.Columns[0].ColumnName;
                         comboBox.ValueMember = dTable.Columns[1].ColumnName;
                         comboBox.SelectedIndex = comboBox.FindStringExact(this.TextBox.Text);
+                        isTextEdit = false;
                         this.TextBox.Hide();
                         comboBox.Show();
                         comboBox.BringToFront();
                         comboBox.Focus();
                         // The selection is now the user's, so later changes reach comboUpdate.
                         IsDefaultValueFill = false;
-                        isTextEdit = false;
                     }
                     else
                     {
