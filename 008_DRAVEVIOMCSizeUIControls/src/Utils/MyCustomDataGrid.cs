@@ -457,6 +457,7 @@ namespace DRAVEVIO.MCSize.UI.Controls.Utils
                         comboBox.DisplayMember = dTable.Columns[0].ColumnName;
                         comboBox.ValueMember = dTable.Columns[1].ColumnName;
                         comboBox.SelectedIndex = comboBox.FindStringExact(this.TextBox.Text);
+                        // Cleared before the box loses the focus, so its Leave sends no text for this row.
                         isTextEdit = false;
                         this.TextBox.Hide();
                         comboBox.Show();
