@@ -832,14 +832,14 @@ namespace DRAVEVIO.MCSize.Config
 			float factor;
 			
 			float padd;
-			// Additional loss is set by power band. Between 1 and 10000 it shrinks with ln(power).
+			// Additional loss is set by power band. Between 1 and 10000 it shrinks with log10(power).
 			if (Results.Power <= 1) 
 			{
 				padd = 25* Results.Power /(Results.Efficiency/100);
 			} 
 			else if (Results.Power > 1 && Results.Power < 10000)
 			{
-				factor =(float)Math.Log(Results.Power);
+				factor =(float)Math.Log10(Results.Power);
 				padd = (0.025f-0.005f*factor) *1000 *Results.Power/(Results.Efficiency/100);
 			} 
 			else
@@ -935,7 +935,8 @@ namespace DRAVEVIO.MCSize.Config
             motLosses.kfe   = p.Kfe;
             Results.MotLosses = motLosses;
 
-			Results.ICClass = ICcode[0];
+			if (ICcode != null)
+				Results.ICClass = ICcode[0];
 		}
 
 

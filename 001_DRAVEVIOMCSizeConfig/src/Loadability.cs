@@ -115,7 +115,7 @@ namespace DRAVEVIO.MCSize.Config
             // Reads the curves through ConfMotor.loadability; the loadCurves field is static, so
             // every Loadability instance shares one set of curves.
             LoadabLoadCurve FoundLoadCurve = (LoadabLoadCurve)ConfMotor.loadability.LoadCurves[loadCurve];
-			if (FoundLoadCurve != null)
+			if (FoundLoadCurve != null && strICClass != null)
 			{
                 // Only the first IC class string selects the derating type.
                 LoadabDerType FoundDerType = (LoadabDerType)FoundLoadCurve.DerType[strICClass[0]];
@@ -164,7 +164,7 @@ namespace DRAVEVIO.MCSize.Config
             ConfMotor.GetICClassString(icClass, out strICClass, motType);
 
             LoadabLoadCurve FoundLoadCurve = (LoadabLoadCurve)ConfMotor.loadability.LoadCurves[loadCurve];
-			if (FoundLoadCurve != null)
+			if (FoundLoadCurve != null && strICClass != null)
 			{
                 LoadabDerType FoundDerType = (LoadabDerType)FoundLoadCurve.DerType[strICClass[0]];
 				if (FoundDerType != null)
