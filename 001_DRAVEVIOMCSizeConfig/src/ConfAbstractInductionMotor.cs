@@ -398,7 +398,7 @@ namespace DRAVEVIO.MCSize.Config
                         float time = (float)0.1f;
                         motorIrms += (float)Math.Pow(isq, 2) * time;
 
-                        maxCurrent = Utility.Max(maxCurrent, isq);
+                        maxCurrent = Utility.Max(maxCurrent, isq * motorAmount);
                     }
                     // Segment RMS is sqrt(Σ I²·0.1 / segment time) times the motor count, rounded
                     // to whole amps.

@@ -272,7 +272,7 @@ namespace DRAVEVIO.MCSize.Config
                             motor.Jrot);
                         current = Math.Abs(cureff) / motor.Kt;
                         intCurrent2 += ((float)Math.Pow(current, 2) * (0.1f));
-                        max = Utility.Max(max, current);
+                        max = Utility.Max(max, current * numAmounts);
                     }
                     // Segment RMS current: the integrated I² over the segment time, square-rooted,
                     // then scaled by the motor count.
