@@ -192,9 +192,9 @@ namespace DRAVEVIO.MCSize.Config
                     Y = dpPoint2.Value;
                     X = dpPoint2.Point;
                     // Only points above 1000 are interpolated from the previous entry; otherwise
-                    // that point's value is used as a step. Point1 is the previous entry of any
-                    // type or item, and is null if the match is the first entry.
-                    if (X > 1000)
+                    // that point's value is used as a step. Point1 is the previous altitude entry
+                    // of the same item, and is null if there is none.
+                    if (X > 1000 && Point1 != null)
                     {
                         Y1 = Point1.Value;
                         X1 = Point1.Point;
@@ -206,8 +206,11 @@ namespace DRAVEVIO.MCSize.Config
                     found = true;
                     break;
                 }
-                Point1 = dpPoint2;
+                if (dpPoint2.DeratingType.Equals("Altitude") && dpPoint2.Item.Equals(prodType))
+                    Point1 = dpPoint2;
             }
+            bool altFound = found;
+            found = false;
             // Point1 is not reset, so the temperature search may start from the last entry seen by
             // the altitude search.
             foreach (Derating dpPoint2 in colDerating.AllValues)
@@ -231,9 +234,9 @@ namespace DRAVEVIO.MCSize.Config
                 Point1 = dpPoint2;
             }
 
-            // found is set by either search, so the error is reported only when both fail to
+            // The error is reported when either search fails to
             // match; the factors that did not match stay at 1.
-            if (!found)
+            if (!found || !altFound)
             {
                 Designer.PushMessage("", "Error: in ambient conditions. Please, check input data.");
 
