@@ -360,9 +360,9 @@ namespace DRAVEVIO.MCSize.Config
                 // 0.812 * 100 = 81.2.
                 reduction.Results.TotalEfficiency *= 100;
                 Array.Copy(gearRatio, 0, this.reduction.Results.GearRatio, 0, 3);
-                // Copies 6 of the 9 elements in row-major order, so only gear rows 0 and 1 of the
-                // inertia table reach the results.
-                Array.Copy(this.inertia, 0, this.reduction.Results.Inertia, 0, 6);
+                // Copies all 9 elements in row-major order, so every gear row of the
+                // inertia table reaches the results.
+                Array.Copy(this.inertia, 0, this.reduction.Results.Inertia, 0, 9);
             }
 
             catch (Exception)
