@@ -183,7 +183,7 @@ namespace DRAVEVIO.MCSize.Config
                 // 0.04 + 0.1 = 0.19.
                 this.Results.JMechanics = this.mechanicsRequirements.CouplingInertia +
                     this.mechanicsRequirements.DriveFeedRollInertia * this.mechanicsRequirements.NoOfDriveFeedRoll +
-                    this.mechanicsRequirements.NoOfPinchFeedRoll * this.mechanicsRequirements.PinchFeedRollInertia * (float)Math.Pow((this.mechanicsRequirements.DriveFeedRollDia / this.mechanicsRequirements.PinchFeedRollDia), 2) + 
+                    (this.mechanicsRequirements.NoOfPinchFeedRoll == 0 ? 0f : this.mechanicsRequirements.NoOfPinchFeedRoll * this.mechanicsRequirements.PinchFeedRollInertia * (float)Math.Pow((this.mechanicsRequirements.DriveFeedRollDia / this.mechanicsRequirements.PinchFeedRollDia), 2)) + 
                     this.mechanicsRequirements.LoadMass * (float)Math.Pow(this.mechanicsRequirements.DriveFeedRollDia,2)/4;
                 #endregion Compute Jmechnical
 
