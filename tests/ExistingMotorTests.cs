@@ -113,6 +113,14 @@ namespace DRAVEVIO.MCSize.Tests
 			string induction = dimension(main, motorId)["TypeDesignation"];
 			Assert.DoesNotContain("[undefined]", new[] { servo, induction });
 			Assert.Equal(3, new HashSet<string> { "MyServo", servo, induction }.Count);
+
+			// The induction motor's manual selection list, in imperial units: a heading for each column.
+			Assert.Equal(ReturnType.AllOK, fx.AppProject.SetUnitPar("GL0", "ParUnit", AppFixture.Cell("1")));
+			string[,] headings = null, list = null;
+			Assert.Equal(ReturnType.Success, fx.AppProject.ProjAction("UserSelection", "GetDef", motorId, ref headings));
+			Assert.Equal(ReturnType.Success, fx.Ui.Run(() => fx.AppProject.ProjAction("UserSelection", "GetList", motorId, ref list)));
+			Assert.Equal(list.GetLength(1), headings.GetLength(1));
+			Assert.Equal("Thermal margin", headings[0, headings.GetLength(1) - 1]);
 		}
 	}
 }

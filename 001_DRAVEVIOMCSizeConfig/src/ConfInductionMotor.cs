@@ -120,6 +120,17 @@ namespace DRAVEVIO.MCSize.Config
             ratio = ConfMotor.GetInertiaRatio(this.Requirements.JRatio);
 
             this.DimState = State.EmptyDim;
+
+            // The background worker reads the motor list, so it is stopped before the list is rebuilt.
+            if (this.backgrogundWorker != null && this.backgrogundWorker.IsBusy)
+            {
+                this.backgrogundWorker.CancelAsync();
+                while (this.backgrogundWorker.IsBusy)
+                {
+                    Application.DoEvents();
+                }
+            }
+
             this.colMotors.Clear();
             this.Results = null;
 
@@ -650,6 +661,10 @@ namespace DRAVEVIO.MCSize.Config
                     if (this.backgrogundWorker.IsBusy)
                     {
                         this.backgrogundWorker.CancelAsync();
+                        while (this.backgrogundWorker.IsBusy)
+                        {
+                            Application.DoEvents();
+                        }
                     }
 
                     this.backgrogundWorker.RunWorkerAsync();
@@ -798,9 +813,9 @@ namespace DRAVEVIO.MCSize.Config
         internal override ReturnType GetCalcDef(out string[,] calcDef)
         {
             calcDef = null;
-            // Row 0 holds the column headings and row 1 their units. The 14 columns follow the
+            // Row 0 holds the column headings and row 1 their units. The 15 columns follow the
             // order used in GetCalcList.
-            calcDef = new string[2, 14];
+            calcDef = new string[2, 15];
 
             calcDef[0, 0] = "Index";
             calcDef[0, 1] = "#";
@@ -813,9 +828,10 @@ namespace DRAVEVIO.MCSize.Config
             calcDef[0, 8] = "Tmax/Tn";
             calcDef[0, 9] = "Tcont margin";
             calcDef[0, 10] = "Tmax margin";
-            calcDef[0, 11] = "Icont [A]";
-            calcDef[0, 12] = "Imax [A]";
-            calcDef[0, 13] = "Thermal margin";
+            calcDef[0, 11] = "Inertia ratio";
+            calcDef[0, 12] = "Icont [A]";
+            calcDef[0, 13] = "Imax [A]";
+            calcDef[0, 14] = "Thermal margin";
 
             calcDef[1, 0] = "";
             calcDef[1, 1] = "";
@@ -828,9 +844,10 @@ namespace DRAVEVIO.MCSize.Config
             calcDef[1, 8] = "";
             calcDef[1, 9] = "[%]";
             calcDef[1, 10] = "[%]";
-            calcDef[1, 11] = "[A]";
+            calcDef[1, 11] = "";
             calcDef[1, 12] = "[A]";
-            calcDef[1, 13] = "[%]";
+            calcDef[1, 13] = "[A]";
+            calcDef[1, 14] = "[%]";
             return ReturnType.Success;
         }
 
