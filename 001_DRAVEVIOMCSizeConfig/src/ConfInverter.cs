@@ -969,14 +969,15 @@ namespace DRAVEVIO.MCSize.Config
             baseU1 = harmonicsValue.U1harm[1];
             baseU2 = harmonicsValue.U2harm[1];
 
-            // A zero fundamental on any side ends the run before anything is stored.
-            // nwkChkResultsPrim and nwkChkResultsSec then keep the previous run's values while
-            // errArray stays empty.
+            // A zero fundamental on any side ends the run with an error before anything is
+            // stored.
             if (baseCurrent1 == 0
                 || baseCurrent2 == 0
                 || baseU1 == 0
                 || baseU2 == 0)
             {
+                errArray[0, 0] = "2";
+                errArray[0, 1] = "Power, current and voltage values must be greater than zero";
                 return;
             }
             int pulsemultiples = 1;

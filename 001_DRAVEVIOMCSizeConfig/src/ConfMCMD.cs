@@ -31,8 +31,8 @@ namespace DRAVEVIO.MCSize.Config
         private CalcMCMD selectedUnit;
         private DRAVEVIO.MCSize.Globals.HashList colDrives = null;// sorted catalouge data list
         /// <summary>
-        /// Started by Calculate once a unit is selected. GetCalcList joins it before reading
-        /// colCalcMCMD.
+        /// Started by Calculate once a unit is selected. Calculate, GetCalcList and SetSelectedUnit
+        /// join it before reading colCalcMCMD.
         /// </summary>
         private Thread computeSupply;// thread to calculate the rest of the units
         /// <summary>
@@ -93,6 +93,9 @@ namespace DRAVEVIO.MCSize.Config
             // plate); SelectItems matches on it.
             string funcStat = "204";
             CalcMCMD calcUnit;
+
+            if (this.computeSupply != null)
+                this.computeSupply.Join();
 
             selectedUnit = null;
             // check for inverters dimension
@@ -871,6 +874,8 @@ namespace DRAVEVIO.MCSize.Config
             }
 
             index = int.Parse(selectedIndex[0, 0]);
+            if (this.computeSupply != null)
+                this.computeSupply.Join();
             i = 0;
             foreach (CalcMCMD unit in this.colCalcMCMD)
             {
@@ -1827,7 +1832,11 @@ namespace DRAVEVIO.MCSize.Config
             baseU2 = UnHarmVd;
 
             if (baseCurrent1 == 0 || baseCurrent2 == 0 || baseU1 == 0 || baseU2 == 0)
+            {
+                errArray[0, 0] = "2";
+                errArray[0, 1] = "Power, current and voltage values must be greater than zero";
                 return;
+            }
 
             loop1 = 1;
             loop2 = 2;
@@ -2003,7 +2012,7 @@ namespace DRAVEVIO.MCSize.Config
                     har_IEEE519_curr[j] = tempValc;
                     har_IEEE519_volt[j] = tempVal;
                 }
-                else if (trafoIEEE519List[irate] != null)
+                else if (irate < trafoIEEE519List.Count)
                 {
                     tempValc = trafoIEEE519List[irate].Harmonics;
                     nextHarmonNo = trafoIEEE519List[irate].HarmonNo;
