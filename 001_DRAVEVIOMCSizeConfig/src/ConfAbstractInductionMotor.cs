@@ -883,7 +883,7 @@ namespace DRAVEVIO.MCSize.Config
     
             if (tmpSpeed < Results.FwpSpeed)
             {
-                fe = 0.7f * fewsic + 0.3f * (float)Math.Pow(fewsic, 2) + Results.Ke;
+                fe = 0.7f * fewsic + 0.3f * (float)Math.Pow(fewsic, 2) + p.Kfe;
                 t = (float)Math.Pow(im, 2) * (0.6f * fewsic + 0.4f * (float)Math.Pow(fewsic, 1.65));
             }
             else

@@ -581,6 +581,8 @@ namespace DRAVEVIO.MCSize.Config
 
 
                     // First passing drive in catalog order wins.
+                    lock (thrdObj)
+                    {
                     foreach(DriveInfo driveInfo in driveInfoList)
                     {
                         if(driveInfo.IsDriveSelected == true)
@@ -590,6 +592,7 @@ namespace DRAVEVIO.MCSize.Config
                             Console.WriteLine("Finally Selected Thread ID: " + driveInfo.LoopIndex + "DriveName: " + driveInfo.Drive.TypeDesignation);
                              break;
                         }
+                    }
                     }
 
                     //Check whether the calculation was successfull.
@@ -947,9 +950,9 @@ namespace DRAVEVIO.MCSize.Config
                                 // sampling of PdcValues.
                                 for (double TCycle = 0; TCycle < totalMotionCycleTime; TCycle = TCycle + 0.001f)
                                 {
-                                    // Only positive DC power samples load the chopper here; others
-                                    // count as zero.
-                                    if (calculatedUnit.PdcValues[countInner, 1] > 0)
+                                    // Only regenerative (negative) DC power samples load the
+                                    // chopper here; others count as zero.
+                                    if (calculatedUnit.PdcValues[countInner, 1] < 0)
                                     {
                                         iDC = calculatedUnit.PdcValues[countInner, 1];
                                     }
@@ -2969,6 +2972,11 @@ namespace DRAVEVIO.MCSize.Config
                 this.Calculate();
             }
 
+            if (this.colCalcMCSD == null || this.tempColCalcMCSD == null)
+            {
+                return ReturnType.ERROR;
+            }
+
             if (computeDrive != null)
             {
                 // Waits for the background sizing while keeping the UI responsive, so the table
@@ -3510,7 +3518,7 @@ namespace DRAVEVIO.MCSize.Config
                 // ratio to the weakening point.
                 if (speedPoint < Motor.Results.FwpSpeed)
                 {
-                    a = 0.7f * xFL + 0.3f * Math.Pow(xFL, 2) + Motor.Results.Ke;
+                    a = 0.7f * xFL + 0.3f * Math.Pow(xFL, 2) + Motor.Results.MotLosses.kfe;
                     b = Math.Pow(im2, 2) * (0.6f * xFL + 0.4f * Math.Pow(xFL, 1.65));
                 }
                 else
