@@ -503,15 +503,12 @@ namespace DRAVEVIO.MCSize.Config
 							// For a linear ramp from w0 to w1 the integral of w^2 over time is
 							// t*(w0^2 + w1^2 + w0*w1)/3; the divide by 3 is applied at the end.
 							sumOmegaSquare   += (temp + temp1 + speedOld* oldOmegaDyn)*this.Motion.MotionSegmentData[loopCounter].Time;
-							if (loopCounter != 0)
+							//find the max power
+							temp = Globals.Utility.Max (System.Math.Abs (this.mechanicsResults.Mmax[loopCounter]*speedOld),System.Math.Abs (this.mechanicsResults.Mmax[loopCounter]*this.mechanicsResults.Omega[loopCounter]));
+							temp *= curveConstants.Vdynpower;
+							if ( temp > this.mechanicsResults.PMaxUI)
 							{
-								//find the max power
-								temp = Globals.Utility.Max (System.Math.Abs (this.mechanicsResults.Mmax[loopCounter-1]*this.mechanicsResults.Omega[loopCounter-1]),System.Math.Abs (this.mechanicsResults.Mmax[loopCounter-1]*this.mechanicsResults.Omega[loopCounter]));
-								temp *= curveConstants.Vdynpower;
-								if ( temp > this.mechanicsResults.PMaxUI)
-								{
-									this.mechanicsResults.PMaxUI = temp;
-								}
+								this.mechanicsResults.PMaxUI = temp;
 							}
 						}
 						else
