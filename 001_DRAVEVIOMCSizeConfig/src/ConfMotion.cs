@@ -479,7 +479,7 @@ namespace DRAVEVIO.MCSize.Config
                 if (segmentData[i].Speed != 0)
                     signSpeed = Math.Sign(segmentData[i].Speed);
 
-                if (acln != 0)
+                if (acln != 0 && !Single.IsNaN(acln))
                     signAcln = Math.Sign(acln);
 
                 // Each segment appends to the same arrays, continuing from AirGapIndex.
