@@ -78,6 +78,24 @@ namespace DRAVEVIO.MCSize.Tests
 		}
 
 		[Fact]
+		public void AProfileThatStartsAtRestIsDimensioned()
+		{
+			fx.NewEngineProject(ProductType.MCSD);
+			string[,] segments, profile;
+			fx.Engine.GetUnitPar("MN6", "SegmentData", out segments);
+			profile = new string[segments.GetLength(0) + 1, segments.GetLength(1)];
+			for (int i = 0; i < segments.GetLength(0); i++)
+				for (int j = 0; j < segments.GetLength(1); j++)
+					profile[i + 1, j] = segments[i, j];
+			string[] rest = { "1", "0", "0", segments[0, 3], "Dwell segment", "0" };
+			for (int j = 0; j < rest.Length; j++)
+				profile[0, j] = rest[j];
+			Assert.Equal(ReturnType.AllOK, fx.Engine.SetUnitPar("MN6", "SegmentData", profile));
+			string errors;
+			Assert.True(dimension(out errors) == ReturnType.Success, errors);
+		}
+
+		[Fact]
 		public void ALoadBeyondEveryCatalogueEntryReportsTheEngineErrorInsteadOfASelection()
 		{
 			fx.NewEngineProject(ProductType.MCSD);

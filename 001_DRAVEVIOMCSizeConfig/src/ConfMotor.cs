@@ -1131,14 +1131,14 @@ namespace DRAVEVIO.MCSize.Config
 										((LoadabCurves)((LoadabDerType)lc.DerType[tempDerType.DerType]).Curves[tempLCCurves.Curve]).Size.Add(i.ToString(), tempSize);
 									}
 							
-									// The lookup uses value.Point, but the insert on the next
-									// lines uses the new point's default Point key. The point is
-									// filled only after it is added.
+									// The lookup and the insert on the next lines both use
+									// value.Point as key. The point is filled only after it is
+									// added.
 									tempPoint = (LoadabPoint)tempSize.Points[value.Point.ToString()];
 									if(tempPoint==null)
 									{
 										tempPoint = new LoadabPoint();
-										((LoadabSize)((LoadabCurves)((LoadabDerType)lc.DerType[tempDerType.DerType]).Curves[tempLCCurves.Curve]).Size[tempSize.LCSize.ToString()]).Points.Add(tempPoint.Point.ToString(), tempPoint);
+										((LoadabSize)((LoadabCurves)((LoadabDerType)lc.DerType[tempDerType.DerType]).Curves[tempLCCurves.Curve]).Size[tempSize.LCSize.ToString()]).Points.Add(value.Point.ToString(), tempPoint);
 									}
 									tempPoint.Point = value.Point;
 									tempPoint.Value = value.Value;
@@ -1388,10 +1388,9 @@ namespace DRAVEVIO.MCSize.Config
 
 						if(level == 3)
 						{
-							// At zero speed the previous segment's end speed is used. This reads
-							// segment i-1, so segment 0 must not have zero reduced omega or the
-							// index goes out of range.
-							if(omega[level-1,i] == 0)
+							// At zero speed the previous segment's end speed is used. Segment 0
+							// has no previous segment and keeps its own speed.
+							if(omega[level-1,i] == 0 && i > 0)
 							{
 								endOmega = omega[level,i-1];
 								startOmega = omegaDynPwr[level,i];
@@ -1447,8 +1446,8 @@ namespace DRAVEVIO.MCSize.Config
 
 					jangular[level-1,i] = jangular[level,i]*Reduction.Results.GearRatio[level-1];
 					// Same rule as on the load side: a zero-speed segment takes its end speed from
-					// the previous segment, so segment 0 must not be at rest.
-					if(omega[level-1,i] == 0)
+					// the previous segment, except segment 0, which keeps its own speed.
+					if(omega[level-1,i] == 0 && i > 0)
 					{
 						endOmega = omega[level-1,i-1];
 						startOmega = omegaDynPwr[level-1,i];
