@@ -762,11 +762,10 @@ namespace DRAVEVIO.MCSize.Config
 					jprim = requirements.DriverSprocketInertia + (float)(requirements.ChainMass * Math.Pow(requirements.DriverSprocketDia, 2) / 4);
 					jsec = requirements.DrivenSprocketInertia;
 					jcoupling = requirements.CouplingInertia;
-					// The guard tests DriverSprocketDia, but the ratio divides by
-					// DriverSprocketTeeth. A positive diameter with zero teeth therefore still
-					// reaches the division, and float division gives Infinity or NaN rather than
-					// an exception.
-					if (requirements.DriverSprocketDia <= 0)
+					// A zero or negative driver diameter or driver teeth count gives ratio 1, so
+					// the division below never divides by zero. Otherwise the ratio is driven
+					// teeth over driver teeth.
+					if (requirements.DriverSprocketDia <= 0 || requirements.DriverSprocketTeeth <= 0)
 						gr = 1;
 					else
 						gr = requirements.DrivenSprocketTeeth / requirements.DriverSprocketTeeth;
