@@ -222,6 +222,7 @@ namespace DRAVEVIO.MCSize.Config
 			CurveConstants rCurveConstants = rMotionCurveTable.GetCurveConstants(Reduction.Mechanics.Motion.MotionSegmentData[0].CurveType);
 
 			airGapTime = Motion.MotionSegmentData[0].Time;
+			isdwellseg = (Motion.MotionSegmentData[0].SegmentType == "Dwell segment");
 			
 			try
 			{
@@ -229,7 +230,7 @@ namespace DRAVEVIO.MCSize.Config
 				{
 					// k advances one segment each time a sample passes the cumulative segment end
 					// time, so that dwell segments produce zero torque. When k runs past the last
-					// segment, indexing throws and the catch ends the loop silently.
+					// segment, the last segment's state is kept.
 					if (time[j] > airGapTime)
 					{
 						k++;
@@ -243,8 +244,8 @@ namespace DRAVEVIO.MCSize.Config
 							{
 								isdwellseg = false;
 							}
+							airGapTime += Motion.MotionSegmentData[k].Time;
 						}
-						airGapTime += Motion.MotionSegmentData[k].Time;
 					}
 					if (j == 0)
 					{
@@ -261,9 +262,9 @@ namespace DRAVEVIO.MCSize.Config
 
 					if (D2 != 0 && accln[j] != 0)
 					{
-						// alpha = 2a/D - v^2*tanTheta/D^3. The second term accounts for the
+						// alpha = 2a/D - Curve_Power*v^2*tanTheta/D^3. The second term accounts for the
 						// diameter changing while the roll turns.
-						alpha[j] = (2 * accln[j] / D2) - (float)((Math.Pow(speed[j], 2) / Math.Pow(D2, 3)) * tanTheta);
+						alpha[j] = (2 * accln[j] / D2) - (float)((Math.Pow(speed[j], 2) / Math.Pow(D2, 3)) * tanTheta * Curve_Power);
 					}
 					else if ( accln[j] != 0)
 					{
@@ -406,7 +407,7 @@ namespace DRAVEVIO.MCSize.Config
 				
 				if (segmentData[i].SegmentType.Equals("Dwell segment"))
 				{
-					point.X = time[startIndex];
+					point.X = time[Math.Max(startIndex, 0)];
 					point.Y = 0;
 					performanceGraph.Add(point);
 					point.X = alpha[startIndex + 1];
