@@ -70,12 +70,13 @@ namespace DRAVEVIO.MCSize.Config
 		/// <returns></returns>
 		public static string FindDeratingLC(string motorFamily, string inuFamily)
 		{
-			// Once set, this flag stays true for every later curve in the loop, so after one
-			// family match (or a curve with no family) the motor family alone decides the match.
+			// The flag is cleared for each curve, so every curve must match the INU family (or
+			// have no family) before its motor families are checked.
 			bool family = false;
 
 			foreach (LoadabLoadCurve loadCurve in loadCurves.AllValues)
 			{
+				family = false;
 				// A curve with no INU family applies to any INU family.
 				if (loadCurve.InuFamily != null)
 				{
@@ -204,9 +205,9 @@ namespace DRAVEVIO.MCSize.Config
 				}
 
 				// When the frequency lies below the first point, this returns that point's
-				// frequency, not its value.
+				// value.
 				if (i == 0)
-					return loadingPoints.Point;
+					return loadingPoints.Value;
 
 				System.Collections.DictionaryEntry point1 = loadingSize.Points[i - 1];
 				freq1 = ((LoadabPoint)point1.Value).Point;
