@@ -324,7 +324,11 @@ namespace DRAVEVIO.MCSize.Config
                     // returns false; that type is then used for the replacement.
                     if (!confMotor.ChkMotor(ref tmpMotorType))
                     {
-                        ret = this.ReplaceMotor(objectID, tmpMotorType, ref tmpObjIDList);
+                        ReturnType replaceRet = this.ReplaceMotor(objectID, tmpMotorType, ref tmpObjIDList);
+                        if (replaceRet != ReturnType.RETURN_OK)
+                        {
+                            ret = replaceRet;
+                        }
                     }
                 }
                 // Each replacement is swapped in by removing the old entry under the same ID and
@@ -339,7 +343,11 @@ namespace DRAVEVIO.MCSize.Config
                 }
                 tmpObjIDList = null;
                 // The reduction check runs last and at present only returns RETURN_OK.
-                ret = this.ChkReductionChanges();
+                ReturnType reductionRet = this.ChkReductionChanges();
+                if (ret == ReturnType.RETURN_OK)
+                {
+                    ret = reductionRet;
+                }
                 return ret;
             }
             catch (Exception)
@@ -617,10 +625,9 @@ namespace DRAVEVIO.MCSize.Config
                 ConfReduction reference = mechanics.Reduction;
                 if (reference != null)
                 {
-                    // Both the mechanics link and the motor link of the reduction are cleared
-                    // here, although RemoveReduction may already have cleared the motor link.
+                    // Only the mechanics link of the reduction is cleared here; its motor link
+                    // stays.
                     reference.Mechanics = null;
-                    reference.Motor = null;
                     mechanics.Reduction = null;
                 }
                 if (mechanics.Motion != null)
@@ -661,7 +668,6 @@ namespace DRAVEVIO.MCSize.Config
                 if (mech != null)
                 {
                     mech.Motion = null;
-                    mech.Reduction = null;
                     motion.Mechanics = null;
                 }
                 return ReturnType.RETURN_OK;
@@ -693,6 +699,8 @@ namespace DRAVEVIO.MCSize.Config
                 if (trafoType == TrafoType.ABBMCSize_Trafo2winding)
                 {
                     newTrafo = new ConfTrafo2winding();
+                    ((ConfTrafo2winding)newTrafo).Trafo2windingUnits = this.Designer.PerData.Trafo2winding();
+                    newTrafo.TrafoDerating = this.designer.PerData.TrafoDerating();
                 }
                 else
                 {
@@ -775,6 +783,10 @@ namespace DRAVEVIO.MCSize.Config
                 supply.Inverters.Remove(inverter.ID);
                 this.Inverters.Add(newInverter.ID, newInverter);
                 supply.Inverters.Add(newInverter.ID, newInverter);
+                if (newInverter.Motor != null)
+                {
+                    newInverter.Motor.Inverter = newInverter;
+                }
                 return ReturnType.RETURN_OK;
             }
             catch (Exception)
@@ -837,10 +849,13 @@ namespace DRAVEVIO.MCSize.Config
                 newMotor.Results = motor.Results;
                 newMotor.Requirements = motor.Requirements;
                 newMotor.ExistingMotor = motor.ExistingMotor;
-                // Both the inverter and the reduction are pointed at the new motor; if either one
-                // is null this throws and gives RETURN_NOK before the motor is added to tmpList.
+                // The inverter and any reduction are pointed at the new motor; a null inverter
+                // throws and gives RETURN_NOK before the motor is added to tmpList.
                 inverter.Motor = newMotor;
-                reduction.Motor = newMotor;
+                if (reduction != null)
+                {
+                    reduction.Motor = newMotor;
+                }
                 tmpList.Add(newMotor.ID, newMotor);
 
                 return ReturnType.RETURN_OK;
@@ -928,7 +943,10 @@ namespace DRAVEVIO.MCSize.Config
 
                 // set references accordingly
                 confReduction.Mechanics = newConfMechanics;
-                confMotion.Mechanics = newConfMechanics;
+                if (confMotion != null)
+                {
+                    confMotion.Mechanics = newConfMechanics;
+                }
 
                 return ReturnType.RETURN_OK;
 
