@@ -18,7 +18,7 @@ namespace DRAVEVIO.MCSize.Data
 
 		public PerMCSD()
 		{
-		    // ColFlex exists from construction on and is never null. Each Flex load appends to it.
+		    // ColFlex exists from construction on and is never null. Each Flex load refills it.
 		    ColFlex = new HashList();
         }
 
@@ -107,6 +107,7 @@ namespace DRAVEVIO.MCSize.Data
                 // The ordering groups the Flex rows by Inn, then type designation, then overload
                 // type.
                 theSQL = "Select * from [Flex] ORDER BY Inn, Typedesignation, OLType";
+                ColFlex.Clear();
 
                 theResult = theConnection.ExecuteSQL(theSQL);
                 if (theResult is object)
