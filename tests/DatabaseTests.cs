@@ -48,6 +48,9 @@ namespace DRAVEVIO.MCSize.Tests
 			Assert.Equal(data.Gearheads().Count, gears.GetLength(0));
 			Assert.Equal(ReturnType.No_Error, fx.Engine.ProjAction("DBGENERALINFO", "", "GL0", ref general));
 			Assert.Equal(rows(Utility.perDrive, "[General]"), general.GetLength(0));
+			// Asked after the drive database's, the transformer database's records are its own.
+			Assert.Equal(ReturnType.No_Error, fx.Engine.ProjAction("DBGENERALINFO", "Trafo", "GL0", ref general));
+			Assert.Equal(rows(trafoDb, "[General]"), general.GetLength(0));
 		}
 	}
 }

@@ -9,6 +9,7 @@ namespace DRAVEVIO.MCSize.Data
 	public class PersistentData
 	{
 		private Persistent thePersistent;
+		private Persistent theTrafoPersistent;
 
 		public PersistentData()
 		{
@@ -34,8 +35,7 @@ namespace DRAVEVIO.MCSize.Data
 		/// <returns></returns>
 		public HashList MCSDGeneral()
 		{
-			// This shares its cache with TrafoGeneral, so whichever is called first decides which
-			// database fills the list.
+			// TrafoGeneral uses its own loader, so this list always holds the MCSD rows.
 			if(thePersistent.PersistentGeneral.ColGeneral is null) 
 				thePersistent.PersistentGeneral.Load("MCSD");
 
@@ -48,12 +48,16 @@ namespace DRAVEVIO.MCSize.Data
 		/// <returns></returns>
 		public HashList TrafoGeneral()
 		{
-			// This shares its cache with MCSDGeneral, so if that ran first, this returns the MCSD
-			// rows.
-			if(thePersistent.PersistentGeneral.ColGeneral is null) 
-				thePersistent.PersistentGeneral.Load("Trafo");
+			// This uses its own loader, so it is cached separately from MCSDGeneral.
+			if(theTrafoPersistent is null)
+			{
+				theTrafoPersistent = new Persistent();
+				theTrafoPersistent.Init();
+			}
+			if(theTrafoPersistent.PersistentGeneral.ColGeneral is null) 
+				theTrafoPersistent.PersistentGeneral.Load("Trafo");
 
-			return thePersistent.PersistentGeneral.ColGeneral;
+			return theTrafoPersistent.PersistentGeneral.ColGeneral;
 		}
 
 		/// <summary>
