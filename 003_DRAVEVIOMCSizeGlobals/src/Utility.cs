@@ -363,6 +363,9 @@ namespace DRAVEVIO.MCSize.Globals
 			float outValue=0;
 			double ex=0;
 
+			if (ploss == 0)
+				return 0;
+
 			ex = Math.Round( Math.Log( Convert.ToDouble(Math.Abs(ploss)))/
 										Math.Log(10),0);
 			zz = Math.Pow(10, ex);
