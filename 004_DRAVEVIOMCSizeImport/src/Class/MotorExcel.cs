@@ -50,13 +50,22 @@ namespace DRAVEVIO.MCSize.Import.Class
 			#endregion
 			
 			#region implementation
-			retVal		=	OpenExcelFile(pathFileName);
-			if(retVal	!=	ReturnType.SUCCESS)
-				return ReturnType.FAIL;
+			try
+			{
+				retVal		=	OpenExcelFile(pathFileName);
+				if(retVal	!=	ReturnType.SUCCESS)
+					return ReturnType.FAIL;
 			
-			retVal		=	ValidateExcelSheet(userMotors);
-			if(retVal	!=	ReturnType.SUCCESS)
-				return ReturnType.FAIL;
+				retVal		=	ValidateExcelSheet(userMotors);
+				if(retVal	!=	ReturnType.SUCCESS)
+					return ReturnType.FAIL;
+			}
+			finally
+			{
+				if(workBoox != null)
+					workBoox.Close(false,Type.Missing,Type.Missing);
+				excelApp.Quit();
+			}
 
 			colSheets	=	new Hashtable();
 			openConnection(pathFileName);
