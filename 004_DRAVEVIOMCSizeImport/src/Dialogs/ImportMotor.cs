@@ -47,13 +47,15 @@ namespace DRAVEVIO.MCSize.Import.Dialogs
 			#region local data
 			ReturnType retVal;
 			// The current culture is swapped to en-US while the sheet is read so numbers are
-			// parsed with a dot decimal separator; it is restored only on the success paths.
+			// parsed with a dot decimal separator; it is restored when the method leaves.
 			CultureInfo culture		=	Thread.CurrentThread.CurrentCulture;
 			Thread.CurrentThread.CurrentCulture	=	new CultureInfo("en-US");
 			string FileName			=	Path.GetFileName(pathFileName);
 			#endregion
 			
 			#region implementation
+			try
+			{
 			if(importType == ImportType.GEAR)
 			{
 				this.label1.Text			=	"Gearhead data";
@@ -116,6 +118,11 @@ namespace DRAVEVIO.MCSize.Import.Dialogs
 				this.mcsizeDataGrid1.DataSource	=	motorTable;
 				Thread.CurrentThread.CurrentCulture	=culture;
 				return ReturnType.SUCCESS;
+			}
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture	=	culture;
 			}
 			#endregion
 		}
