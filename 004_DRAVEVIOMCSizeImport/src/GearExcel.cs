@@ -15,8 +15,8 @@ namespace DRAVEVIO.MCSize.Import
 	{
 		#region private data
 		/// <summary>
-		/// One hidden Excel instance per reader, used only to check the header cells of the
-		/// template.
+		/// One hidden Excel instance per read, used only to check the header cells of the
+		/// template and quit once they are checked.
 		/// </summary>
 		private Excel.Application excelApp;
 		private Excel.Workbook workBoox;
@@ -53,15 +53,22 @@ namespace DRAVEVIO.MCSize.Import
 			#endregion
 			
 			#region implementation
-			retVal		=	OpenExcelFile(pathFileName);
-			if(retVal	!=	ReturnType.SUCCESS)
-				return ReturnType.FAIL;
+			try
+			{
+				retVal		=	OpenExcelFile(pathFileName);
+				if(retVal	!=	ReturnType.SUCCESS)
+					return ReturnType.FAIL;
 			
-			// Headers are checked through Excel before the data is read through OLE DB, so a sheet
-			// with the wrong template is never loaded.
-			retVal		=	ValidateExcelSheet(userGears);
-			if(retVal	!=	ReturnType.SUCCESS)
-				return ReturnType.FAIL;
+				// Headers are checked through Excel before the data is read through OLE DB, so a sheet
+				// with the wrong template is never loaded.
+				retVal		=	ValidateExcelSheet(userGears);
+				if(retVal	!=	ReturnType.SUCCESS)
+					return ReturnType.FAIL;
+			}
+			finally
+			{
+				ReleaseExcel();
+			}
 
 			// A new table set on each read, so an earlier import is not mixed with this one.
 			colSheets	=	new Hashtable();
@@ -107,6 +114,11 @@ namespace DRAVEVIO.MCSize.Import
 		private ReturnType OpenExcelFile(string filename)
 		{
 			#region implementation
+			if(excelApp == null)
+			{
+				excelApp = new Excel.ApplicationClass();
+				excelApp.Visible = false;
+			}
 			// Opened read-only; the workbook is never written by this class.
 			workBoox	=	excelApp.Workbooks.Open(filename,0,true,5,"","",true,Excel.XlPlatform.xlWindows,"",true,false,0,true);
 			if(workBoox == null)
@@ -116,6 +128,25 @@ namespace DRAVEVIO.MCSize.Import
 			#endregion
 		}
 		
+		/// <summary>
+		/// Close the workbook and quit the hidden Excel instance.
+		/// </summary>
+		private void ReleaseExcel()
+		{
+			workSheet = null;
+			sheet = null;
+			if(workBoox != null)
+			{
+				workBoox.Close(false, Type.Missing, Type.Missing);
+				workBoox = null;
+			}
+			if(excelApp != null)
+			{
+				excelApp.Quit();
+				excelApp = null;
+			}
+		}
+
 		/// <summary>
 		/// Prepare the column sheet and row count for the sheets.
 		/// Compare the 1st column values with DB values.
