@@ -302,6 +302,25 @@ namespace DRAVEVIO.MCSize.Parameters
                 Utility.perUserMotor.CloseConnection();
             }
 
+            if (Parameters.userServoMotCnt > 0)
+            {
+                count = 0;
+                SQLCmd = "SELECT DISTINCT CoolingClass FROM [UserServoMotors]";
+                loadabReader = Utility.perUserMotor.ExecuteSQL(SQLCmd);
+                if (loadabReader != null)
+                {
+                    while (loadabReader.Read())
+                    {
+                        if (!loadabReader.IsDBNull(loadabReader.GetOrdinal("CoolingClass")))
+                        {
+                            Utility.usrServoICClassList.Add(count.ToString(), loadabReader.GetString(loadabReader.GetOrdinal("CoolingClass")));
+                            count++;
+                        }
+                    }
+                }
+                Utility.perUserMotor.CloseConnection();
+            }
+
             if ((Parameters.userServoMotCnt > 0) || (Parameters.userInductionMotCnt > 0))
             {
                 if (Utility.perUserMotor != null)
