@@ -36,6 +36,7 @@ namespace DRAVEVIO.MCSize.Parameters
         public override string[,] GetParameterDetails()
         {
             // This call must run before the array is created because it sets rowCount.
+            rowCount = 0;
             Dictionary<int, List<string>> frMaterialValues = GetMotorFrameMaterials(motorsDB_);
 
             string[,] frameMaterialValues = new string[rowCount + NONDBROWS_COUNT, 5];
