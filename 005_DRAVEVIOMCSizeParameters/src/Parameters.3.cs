@@ -72,7 +72,7 @@ namespace DRAVEVIO.MCSize.Parameters
                     "MaxDynPwrSpeed",
                     "Speed at max dyn. power [rpm]",
                     "RES",
-                    "[m/s]"
+                    "[rpm]"
                 },
                 {
                     "DimState",
