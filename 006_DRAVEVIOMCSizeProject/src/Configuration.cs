@@ -1448,6 +1448,10 @@ namespace DRAVEVIO.MCSize.Project
 
 						num = 1;
 
+						typeVal = new string[1, 1];
+
+						typeVal[0, 0] = "[undefined]";
+
 						if (StrRet[i, 0] == "IN")
 						{
 							tempStr = StrRet[i, 3];
@@ -6206,12 +6210,18 @@ namespace DRAVEVIO.MCSize.Project
 				}
 				else if (unitId.Substring(0, 2).Equals("SU"))
 				{
+					supplyUnit = (Unit)AllUnits[unitId];
+
 					if (supplyUnit.ConfID != string.Empty)
 					{
 						this.deletedUnits.Add(supplyUnit.ConfID);
 					}
 
-					DictionaryEntry findKey = supplyUnit.Sons[0];
+					DictionaryEntry findKey;
+
+					for (int c = supplyUnit.Sons.Count - 1; c >= 0; c--)
+					{
+					findKey = supplyUnit.Sons[c];
 
 					tmp = (Unit)findKey.Value;
 
@@ -6270,6 +6280,7 @@ namespace DRAVEVIO.MCSize.Project
 					this.AllUnits.Remove(tmp.Guiid);
 
 					tmp = null;
+					}
 
 					supplyUnit.Destroy();
 
