@@ -111,6 +111,10 @@ namespace DRAVEVIO.MCSize.Tests
 			Assert.Equal(ReturnType.AllOK, project.SetUnitPar("MS5", "LoadMass", AppFixture.Cell("440.4")));
 			Assert.Equal(ReturnType.AllOK, project.SetUnitPar("GL0", "ParUnit", AppFixture.Cell("0")));
 			Assert.Equal(440.4 / 2.202, double.Parse(AppFixture.Par(project, "MS5", "LoadMass")), 1);
+
+			// A parameter with no decimals takes a fraction rounded, also one that a float holds exactly.
+			project.SetUnitPar("MO3", "Amount", AppFixture.Cell("2.5"));
+			Assert.Equal("2", AppFixture.Par(project, "MO3", "Amount"));
 		}
 	}
 }

@@ -604,10 +604,9 @@ namespace DRAVEVIO.MCSize.Project
                                 return ReturnType.DATA_CRITICAL;
                             }
 
-                            // A value counts as fractional when its float and double parses
-                            // differ. For example, 2.5 parses to the same number both ways and so
-                            // passes, while 0.1 differs and is rounded to 0 when decimals are 0.
-                            if (Single.Parse(objValue.ToString()) != Double.Parse(objValue.ToString()) && nDecimals == 0)
+                            // A value counts as fractional when it differs from its whole part.
+                            // For example, both 2.5 and 0.1 are rounded when decimals are 0.
+                            if (dblValue != Math.Truncate(dblValue) && nDecimals == 0)
                             {
                                 Module.SetLastErrorTxt("Data truncated. Nr. of decimals is 0", ErrorType.LOGIC);
                                 objValue = Math.Round(dblValue);
