@@ -216,12 +216,14 @@ namespace DRAVEVIO.MCSize.Project
 			{
 				UnitParam currUnitParam = currObj as UnitParam;
 
-				// A parameter with no product definition is written as EnumParam; retType then
-				// keeps the result from the previous parameter.
+				// A parameter with no product definition is written as EnumParam with its
+				// current value.
 				pPar = unitObj.TypeOfUnit.Parameters[currUnitParam.Name] as ProdParam;
 				if (pPar == null)
 				{
 					paramType = ParameterType.EnumParam;
+					paramValue = currUnitParam.Value;
+					retType = ReturnType.Valid;
 				}
 				else
 				{
