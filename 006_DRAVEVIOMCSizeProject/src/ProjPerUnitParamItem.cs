@@ -212,13 +212,13 @@ namespace DRAVEVIO.MCSize.Project
                         elmLastUnitParamItem.Attributes.SetNamedItem(xmlAttr);
 						
                         xmlAttr = xmlDoc.CreateAttribute("CycleTime");                        
-                        // CycleTime and PhaseShift are written without ConvertToGlobal, while
-                        // LoadXml converts them to local before parsing.
-                        xmlAttr.Value = currParamItem.CycleTime.ToString();
+                        // CycleTime and PhaseShift are converted to the global format so
+                        // LoadXml can convert them back to local before parsing.
+                        xmlAttr.Value = Utility.ConvertToGlobal(currParamItem.CycleTime.ToString());
                         elmLastUnitParamItem.Attributes.SetNamedItem(xmlAttr);
 						
                         xmlAttr = xmlDoc.CreateAttribute("PhaseShift");                        
-                        xmlAttr.Value = currParamItem.PhaseShift.ToString();
+                        xmlAttr.Value = Utility.ConvertToGlobal(currParamItem.PhaseShift.ToString());
                         elmLastUnitParamItem.Attributes.SetNamedItem(xmlAttr);
 					}
 				}
@@ -231,12 +231,12 @@ namespace DRAVEVIO.MCSize.Project
 						elmLastUnitParamItem = xmlDoc.CreateElement("ParamItem");
 						elmLastUnitParam.AppendChild(elmLastUnitParamItem);
 						xmlAttr = xmlDoc.CreateAttribute("Time");
-						// Load cycle points are also written without ConvertToGlobal, while
+						// Load cycle points are also converted to the global format, and
 						// LoadXml converts them on read.
-						xmlAttr.Value = currParamItem.X.ToString();
+						xmlAttr.Value = Utility.ConvertToGlobal(currParamItem.X.ToString());
 						elmLastUnitParamItem.Attributes.SetNamedItem(xmlAttr);
 						xmlAttr = xmlDoc.CreateAttribute("Pdc");
-						xmlAttr.Value = currParamItem.Y.ToString();
+						xmlAttr.Value = Utility.ConvertToGlobal(currParamItem.Y.ToString());
 						elmLastUnitParamItem.Attributes.SetNamedItem(xmlAttr);
 					}
 				}
