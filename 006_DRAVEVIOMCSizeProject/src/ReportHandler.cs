@@ -36,8 +36,8 @@ public class ReportHandler
 
     /// <summary>
     /// Writes the definition rows of a user selection, followed by its list rows, into report 7
-    /// starting at row 5. Only the result of the "GetList" call is checked: a failing "GetDef" call
-    /// is not caught here.
+    /// starting at row 5. The results of both the "GetDef" and the "GetList" calls are checked
+    /// before the grids are merged.
     /// </summary>
     public ReturnType PrintOther(string guiid)
     {
@@ -45,17 +45,22 @@ public class ReportHandler
         string[,] resArr;
 
         returnValue = config.UserSelection("GetDef", guiid, out resArr);
+        if (returnValue != ReturnType.R_OK)
+        {
+           Module.SetLastErrorTxt("Error while trying to read UserSelection.", ErrorType.Error);
+           return returnValue;
+        }
         string[,] guiDescArr = resArr;
         returnValue = config.UserSelection("GetList", guiid, out resArr);
-        // The definition rows and the list rows are merged into one grid before printing, so they
-        // come out as a single continuous block.
-        resArr = appendArray(guiDescArr, resArr);
 
         if (returnValue != ReturnType.R_OK)
         {
            Module.SetLastErrorTxt("Error while trying to read UserSelection.", ErrorType.Error);
            return returnValue;
         }
+        // The definition rows and the list rows are merged into one grid before printing, so they
+        // come out as a single continuous block.
+        resArr = appendArray(guiDescArr, resArr);
         // Print "Other parameters" to report
         string[] dataBuffer = new string[resArr.GetLength(1)];
         for (short y = 0; y < resArr.GetLength(0); y++)
@@ -1070,10 +1075,15 @@ public class ReportHandler
 
         dataBuffer = new string[resArr.GetLength(0)];
         dataBuffer2 = new string[resArr.GetLength(0)];
-        // Load rows with an empty value are packed to the front, and any slots left at the end
-        // stay null.
+        // Load rows with an empty value are left out, except motor rows 2-11, which take "0" so
+        // the calculated values are used. The kept rows are packed to the front, and any slots
+        // left at the end stay null.
         for (int i = 0; i < resArr.GetLength(0); i++)
         {
+            if (nodeType == NodeType.Mot && i >= 2 && i < 12 && (resArr[i, 1] == null || resArr[i, 1].Equals("")))
+            {
+                resArr[i, 1] = "0";
+            }
             if (resArr[i, 1] != null && !resArr[i, 1].Equals(""))
             {
                 dataBuffer[cnt] = resArr[i, 0];

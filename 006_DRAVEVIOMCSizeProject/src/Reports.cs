@@ -107,7 +107,7 @@ namespace DRAVEVIO.MCSize.Project
 
                     Tick(4);
                     
-                    ReportHandler.PrintOther(guiid);
+                    ret = ReportHandler.PrintOther(guiid);
                     Tick(2);
                     if (!Excel.XLPrintOut(isPreview))
                     {
