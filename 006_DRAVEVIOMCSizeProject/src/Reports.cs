@@ -315,10 +315,10 @@ namespace DRAVEVIO.MCSize.Project
             Tick(2);
             if (this.Excel.XLStart())
             {
-                // A workbook failure returns RET_OK here, because ret is never set to an error in
-                // this method.
+                // A workbook failure returns RET_ERROR here.
                 if (!this.Excel.XLNewWorkBook())
                 {
+                    ret = ReturnType.RET_ERROR;
                     Module.SetLastErrorTxt("Error while creating new workbook.", ErrorType.ERROR_FATAL);
                     return ret;
                 }
@@ -331,9 +331,10 @@ namespace DRAVEVIO.MCSize.Project
                 //Print Harmonics Report
                 reportHandler.PrintHarmonics(xmlPar,xmlRes,subAction,guiid,prodType);
 
-                // A print failure is only logged. The method still returns RET_OK.
+                // A print failure is logged and the method returns RET_ERROR.
                 if (!this.Excel.XLPrintOut(preview))
                 {
+                    ret = ReturnType.RET_ERROR;
                     Module.SetLastErrorTxt("Error while printing.", ErrorType.ERROR_FATAL);
 
                 }
