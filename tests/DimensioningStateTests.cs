@@ -67,6 +67,18 @@ namespace DRAVEVIO.MCSize.Tests
 			Assert.Equal("2 TRD-100-24/0.4", savedRequest(file));
 			reopenKept(file);
 			Assert.Contains("IN2 NotDimensioned", states(fx.Engine));
+
+			// Cancel instead puts the motion back as it was, and it is saved with its segments.
+			Assert.Equal(ReturnType.AllOK, fx.Engine.OpenProject(Path.Combine(folder, "Single drive lead screw.mdd")));
+			string[,] segments;
+			fx.Engine.GetUnitPar("MN6", "SegmentData", out segments);
+			segments[0, 2] = "2";
+			Assert.Equal(ReturnType.AllOK, fx.Engine.SetUnitPar("MN6", "SegmentData", segments));
+			fx.Answer = DialogResult.Cancel;
+			Assert.Equal(ReturnType.Failure, fx.Engine.ProjAction("Confirm", "", "MN6", ref none));
+			fx.Answer = DialogResult.Yes;
+			fx.Engine.SaveProject(file);
+			Assert.Equal(ReturnType.AllOK, fx.Engine.OpenProject(file));
 			File.Delete(file);
 		}
 

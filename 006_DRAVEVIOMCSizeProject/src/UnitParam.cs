@@ -279,8 +279,8 @@ namespace DRAVEVIO.MCSize.Project
 
 
 		/// <summary>
-		/// Builds a new item from distance, speed, curve type, row number, time and acceleration.
-		/// These are value types, so the copy shares no state with the original.
+		/// Builds a new item from distance, speed, curve type, segment type, row number, time and acceleration.
+		/// These are value types or an immutable string, so the copy shares no state with the original.
 		/// </summary>
 		public UnitParamItem Clone()
 		{
@@ -289,6 +289,7 @@ namespace DRAVEVIO.MCSize.Project
 			u.Distance=this.distance;
 			u.Speed=this.speed;
 			u.TypeOfCurve=this.curveType;
+			u.SegmentType=this.segmentType;
 			u.RowNum=this.RowNum;
 			u.Time=this.Time;
 			u.AccelDecl=this.AccelDecl;
