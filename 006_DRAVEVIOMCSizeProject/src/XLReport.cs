@@ -467,6 +467,10 @@ namespace DRAVEVIO.MCSize.Project
 			xlGetTemplateName(tmpReport, ref fileName, ref	sheetPrefix, prodType);
 
 			xlCopySheet(fileName, sheetPrefix , pageCount, currentSheet);
+			if (xlMasterBook == null)
+			{
+				return;
+			}
 
 			xlSheet = xlMasterBook.Sheets[sheetPrefix + currentSheet.ToString()] as Excel.Worksheet;
 			xlSheet.Activate();
@@ -608,6 +612,7 @@ namespace DRAVEVIO.MCSize.Project
 				// Marking the template saved lets it close without a save prompt.
 				xlWorkBook.Saved	= true ;
 				xlWorkBook.Close(missing, missing, missing);
+				xlWorkBook = null;
 			}
 			catch(Exception ex)
 			{
@@ -901,13 +906,18 @@ namespace DRAVEVIO.MCSize.Project
 		}
 	
 		/// <summary>
-		/// Assumes both workbooks are open; it is only called after the template has been opened.
+		/// Assumes the master workbook is open; the template book is closed only if it is still open.
 		/// </summary>
 		private void quitExcel()
 		{
-			xlWorkBook.Saved	= true;
-			xlWorkBook.Close(missing, missing, missing);
-			xlWorkBook = null;
+			if (xlApp == null)
+				return;
+			if (xlWorkBook != null)
+			{
+				xlWorkBook.Saved	= true;
+				xlWorkBook.Close(missing, missing, missing);
+				xlWorkBook = null;
+			}
 			xlMasterBook.Close(missing, missing, missing);
 			xlMasterBook = null;
 			xlSheet = null;
@@ -942,6 +952,8 @@ namespace DRAVEVIO.MCSize.Project
 
 		public void XlQuit()
 		{
+			if (xlApp == null)
+				return;
 			for(int i = 1; i <= xlApp.Workbooks.Count; i++)
 			{
 				(xlApp.Workbooks[i] as Excel.Workbook).Saved = true;
