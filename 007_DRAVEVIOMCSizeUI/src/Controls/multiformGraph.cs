@@ -370,7 +370,7 @@ namespace DRAVEVIO.MCSize.UI.Controls
             if (min < 0)
                 newInterval = ((-1 * min) + (max)) / intervalNums;
             else
-                newInterval = (min + max) / intervalNums;
+                newInterval = (max - min) / intervalNums;
 
             chartControl.ChartAreas[0].AxisY.Maximum = max;
             chartControl.ChartAreas[0].AxisY.Minimum = min;
@@ -543,7 +543,7 @@ namespace DRAVEVIO.MCSize.UI.Controls
 
             // After the loop, counter equals the point count when no gap contained the click. A
             // click beyond the last point then appends the new point to the end.
-            if (chartControl.Series[0].Points[counter - 1].XValue < mouseDownPoint.X)
+            if (counter == 0 || chartControl.Series[0].Points[counter - 1].XValue < mouseDownPoint.X)
             {
                 if (firstPoint)
                 {
