@@ -28,6 +28,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 		private ExistingServoMotorRequirements servoDefault;
 		private System.Windows.Forms.HelpProvider helpProvider;
 		private string unitId;
+		private bool snapshotRestored;
 		internal ExistingMotor(string unitId)
 		{
             // Set before loadGridDetails runs, because every ProjectBridge call in that method and
@@ -107,6 +108,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Existing Motor";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ExistingMotor_FormClosing);
             this.ResumeLayout(false);
 
 		}
@@ -272,9 +274,22 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 				stdCataolg[0,0] = servoDefault.CatEMF;
                 ProjectBridge.ProjectInterface.SetUnitPar(unitId, "ServoCatEMF", stdCataolg);
 			}
+			snapshotRestored = true;
 			// Button sets the form's DialogResult before raising Click, so Close keeps Cancel or
 			// OK as the result.
-			Close();
+			if (sender != this)
+			{
+				Close();
+			}
+		}
+
+		//Closing the dialog any other way than OK restores the snapshot as Cancel does
+		private void ExistingMotor_FormClosing(System.Object sender, System.Windows.Forms.FormClosingEventArgs e)
+		{
+			if (!snapshotRestored && DialogResult != DialogResult.OK)
+			{
+				btnCancel_Click(this, EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
