@@ -210,7 +210,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			grpInvGrphs.Visible = false;
 			this.selectedUnits = selectedUnits;
 
-			ReturnType ret = ProjectBridge.ProjectInterface.SetUnitPar("GL0", "Treelabels", result);
+			ReturnType ret = ProjectBridge.ProjectInterface.GetUnitPar("GL0", "ParUnit", out result);
 			if(ret != ReturnType.RET_SUCCESS)
 			{
 				metricImperial = false;
@@ -220,7 +220,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 				if (result[0, 0].Equals("0"))
 					metricImperial = false; 
 				else
-					metricImperial = false;	
+					metricImperial = true;	
 			}
 			
 			if (selectedUnits.Count > 1)
@@ -400,6 +400,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			
 			ProjectBridge.ProjectInterface.GetUnitGraphResult(unitId, "PerformanceGraph", out graphs );
 			tmpGraph = (ArrayList) graphs["PerformanceCurve"];
+			conversionFactor = 0.7375f;
 
 			if(tmpGraph != null)
 			{
@@ -1317,14 +1318,10 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 
 		private void vScrollSlaveNodes_ValueChanged(object sender, System.EventArgs e)
 		{
-			// currentNode moves one step per change, following the scroll value. It assumes each
-			// change is a single step, which LargeChange of 1 allows. The +1 skips the master at
+			// currentNode follows the scroll value. The +1 skips the master at
 			// index 0.
 			int newValue = vScrollSlaveNodes.Value;
-			if(newValue < currentNode)
-				currentNode--;
-			else
-				currentNode++;
+			currentNode = newValue;
 			DictionaryEntry de = (DictionaryEntry )selectedUnits[currentNode+1];
 			TreeNode node = (TreeNode)de.Value;
 			string Id = node.Tag.ToString();
