@@ -55,9 +55,8 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			int index = 0;
 			dataSetName = "List Of Selected";
 			result = ProjectBridge.ProjectInterface.GetUnitResult("", "", out unitsinfo);
-			// Returns only when the call fails and also yields no array; a failure that still
-			// returns an array goes on and lists it.
-			if (result != ReturnType.SUCCESS && unitsinfo == null)
+			// Returns when the call fails or yields no array.
+			if (result != ReturnType.SUCCESS || unitsinfo == null)
 			{
 				return;
 			}
