@@ -522,6 +522,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 											ind2					+= 2;
 										}
 									}
+									break;
 								}
 								else
 								{
@@ -632,6 +633,10 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 		/// </summary>
 		private bool CheckValues()
 		{
+			if( !Globals.Validate.IsNumeric( txtCblLen.Text ) )
+			{
+				txtCblLen.Text			= "0";
+			}
 			if( float.Parse( txtCblLen.Text ) > 1000 )
 			{
 				MessageBox.Show( "The maximum cable lenght must be less than 1000 m.", "MCSize", MessageBoxButtons.OK, MessageBoxIcon.Information );
@@ -3012,6 +3017,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			this.Cursor								= Cursors.WaitCursor;
 
 			char nl='\r';
+			this.allowRapport						= false;
 
 			if( this.CheckValues() )
 			{
@@ -3027,7 +3033,12 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 					ref networkCheckParams );
 			
 				if( ret != ReturnType.SUCCESS && networkCheckParams == null )
+				{
+					ProjectBridge.ShowLastError();
+					grpWaitbox.Visible			= false;
+					this.Cursor					= Cursors.Default;
 					return;
+				}
 				xmlResDoc			= new XmlDocument();
 				xmlResDoc.LoadXml( networkCheckParams[0,0] );
 				xmlResRoot			= xmlResDoc.DocumentElement;
