@@ -187,7 +187,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 					return true;
 				}
 			}
-			return false;
+			return base.ProcessDialogKey(keyCode);
 		}
 
 		#region TLApply members
