@@ -1924,9 +1924,9 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 							// rows that are still all zero are skipped.
 							for(int i = previousRow; i < dataView.Count; i++)
 							{
-								// The cells are parsed with int.Parse, so a formatted decimal
-								// value such as "0.5" in these columns throws.
-								if(!this.dataView[i].IsNew || int.Parse(this.dataView[i][3].ToString()) != 0 || int.Parse(this.dataView[i][4].ToString()) != 0 || int.Parse(this.dataView[i][5].ToString()) != 0 || int.Parse(this.dataView[i][6].ToString()) != 0)
+								// The cells are parsed with float.Parse, so a formatted decimal
+								// value such as "0.5" in these columns is accepted.
+								if(!this.dataView[i].IsNew || float.Parse(this.dataView[i][3].ToString()) != 0 || float.Parse(this.dataView[i][4].ToString()) != 0 || float.Parse(this.dataView[i][5].ToString()) != 0 || float.Parse(this.dataView[i][6].ToString()) != 0)
 								{
 									type = getComboIndex(this.GrdMotionProfile[i, 1].ToString());
 									this.previousRow = i;
@@ -2229,7 +2229,7 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			if(this.dataView.Count > backup.Rows.Count)
 			{
 				i = backup.Rows.Count;
-				for(; i < dataView.Count; i++)
+				for(; i < dataView.Count; )
 				{
 					this.dataView[i].Delete();
 					this.dataView.Table.AcceptChanges();
