@@ -52,7 +52,11 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			int i;
 			
 			// get list of data from dymac
-			ProjectBridge.ProjectInterface.ProjAction("UserSelection", "GetList", "USERGEAR", ref calcList);
+			if(ProjectBridge.ProjectInterface.ProjAction("UserSelection", "GetList", "USERGEAR", ref calcList) != ReturnType.Success || calcList == null)
+			{
+				calcList = null;
+				return;
+			}
 				
 			tableName = "UserGearSelection";
 			GrdColProvider.SetDataSource(tableName, calcList);

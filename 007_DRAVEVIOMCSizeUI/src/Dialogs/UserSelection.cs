@@ -79,11 +79,13 @@ namespace DRAVEVIO.MCSize.UI.Dialogs
 			// calcList is filled by reference; each row is one alternative, column 0 is the row's
 			// own first cell and column 1 is checked below for the value "0".
 			type = ProjectBridge.ProjectInterface.ProjAction("UserSelection", "GetList", unitId, ref calcList);
-			// Returns early only when both the list is null and the call failed; a null list with
-			// a success status, or a failure with a list, falls through and the null case throws
-			// at GetLength.
-			if(calcList == null && type != ReturnType.Success)
+			// Returns early when the list is null or the call failed; the list is then cleared so
+			// that no selection is stored from it.
+			if(calcList == null || type != ReturnType.Success)
+			{
+				calcList = null;
                 return;
+			}
 			tableName = "UserSelection";
 			this.GrdColProvider.SetDataSource(tableName, calcList);
 			// Every column is then typed Double by the loop, including column 0, so the String
