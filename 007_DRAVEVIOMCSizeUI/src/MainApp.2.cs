@@ -437,7 +437,7 @@ namespace DRAVEVIO.MCSize.UI
 			// under the first root node, "SU..." goes under the matching child of the root, and
 			// any other id goes under the node added just before. Rows therefore have to come in
 			// parent-before-child order.
-			if(fatherId.Equals("GL0") || Equals(fatherId.Length, string.Empty))
+			if(fatherId.Equals("GL0") || Equals(fatherId, string.Empty))
 			{
 				tvwDriveTree.Nodes.Add(treeNode);
 				currentNode = treeNode;
