@@ -747,7 +747,7 @@ namespace DRAVEVIO.MCSize.UI
             ReturnType returnType;
             string[,] dimState = null;
             returnType = ProjectBridge.ProjectInterface.GetUnitResult(unitId, "DimState", out dimState);
-            if (returnType != ReturnType.Success && dimState == null)
+            if (returnType != ReturnType.Success || dimState == null)
             {
                 ProjectBridge.ShowLastError();
                 return returnType;
