@@ -716,7 +716,7 @@ namespace DRAVEVIO.MCSize.UI
         private void saveProject()
         {
             // "Untitled" marks a project that was never saved, so it needs a file name first. A
-            // read-only file falls back to the Save As dialog.
+            // read-only or missing file falls back to the Save As dialog.
             if (this.fileName.Equals("Untitled"))
             {
                 this.doSaveFile();
@@ -735,6 +735,10 @@ namespace DRAVEVIO.MCSize.UI
                     {
                         this.doSaveFile();
                     }
+                }
+                else
+                {
+                    this.doSaveFile();
                 }
             }
         }
@@ -935,13 +939,14 @@ namespace DRAVEVIO.MCSize.UI
                 msgboxResult = MessageBox.Show(this, "Save changes to " + this.fileName + " ?", "Save", MessageBoxButtons.YesNoCancel);
                 if (msgboxResult == DialogResult.Yes)
                 {
-                    // Yes saves only when there are unsaved changes. Yes and No both confirm the
-                    // action; Cancel, which closing the box also returns, does not.
+                    // Yes saves only when there are unsaved changes. Yes confirms the action only
+                    // when the project ends up saved, and No always confirms it; Cancel, which
+                    // closing the box also returns, does not.
                     if (!this.isSaved)
                     {
                         this.saveProject();
                     }
-                    userActionConfirmed = true;
+                    userActionConfirmed = this.isSaved;
                 }
                 else if (msgboxResult == DialogResult.No)
                 {
