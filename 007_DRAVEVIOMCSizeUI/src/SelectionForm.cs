@@ -205,13 +205,14 @@ namespace DRAVEVIO.MCSize.UI
 
 		private void SelectionForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			// When nothing was chosen, closing falls back to a single drive and still shows the
-			// main window, so the app always resumes with a type set.
-			if(driveSelected)
+			// When closed without OK, closing keeps the type shown by the radio buttons (a single
+			// drive unless changed) and still shows the main window, so the app always resumes
+			// with a type set.
+			if(driveSelected && this.DialogResult==DialogResult.OK)
 				e.Cancel=false;
 			else
 			{
-				ProjectBridge.ProjectType=ProductType.MCSD;  
+				ProjectBridge.ProjectType=radiobtn_MD.Checked?ProductType.MCMD:ProductType.MCSD;  
          		driveSelected=true;       
 				mainapp.ReShowApp();
 			}
