@@ -342,7 +342,7 @@ namespace DRAVEVIO.MCSize.UI.Controls
             if (minVal < 0)
                 intrVal = ((-1 * minVal + maxVal) / tempIntervals);
             else
-                intrVal =((minVal + maxVal) / tempIntervals );
+                intrVal =((maxVal - minVal) / tempIntervals );
             // Widens both limits by one fifth of an interval so that values at the ends stay
             // inside the axis. With the example above the range becomes -2.4 to 6.4.
             minVal = minVal - (intrVal / 5);
