@@ -147,7 +147,7 @@ namespace DRAVEVIO.MCSize.UI.Controls
                     case 0:
                         Color c = Color.FromArgb(212, 208, 200);
                         DataGridRowHeaderColumn RowColumn = new DataGridRowHeaderColumn(c);
-                        RowColumn.MappingName = ArrStr[i];
+                        RowColumn.MappingName = MCDataTable.Columns[i].ColumnName;
                         RowColumn.Width = 140;
                         style.GridColumnStyles.Add(RowColumn);
                         break;
@@ -172,7 +172,7 @@ namespace DRAVEVIO.MCSize.UI.Controls
                         {
                             Color col = Color.LightGray;
                             DataGridRowHeaderColumn ResultGridColumn = new DataGridRowHeaderColumn(col);
-                            ResultGridColumn.MappingName = ArrStr[i];
+                            ResultGridColumn.MappingName = MCDataTable.Columns[i].ColumnName;
                             ResultGridColumn.Width = 116;
                             style.GridColumnStyles.Add(ResultGridColumn);
                         }
@@ -364,9 +364,10 @@ namespace DRAVEVIO.MCSize.UI.Controls
                     TempDataTable.Rows.Add(dRow);
                     if (strArr[i, 2].Equals("ENUM_TYPE"))
                     {
-                        // The same enum name listed twice would add a duplicate table name to the
-                        // DataSet, which throws.
-                        comboArrayList.Add(strArr[i, 3]);
+                        // Each enum name is listed once, since a duplicate table name in the
+                        // DataSet throws.
+                        if (!comboArrayList.Contains(strArr[i, 3]))
+                            comboArrayList.Add(strArr[i, 3]);
                     }
                 }
             }
