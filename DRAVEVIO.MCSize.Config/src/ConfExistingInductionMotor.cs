@@ -27,8 +27,8 @@ namespace DRAVEVIO.MCSize.Config
             string lifStr = "";
             string deratingLc = "";
             float fwpRatio;
-            float[] speed = null;
-            float[] motorstarttorque = null;
+            float[] requiredTorques = null;
+            float[] requiredSpeeds = null;
             float maxSpeed;
             float rmsTorque = 0;
             float permissibleOverload = 0;
@@ -145,7 +145,7 @@ namespace DRAVEVIO.MCSize.Config
             maxSpeed = 0.0f;
             permissibleTorque = 0.0f;
             // maxSpeed and permissibleTorque are reset first because they are filled by ref.
-            this.GetUeserEnteredValues(this.Requirements, this.Reduction.Results, ref motorstarttorque, ref speed, ref maxSpeed, ref permissibleTorque);
+            this.GetUeserEnteredValues(this.Requirements, this.Reduction.Results, ref requiredSpeeds, ref requiredTorques, ref maxSpeed, ref permissibleTorque);
             this.Results.MotRmsTorque = permissibleTorque;
 
             #region Compute the magnitude of total torque and RMS torque at each node of the drive (onto the motor shaft)
@@ -189,7 +189,7 @@ namespace DRAVEVIO.MCSize.Config
             // covers the requirement.
             if (this.Results.Speed >= maxSpeed)
             {
-                this.ComputeMargin(this.Results, ambientDerateVal, motorstarttorque, speed, maxSpeed, permissibleTorque, deratingLc);
+                this.ComputeMargin(this.Results, ambientDerateVal, requiredSpeeds, requiredTorques, maxSpeed, permissibleTorque, deratingLc);
 
                 if (this.Results.TContMargin > 0 && this.Results.TMaxMargin > 0)
                 {
@@ -210,7 +210,7 @@ namespace DRAVEVIO.MCSize.Config
                         
                         this.ComputePowerLoss();
                         // The element at the index of the largest value is stored as MaxSpeed.
-                        this.Results.MaxSpeed = motorstarttorque[Utility.MaxArray(motorstarttorque)];
+                        this.Results.MaxSpeed = requiredSpeeds[Utility.MaxArray(requiredSpeeds)];
                         this.PrepareResults();
                         this.DimState = State.Initialized;
 

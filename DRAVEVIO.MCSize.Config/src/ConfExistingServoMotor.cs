@@ -24,8 +24,8 @@ namespace DRAVEVIO.MCSize.Config
         internal override ReturnType Calculate()
         {
             float maxrequiredSpeed, rmsTorque = 0;
-            float[] cyclicMaxTorque = null;
-            float[] maxTorque = null;
+            float[] requiredTorques = null;
+            float[] requiredSpeeds = null;
             string[] sTempRiseClass = new string[1];
             float[] totalTorque;
             float permissibleOverload = 0;
@@ -89,7 +89,7 @@ namespace DRAVEVIO.MCSize.Config
                 #region Find maxrmstorque vs. temperature rise & tempmargin
                 maxrequiredSpeed = 0.0f;
                 permissibleTorque = 0.0f;
-                this.GetUeserEnteredValues(this.Requirements, this.Reduction.Results, ref maxTorque, ref cyclicMaxTorque, ref maxrequiredSpeed, ref permissibleTorque);
+                this.GetUeserEnteredValues(this.Requirements, this.Reduction.Results, ref requiredSpeeds, ref requiredTorques, ref maxrequiredSpeed, ref permissibleTorque);
                 // Ksw is fixed at 1 and Ics at the rated current for an existing motor.
                 this.Results.Ksw = 1.0f;
                 this.Results.Ics = this.Results.Current;
@@ -127,17 +127,17 @@ namespace DRAVEVIO.MCSize.Config
                 this.Results.Mmax_motor = permissibleOverload;
                 this.Results.MotRmsTorque = rmsTorque;
 
-                // Both the required speed and the peak of maxTorque must lie within the catalogue
+                // Both the required speed and the peak of requiredSpeeds must lie within the catalogue
                 // limits, but the error text names speed only.
-                if (maxrequiredSpeed <= this.Results.Speed && Math.Abs(maxTorque[Utility.MaxArray(maxTorque)]) <= this.Results.Np3)
+                if (maxrequiredSpeed <= this.Results.Speed && Math.Abs(requiredSpeeds[Utility.MaxArray(requiredSpeeds)]) <= this.Results.Np3)
                 {
-                    this.ComputeMargin(this.Results, ambientDerateVal, maxTorque, cyclicMaxTorque, maxrequiredSpeed, permissibleTorque);
+                    this.ComputeMargin(this.Results, ambientDerateVal, requiredSpeeds, requiredTorques, maxrequiredSpeed, permissibleTorque);
 
                     if (this.Results.TContMargin > 0 && this.Results.TMaxMargin > 0)
                     {                       
                         this.ComputeCurrentForSelectedMotor(this.Results, this.Reduction.Results.MMax);
 
-                        this.Results.MaxSpeed = maxTorque[Utility.MaxArray(maxTorque)];
+                        this.Results.MaxSpeed = requiredSpeeds[Utility.MaxArray(requiredSpeeds)];
                         this.PrepareResults();
                         this.DimState = State.Initialized;
 

@@ -76,9 +76,9 @@ namespace DRAVEVIO.MCSize.Config
             string sqlCommand;
             int motDataSize;
             float[] motTorqueRMS;
-            float[] temporaryArray = null;
-            float[] motTorque = null;
-            float motMaxTorque = 0;
+            float[] requiredSpeeds = null;
+            float[] requiredTorques = null;
+            float requiredMaxSpeed = 0;
             float motTorqueSum;
             float matTemp = 0;
             float maxtorquepointer = 0;
@@ -172,16 +172,16 @@ namespace DRAVEVIO.MCSize.Config
             this.rmsTorque = 0;
 
             // Get RMS speed and torque entered by the user or computed.
-            this.GetUeserEnteredValues(this.Requirements, Reduction.Results, ref temporaryArray, ref motTorque, ref this.rmsSpeed, ref this.rmsTorque);
+            this.GetUeserEnteredValues(this.Requirements, Reduction.Results, ref requiredSpeeds, ref requiredTorques, ref this.rmsSpeed, ref this.rmsTorque);
 
             actculat = 0;
 
             // Compute the min and max power.
-            for (int i = 0; i < temporaryArray.Length; i++)
+            for (int i = 0; i < requiredSpeeds.Length; i++)
             {
-                if (currenttemp < Math.Abs(temporaryArray[i] * motTorque[i]))
+                if (currenttemp < Math.Abs(requiredSpeeds[i] * requiredTorques[i]))
                 {
-                    actculat = Math.Abs(temporaryArray[i] * motTorque[i]);
+                    actculat = Math.Abs(requiredSpeeds[i] * requiredTorques[i]);
                 }
             }
 
@@ -200,10 +200,10 @@ namespace DRAVEVIO.MCSize.Config
             currenttemp = actculat * 50;
             
             // Find the max speed.
-            motMaxTorque = temporaryArray[Utility.MaxArray(temporaryArray)];
+            requiredMaxSpeed = requiredSpeeds[Utility.MaxArray(requiredSpeeds)];
             // Despite its name, this holds a speed: the larger of the absolute peak speed and the
             // rms speed. Every query below uses it as the speed the motor must reach.
-            motMaxTorque = Utility.Max(Math.Abs(motMaxTorque), this.rmsSpeed);
+            requiredMaxSpeed = Utility.Max(Math.Abs(requiredMaxSpeed), this.rmsSpeed);
 
             // Framing SQL part for Motors which are in Motsize database.
             sqlCommand = ConfMotor.FormCommonSQL(this.Requirements.RequiredType, this.Requirements.Family, this.Requirements.ICClass, this.Requirements.Size, this.Requirements.Feedback, this.Requirements.PoleNo, string.Empty, 0, string.Empty);
@@ -220,11 +220,11 @@ namespace DRAVEVIO.MCSize.Config
                 strConfigSQL += this.GetFrameMaterialQuery(this.Requirements.ICClass);
 
                 // Speed factor rule for windings according to cat no speed rule 
-                strConfigSQL += this.GetMaxSpeedRuleQuery(motMaxTorque, true);
+                strConfigSQL += this.GetMaxSpeedRuleQuery(requiredMaxSpeed, true);
 
                 // Keeps only motors whose rated speed is more than a quarter of the required
                 // speed. For example, a required 3000 rpm needs a rated speed above 750 rpm.
-                strConfigSQL += string.Format(" AND (RtdSpeed / {0} )>1/4", motMaxTorque);
+                strConfigSQL += string.Format(" AND (RtdSpeed / {0} )>1/4", requiredMaxSpeed);
 
                 // Query for motor frequency.
                 strConfigSQL += string.Format(" AND Frequency={0}", this.Requirements.MotorFreq);
@@ -258,9 +258,9 @@ namespace DRAVEVIO.MCSize.Config
                     strConfigSQL += string.Format(" (RtdPower Between {0} And {1})", actculat, currenttemp);
                 }
 
-                strConfigSQL += string.Format(" And MaxSpeed >= {0}", motMaxTorque);
+                strConfigSQL += string.Format(" And MaxSpeed >= {0}", requiredMaxSpeed);
 
-                strConfigSQL += string.Format(" AND (RtdSpeed / {0} )>1/4", motMaxTorque);
+                strConfigSQL += string.Format(" AND (RtdSpeed / {0} )>1/4", requiredMaxSpeed);
 
                 // Adding here to ignore the repeatition of motor type designations with different polenumbers.
                 if (this.Requirements.ReqSelection == 1)
@@ -371,14 +371,14 @@ namespace DRAVEVIO.MCSize.Config
                     if (!isUSRMot)
                     {
                         strConfigSQL = string.Format("SELECT DISTINCT Typedesignation, * FROM {0} Where {1}", tabelName, string.Empty);
-                        strConfigSQL += this.GetMaxSpeedRuleQuery(motMaxTorque, false);
+                        strConfigSQL += this.GetMaxSpeedRuleQuery(requiredMaxSpeed, false);
                     }
                     else
                     {
                         //Framing SQL for user motors.
                         strConfigSQL = strConfigSQL = string.Format("SELECT DISTINCT Typedesignation, * FROM [{0}] WHERE", tabelName);
 
-                        strConfigSQL += string.Format(" MaxSpeed >= {0}", motMaxTorque);
+                        strConfigSQL += string.Format(" MaxSpeed >= {0}", requiredMaxSpeed);
                     }
 
                     strConfigSQL = Utility.CheckSQL(strConfigSQL);
@@ -388,7 +388,7 @@ namespace DRAVEVIO.MCSize.Config
                     {
                         // The two values are equal only when the rms speed was the larger one in
                         // the speed limit, so the message names rms speed in that case.
-                        if (this.rmsSpeed == motMaxTorque)
+                        if (this.rmsSpeed == requiredMaxSpeed)
                         {
                             Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because rms speeds are too high for all motors.");
                         }
@@ -484,7 +484,7 @@ namespace DRAVEVIO.MCSize.Config
                     motres.FwpSpeed = (float)motres.Speed * fwp;
                     // MaxSpeed takes the signed peak of the speed array, not its absolute value
                     // and not the rms speed.
-                    motres.MaxSpeed = temporaryArray[Utility.MaxArray(temporaryArray)];
+                    motres.MaxSpeed = requiredSpeeds[Utility.MaxArray(requiredSpeeds)];
 
                     string drLoadCurve;
 
@@ -511,7 +511,7 @@ namespace DRAVEVIO.MCSize.Config
 
                     // The margins must be computed for every motor before the selection loops
                     // below, because those loops read TContMargin and TMaxMargin.
-                    this.ComputeMargin(motres, AmbFactor, temporaryArray, motTorque, this.rmsSpeed, this.rmsTorque, drLoadCurve);
+                    this.ComputeMargin(motres, AmbFactor, requiredSpeeds, requiredTorques, this.rmsSpeed, this.rmsTorque, drLoadCurve);
                 }
 
                 if (this.Requirements.RequiredType != MotorType.UMR_IM) // Motsize motors

@@ -37,22 +37,22 @@ namespace DRAVEVIO.MCSize.Config
 
             float motorMrms;
             float motorM0, tMax0 = 0;
-            float motorMaxTorqueVal = 0;
+            float requiredMaxSpeed = 0;
             double Mcs;
             double Mmotor;
             bool isFilterSQL = false;
             float ufwpMax;
             float inertiaRatio;
 
-            float[] mMax = null, alphaMax = null;
-            float maxSpeed;
+            float[] requiredSpeeds = null, requiredTorques = null;
+            float requiredRmsTorque;
 
             PersistentDB db;
             float totalTime;
             OleDbDataReader r1;
             bool isCalSuccess = false, isMotorAvailable = false;
 
-            float minCurrent;
+            float requiredRmsSpeed;
             float reqPower;
             float[] rmsCurrentsValues = new float[1];
             #endregion Declaration
@@ -105,17 +105,17 @@ namespace DRAVEVIO.MCSize.Config
                 db = Utility.perServoMotor;
             }
 
-            minCurrent = 0;
+            requiredRmsSpeed = 0;
 
-            maxSpeed = 0;
+            requiredRmsTorque = 0;
 
-            GetUeserEnteredValues(Requirements, Reduction.Results, ref mMax, ref alphaMax, ref minCurrent, ref maxSpeed);
+            GetUeserEnteredValues(Requirements, Reduction.Results, ref requiredSpeeds, ref requiredTorques, ref requiredRmsSpeed, ref requiredRmsTorque);
 
-            // motorMaxTorqueVal becomes a bound in the SQL text on np3 below, so it must be the
-            // largest absolute value of mMax or minCurrent.
-            motorMaxTorqueVal = mMax[Utility.MaxArray(mMax)];
+            // requiredMaxSpeed becomes a bound in the SQL text on np3 below, so it must be the
+            // largest absolute value of requiredSpeeds or requiredRmsSpeed.
+            requiredMaxSpeed = requiredSpeeds[Utility.MaxArray(requiredSpeeds)];
 
-            motorMaxTorqueVal = Utility.Max(Math.Abs(motorMaxTorqueVal), minCurrent);
+            requiredMaxSpeed = Utility.Max(Math.Abs(requiredMaxSpeed), requiredRmsSpeed);
 
 
             string strCommonSQL = ConfMotor.FormCommonSQL(Requirements.RequiredType, Requirements.Family, Requirements.ICClass, Requirements.Size, Requirements.Feedback, Requirements.PoleNo, Requirements.TempRiseClass, Requirements.MotorVoltage,
@@ -145,7 +145,7 @@ namespace DRAVEVIO.MCSize.Config
 
             // The number is written into the SQL through the current culture's float formatting,
             // so the culture affects the text that Utility.CheckSQL and the database receive.
-            strSql += " " + motorMaxTorqueVal + " <= np3";
+            strSql += " " + requiredMaxSpeed + " <= np3";
 
             noPositions = Reduction.Mechanics.Motion.MotionSegmentData.Length;
 
@@ -269,7 +269,7 @@ namespace DRAVEVIO.MCSize.Config
                     // The filters are dropped and only the torque bound on np3 is kept, so the
                     // message can tell whether any motor at all could reach the torque. This query
                     // always reads ServoMotors, even when db is the user motor store.
-                    strSql = "SELECT * FROM  ServoMotors WHERE " + motorMaxTorqueVal + "<=  np3";
+                    strSql = "SELECT * FROM  ServoMotors WHERE " + requiredMaxSpeed + "<=  np3";
                     strSql = Utility.CheckSQL(strSql);
 
                     r1 = db.ExecuteSQL(strSql);
@@ -278,10 +278,10 @@ namespace DRAVEVIO.MCSize.Config
                     {
                         if (!r1.HasRows)
                         {
-                            // minCurrent equals motorMaxTorqueVal only when the Utility.Max step
-                            // above took minCurrent as the larger value, and that decides which of
+                            // requiredRmsSpeed equals requiredMaxSpeed only when the Utility.Max step
+                            // above took requiredRmsSpeed as the larger value, and that decides which of
                             // the two messages is shown.
-                            if (minCurrent == motorMaxTorqueVal)
+                            if (requiredRmsSpeed == requiredMaxSpeed)
                             {
                                 Designer.PushMessage(this.ID, "Error: Motor dimensioning failed because rms speeds are too high for all motors.");
                             }
@@ -332,16 +332,16 @@ namespace DRAVEVIO.MCSize.Config
                         {
                             rslt.Ics = rslt.Current;
                         }
-                        ComputeMargin(rslt, ambientDerating, mMax, alphaMax, minCurrent, maxSpeed);
+                        ComputeMargin(rslt, ambientDerating, requiredSpeeds, requiredTorques, requiredRmsSpeed, requiredRmsTorque);
                     }
 
                     if (Reduction.Mechanics.IsWinder == false)
                     {
-                        ComputeCurrentForAllMotor(maxSpeed, alphaMax);
+                        ComputeCurrentForAllMotor(requiredRmsTorque, requiredTorques);
                     }
                     else
                     {
-                        ComputeCurrentForAllMotor(maxSpeed, Reduction.Results.WinderAirGapM);
+                        ComputeCurrentForAllMotor(requiredRmsTorque, Reduction.Results.WinderAirGapM);
                     }
                     // colMotors is in rated-current order, so the first motor that has both
                     // margins non-negative and passes the inertia rule wins. With ReqSelection 1,
@@ -414,7 +414,7 @@ namespace DRAVEVIO.MCSize.Config
                         // results for recalculation.
                         ComputeCurrentForSelectedMotor(Results, Reduction.Results.MMax);
 
-                        Results.MaxSpeed = mMax[Utility.MaxArray(mMax)];
+                        Results.MaxSpeed = requiredSpeeds[Utility.MaxArray(requiredSpeeds)];
                         Results.FwpSpeed = Results.Speed;
 
                         PrepareResults();
