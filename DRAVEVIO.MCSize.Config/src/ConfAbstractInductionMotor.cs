@@ -119,10 +119,10 @@ namespace DRAVEVIO.MCSize.Config
 					{
 						// 9.549296 is 30/π, which converts air-gap rad/s to rpm so it can be
 						// compared with FwpSpeed.
-						if (Math.Abs(Reduction.Results.WinderAirGapOmega[i] * 9.549296f) < motor.FwpSpeed)
+						if (Math.Abs(Reduction.Results.WinderAirGapOmega[i] * Utility.THIRTYBYPI) < motor.FwpSpeed)
 							tempRatio = 1;
 						else
-							tempRatio = (float)Math.Pow(motor.FwpSpeed/Math.Abs(Reduction.Results.WinderAirGapOmega[i] * 9.549296f), 2);
+							tempRatio = (float)Math.Pow(motor.FwpSpeed/Math.Abs(Reduction.Results.WinderAirGapOmega[i] * Utility.THIRTYBYPI), 2);
 					
 						tempMargin = (float) (Math.Abs(Tmax * tempRatio / torqueOnMotor[i]) -1);
 					

@@ -101,7 +101,7 @@ namespace DRAVEVIO.MCSize.Config
                 {
                     // 9.549296 is 60 / 2π and converts angular speed in rad/s to rpm, the unit Mp
                     // expects.
-                    tmpTorque = Mp(motor, Math.Abs(Reduction.Results.WinderAirGapOmega[i] * 9.549296f));
+                    tmpTorque = Mp(motor, Math.Abs(Reduction.Results.WinderAirGapOmega[i] * Utility.THIRTYBYPI));
                     if (TorqueValues[i] != 0)
                     {
                         tempQt = Math.Abs(tmpTorque / TorqueValues[i]) - 1;
@@ -150,11 +150,11 @@ namespace DRAVEVIO.MCSize.Config
                     {
                         if (Reduction.Results.Omega[i] != 0.0f)
                         {
-                            speedRpm = Reduction.Results.Omega[i] * 9.549296f;
+                            speedRpm = Reduction.Results.Omega[i] * Utility.THIRTYBYPI;
                         }
                         else if (Reduction.Results.Omega[i] == 0.0f && i != 0)
                         {
-                            speedRpm = Reduction.Results.Omega[i - 1] * 9.549296f;
+                            speedRpm = Reduction.Results.Omega[i - 1] * Utility.THIRTYBYPI;
                         }
                         tmpAngle = Mp(motor, Math.Abs(speedRpm));
                         segMinQt = Math.Abs(tmpAngle / (Reduction.Results.MMax[i] + Reduction.Results.AlphaMax[i] * motor.Jrot)) - 1;
@@ -321,7 +321,7 @@ namespace DRAVEVIO.MCSize.Config
             for (int i = 0; i < Reduction.Results.PerformanceCurve.Count; i++)
             {
                 fakeCurrent.X = ((FloatPoint)Reduction.Results.PerformanceGraphAlphaAndOmega[i]).Y *
-                    9.549296f;
+                    Utility.THIRTYBYPI;
                 torque = ((FloatPoint)Reduction.Results.PerformanceGraphAlphaAndOmega[i]).X *
                     Results.Jrot;
                 torque += ((FloatPoint)Reduction.Results.PerformanceCurve[i]).Y;
@@ -335,9 +335,9 @@ namespace DRAVEVIO.MCSize.Config
                     {
                         // FloatPoint is added by value here, so changing X after Add does not
                         // alter the point already stored.
-                        fakeCurrent.X = ((FloatPoint)Reduction.Results.PerformanceGraphAlphaAndOmega[i - 1]).Y * 9.549296f;
+                        fakeCurrent.X = ((FloatPoint)Reduction.Results.PerformanceGraphAlphaAndOmega[i - 1]).Y * Utility.THIRTYBYPI;
                         fakeCurrentXY.Add(fakeCurrent);
-                        fakeCurrent.X = ((FloatPoint)Reduction.Results.PerformanceGraphAlphaAndOmega[i]).Y * 9.549296f;
+                        fakeCurrent.X = ((FloatPoint)Reduction.Results.PerformanceGraphAlphaAndOmega[i]).Y * Utility.THIRTYBYPI;
                     }
                     contosSTemp++;
                     numPoints = Utility.NUM_POINTS_PER_S_CURVE;

@@ -113,7 +113,7 @@ namespace DRAVEVIO.MCSize.Config
 
             #region Set results of motor
             // Rated torque in Nm is 9549.3 * kW / rpm, e.g. 11 kW at 1460 rpm gives about 71.95.
-            this.Results.MN = (float)Math.Round(this.Results.Power / this.Results.Speed * 9.549296f * 1000f, 2);
+            this.Results.MN = (float)Math.Round(this.Results.Power / this.Results.Speed * Utility.THIRTYBYPI * 1000f, 2);
 
             this.Results.LC = deratingLc;
             // Three-phase current is P / (sqrt(3) * U * cos phi * eta), with efficiency given in

@@ -193,7 +193,7 @@ namespace DRAVEVIO.MCSize.Config
             // 9.549296 is 60 / (2π), so speed in rpm times torque in Nm divided by it gives watts,
             // and dividing by 1000 gives kW. For example, 1500 rpm × 100 Nm / 9.549296 ≈ 15708 W,
             // which is about 15.7 kW.
-            actculat /= 9.549296f;
+            actculat /= Utility.THIRTYBYPI;
             actculat /= 1000;
             // The upper power limit for the user motor query is 50 times the lower one. For 15.7
             // kW that gives a range of 15.7 to about 785 kW.
@@ -324,7 +324,7 @@ namespace DRAVEVIO.MCSize.Config
                             }
 
                             // Compare the max and RMS torque.
-                            float minTn = motTorqueSum * Reduction.Results.RedSpeed[0] / 9.549296f / 1000f;
+                            float minTn = motTorqueSum * Reduction.Results.RedSpeed[0] / Utility.THIRTYBYPI / 1000f;
                             if (Reduction.Results.RmsPower > minTn)
                             {
                                 minTn = Reduction.Results.RmsPower;

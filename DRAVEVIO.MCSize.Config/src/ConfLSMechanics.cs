@@ -167,17 +167,17 @@ namespace DRAVEVIO.MCSize.Config
                 float theta = mechanicsRequirements.InclinedAngle * (float)Math.PI / 180;
 
                 Results.MoppQ1 = (mechanicsRequirements.LeadScrewPitch / 1000 / (2 * (float)Math.PI)) *
-                    (float)(((mechanicsRequirements.LoadMass + mechanicsRequirements.TableMass) * 9.81f *
+                    (float)(((mechanicsRequirements.LoadMass + mechanicsRequirements.TableMass) * Utility.GRAVITY *
                         Math.Sin(theta))
                     + 1 * ((mechanicsRequirements.CoefficientFriction *
-                    (mechanicsRequirements.LoadMass + mechanicsRequirements.TableMass) * 9.81f * Math.Cos(theta)) +
-                    mechanicsRequirements.OpposingForce) - mechanicsRequirements.CounterBalanceMass * 9.81f);
+                    (mechanicsRequirements.LoadMass + mechanicsRequirements.TableMass) * Utility.GRAVITY * Math.Cos(theta)) +
+                    mechanicsRequirements.OpposingForce) - mechanicsRequirements.CounterBalanceMass * Utility.GRAVITY);
                 Results.MoppQ2 = (mechanicsRequirements.LeadScrewPitch / 1000 / (2 * (float)Math.PI)) *
-                    (float)(((mechanicsRequirements.LoadMass + mechanicsRequirements.TableMass) * 9.81f *
+                    (float)(((mechanicsRequirements.LoadMass + mechanicsRequirements.TableMass) * Utility.GRAVITY *
                         Math.Sin(theta))
                     + (-1) * ((mechanicsRequirements.CoefficientFriction *
-                    (mechanicsRequirements.LoadMass + mechanicsRequirements.TableMass) * 9.81f * Math.Cos(theta)) +
-                    mechanicsRequirements.OpposingForce) - mechanicsRequirements.CounterBalanceMass * 9.81f);
+                    (mechanicsRequirements.LoadMass + mechanicsRequirements.TableMass) * Utility.GRAVITY * Math.Cos(theta)) +
+                    mechanicsRequirements.OpposingForce) - mechanicsRequirements.CounterBalanceMass * Utility.GRAVITY);
                 // The larger magnitude of the two directions is kept as the sizing value, so the
                 // sign of the worse direction is lost.
                 Results.Mopp = Utility.Max(Math.Abs(Results.MoppQ1), Math.Abs(Results.MoppQ2));

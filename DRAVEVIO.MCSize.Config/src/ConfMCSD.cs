@@ -756,7 +756,7 @@ namespace DRAVEVIO.MCSize.Config
                     {
                         double isq = 0;
                         // 9.549296 is 60 / (2π), converting rad/s to rpm.
-                        float speedPoint = omega[rndIndex] * 9.549296f;
+                        float speedPoint = omega[rndIndex] * Utility.THIRTYBYPI;
 
                         ComputeCurrent(speedPoint, m[rndIndex],
                             Motor.Results.Sinfi, Motor.Results.Cosfi, Motor.Results.FwpSpeed,
@@ -1290,7 +1290,7 @@ namespace DRAVEVIO.MCSize.Config
                 }
 
                 // Speed in rpm divided by 60/(2π) gives rad/s for the first operating point.
-                omega = Motor.Reduction.Results.RedSpeed[0] / 9.549296f;
+                omega = Motor.Reduction.Results.RedSpeed[0] / Utility.THIRTYBYPI;
                 torque = Motor.Reduction.Results.RedTorque[0];
                 power = getPdc(isInitial, catalogData, omega, torque, 0, udc, ref pligbt, ref pldiode, ref currentMotor,
                     ref ialib, ref ildcb);
@@ -1359,7 +1359,7 @@ namespace DRAVEVIO.MCSize.Config
                         {
                             omega = Motor.Reduction.Results.AirGapOmega[numRounds];
                             torque = Motor.Reduction.Results.AirGapM[numRounds];
-                            omegarpm = omega * 9.549296379089355;
+                            omegarpm = omega * Utility.THIRTYBYPI;
                             if (Motor.Results != null)
                             {
                                 frequency = omegarpm * Motor.Results.PoleNo / 120d;
@@ -1445,7 +1445,7 @@ namespace DRAVEVIO.MCSize.Config
                             if ((Math.Abs(frequency - lastFrequency) >= 0.5) || frequency == 0)
                             {
                                 limitPt = new FloatPoint();
-                                limitPt.X = Motor.Reduction.Results.AirGapOmega[numRounds] * 9.549296f;
+                                limitPt.X = Motor.Reduction.Results.AirGapOmega[numRounds] * Utility.THIRTYBYPI;
                                 limitPt.Y = (float)isValue;
                                 calculatedUnit.ILimitGraph.Add(limitPt);
                                 lastFrequency = frequency;
@@ -1691,7 +1691,7 @@ namespace DRAVEVIO.MCSize.Config
             if (Motor.DimState != State.NONE)
             {
                 // rad/s × 60/(2π) gives rpm; rpm × poles / 120 gives Hz.
-                double speedPoint = omega * 9.549296379089355;
+                double speedPoint = omega * Utility.THIRTYBYPI;
                 // omega is from drive to motor
                 frequency = speedPoint * Motor.Results.PoleNo / 120d;
                 pshaft = torque * omega;
@@ -2156,7 +2156,7 @@ namespace DRAVEVIO.MCSize.Config
                             // previous and current speed with that segment's current.
                             if (counter <= Motor.Reduction.Results.Omega.GetLength(0) || counter == this.InverterSegmentData.GetLength(0) && Motor.Reduction.Mechanics.Motion.Requirements.MovementDwellTime == 0)
                             {
-                                speed = Motor.Reduction.Results.Omega[counter] * 9.549296f;
+                                speed = Motor.Reduction.Results.Omega[counter] * Utility.THIRTYBYPI;
                             }
                             else
                             {
@@ -2332,7 +2332,7 @@ namespace DRAVEVIO.MCSize.Config
                         {
                             if (counter <= Motor.Reduction.Results.Omega.GetLength(0) || counter == this.InverterSegmentData.GetLength(0) && Motor.Reduction.Mechanics.Motion.Requirements.MovementDwellTime == 0)
                             {
-                                speed = Motor.Reduction.Results.Omega[counter] * 9.549296f;
+                                speed = Motor.Reduction.Results.Omega[counter] * Utility.THIRTYBYPI;
                             }
                             else
                             {
@@ -3417,7 +3417,7 @@ namespace DRAVEVIO.MCSize.Config
                         ulineRms = 1.41 * Supply.Transformer.Requirements.SecondaryVoltage - 1.7;
                     }
 
-                    power = getPdc(true, SelectedUnit.CatalogData, speed / 9.549296379089355, torque, 0,
+                    power = getPdc(true, SelectedUnit.CatalogData, speed / Utility.THIRTYBYPI, torque, 0,
                                                      ulineRms, ref pligbt, ref pldiode, ref current, ref pshaft, ref plmot);
 
                     // Motor losses plus shaft power of all motors plus six device losses per
@@ -3817,7 +3817,7 @@ namespace DRAVEVIO.MCSize.Config
                     if (Math.Abs(omegaRpm - lastOmegaRpm) >= 0.5 || (omegaRpm == 0))
                     {
                         limitPt = new FloatPoint();
-                        limitPt.X = this.Motor.Reduction.Results.AirGapOmega[segment] * 9.549296f;
+                        limitPt.X = this.Motor.Reduction.Results.AirGapOmega[segment] * Utility.THIRTYBYPI;
                         limitPt.Y = (float)iContAlt;
                         calculatedUnit.ILimitGraph.Add(limitPt);
                         lastOmegaRpm = omegaRpm;

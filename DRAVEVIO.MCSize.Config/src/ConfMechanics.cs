@@ -564,18 +564,18 @@ namespace DRAVEVIO.MCSize.Config
 					{
 						// 9.549296 is 60 / (2*pi) and converts rad/s to rpm; for example 10 rad/s
 						// gives 95.5 rpm.
-						this.mechanicsResults.RmsSpeedUI = 9.549296f*(float)Math.Sqrt((double)(sumOmegaSquare/(3*this.Motion.Results.TotalTime)));
+						this.mechanicsResults.RmsSpeedUI = Globals.Utility.THIRTYBYPI*(float)Math.Sqrt((double)(sumOmegaSquare/(3*this.Motion.Results.TotalTime)));
 					}
 
 					//Convert back the maxSpeed into rpm
-					this.mechanicsResults.MaxSpeedUI *= 9.549296f; 
+					this.mechanicsResults.MaxSpeedUI *= Globals.Utility.THIRTYBYPI; 
 					
 					//Convert back the power in to kW
 					this.mechanicsResults.PMaxUI /=1000; 
 
 					if(this.Motion.Results.Scurve)
 					{
-						this.mechanicsResults.MaxDynSpeed= maxOmegaDyn * 9.549296f;
+						this.mechanicsResults.MaxDynSpeed= maxOmegaDyn * Globals.Utility.THIRTYBYPI;
 					}
 					else
 					{

@@ -1424,7 +1424,7 @@ namespace DRAVEVIO.MCSize.Config
 								// 9.549296 is 60/(2*pi), which converts rad/s to rpm. Even j slots
 								// hold the speed in rpm and odd j+1 slots hold the torque, giving
 								// 11 points per segment.
-								torqueDynPwr[level,i,j] = speed*9.549296f;
+								torqueDynPwr[level,i,j] = speed*Utility.THIRTYBYPI;
 								// Accel torque follows the S-curve jerk law: acc =
 								// dir*sqrt(|(J*tj)^2 - 2*(speed-start)*J|). At speed == start it
 								// equals J*tj, the peak acceleration at the start of the segment.
@@ -1484,7 +1484,7 @@ namespace DRAVEVIO.MCSize.Config
 						//torque reduced through the gear, including gear efficiency and inertia
 						for(int j = 0; j <= 20; j = j+2)
 						{
-							torqueDynPwr[level-1,i,j] = speed*9.549296f;
+							torqueDynPwr[level-1,i,j] = speed*Utility.THIRTYBYPI;
 							accTorque = alinDir*(float)System.Math.Sqrt(System.Math.Abs((float)System.Math.Pow(jangular[level-1,i]*tj[level-1,i],2) - (float)(2f*(speed-startOmega)*jangular[level-1,i])));
 							// The upstream torque is divided by the gear ratio as it passes
 							// through the gear, and the stage's own inertia times the acceleration
@@ -1619,7 +1619,7 @@ namespace DRAVEVIO.MCSize.Config
 						}
 						else
 						{
-							point.X = Reduction.Results.OmegaDynPwr[q1MaxSpeed.segNumber]*9.549296f;
+							point.X = Reduction.Results.OmegaDynPwr[q1MaxSpeed.segNumber]*Utility.THIRTYBYPI;
 							point.Y = Reduction.Results.MMax[q1MaxSpeed.segNumber]+((Reduction.Results.AlphaMax[q1MaxSpeed.segNumber])*(Results.Jrot));
 							series.Add(point);
 						}
@@ -1641,7 +1641,7 @@ namespace DRAVEVIO.MCSize.Config
 						}
 						else
 						{
-							point.X = Reduction.Results.OmegaDynPwr[q1MaxTorque.segNumber]*9.549296f;
+							point.X = Reduction.Results.OmegaDynPwr[q1MaxTorque.segNumber]*Utility.THIRTYBYPI;
 							point.Y = Reduction.Results.MMax[q1MaxTorque.segNumber]+((Reduction.Results.AlphaMax[q1MaxTorque.segNumber])*(Results.Jrot));
 							series.Add(point);
 						}
@@ -1665,7 +1665,7 @@ namespace DRAVEVIO.MCSize.Config
 						}
 						else
 						{
-							point.X = Reduction.Results.OmegaDynPwr[q2MaxSpeed.segNumber]*9.549296f;
+							point.X = Reduction.Results.OmegaDynPwr[q2MaxSpeed.segNumber]*Utility.THIRTYBYPI;
 							point.Y = Reduction.Results.MMax[q2MaxSpeed.segNumber]+((Reduction.Results.AlphaMax[q2MaxSpeed.segNumber])*(Results.Jrot));
 							series.Add(point);
 						}
@@ -1687,7 +1687,7 @@ namespace DRAVEVIO.MCSize.Config
 						}
 						else
 						{
-							point.X = Reduction.Results.OmegaDynPwr[q2MaxTorque.segNumber]*9.549296f;
+							point.X = Reduction.Results.OmegaDynPwr[q2MaxTorque.segNumber]*Utility.THIRTYBYPI;
 							point.Y = Reduction.Results.MMax[q2MaxTorque.segNumber]+((Reduction.Results.AlphaMax[q2MaxTorque.segNumber])*(Results.Jrot));
 							series.Add(point);
 						}
@@ -1711,7 +1711,7 @@ namespace DRAVEVIO.MCSize.Config
 						}
 						else
 						{
-							point.X = Reduction.Results.OmegaDynPwr[q3MaxSpeed.segNumber]*9.549296f;
+							point.X = Reduction.Results.OmegaDynPwr[q3MaxSpeed.segNumber]*Utility.THIRTYBYPI;
 							point.Y = Reduction.Results.MMax[q3MaxSpeed.segNumber]+((Reduction.Results.AlphaMax[q3MaxSpeed.segNumber])*(Results.Jrot));
 							series.Add(point);
 						}
@@ -1733,7 +1733,7 @@ namespace DRAVEVIO.MCSize.Config
 						}
 						else
 						{
-							point.X = Reduction.Results.OmegaDynPwr[q3MaxTorque.segNumber]*9.549296f;
+							point.X = Reduction.Results.OmegaDynPwr[q3MaxTorque.segNumber]*Utility.THIRTYBYPI;
 							point.Y = Reduction.Results.MMax[q3MaxTorque.segNumber]+((Reduction.Results.AlphaMax[q3MaxTorque.segNumber])*(Results.Jrot));
 							series.Add(point);
 						}
@@ -1757,7 +1757,7 @@ namespace DRAVEVIO.MCSize.Config
 						}
 						else
 						{
-							point.X = Reduction.Results.OmegaDynPwr[q4MaxSpeed.segNumber]*9.549296f;
+							point.X = Reduction.Results.OmegaDynPwr[q4MaxSpeed.segNumber]*Utility.THIRTYBYPI;
 							point.Y = Reduction.Results.MMax[q4MaxSpeed.segNumber]+((Reduction.Results.AlphaMax[q4MaxSpeed.segNumber])*(Results.Jrot));
 							series.Add(point);
 						}
@@ -1779,7 +1779,7 @@ namespace DRAVEVIO.MCSize.Config
 						}
 						else
 						{
-							point.X = Reduction.Results.OmegaDynPwr[q4MaxTorque.segNumber]*9.549296f;
+							point.X = Reduction.Results.OmegaDynPwr[q4MaxTorque.segNumber]*Utility.THIRTYBYPI;
 							point.Y = Reduction.Results.MMax[q4MaxTorque.segNumber]+((Reduction.Results.AlphaMax[q4MaxTorque.segNumber])*(Results.Jrot));
 							series.Add(point);
 						}
@@ -1831,7 +1831,7 @@ namespace DRAVEVIO.MCSize.Config
 						speed = Reduction.Results.WinderAirGapOmega[startPoint];
 						if(speed >= lowSpeed)
 						{
-							point.X = speed*9.549296f;
+							point.X = speed*Utility.THIRTYBYPI;
 							point.Y = Reduction.Results.WinderAirGapM[startPoint] + Results.Jrot*Reduction.Results.WinderAirGapAlpha[startPoint];
 							series.Add(point);
 						}
@@ -1857,7 +1857,7 @@ namespace DRAVEVIO.MCSize.Config
 						}
 					}
 					series = new ArrayList();
-					point.X = Reduction.Results.WinderAirGapOmega[q1MaxSpeed.segNumber]*9.549296f;
+					point.X = Reduction.Results.WinderAirGapOmega[q1MaxSpeed.segNumber]*Utility.THIRTYBYPI;
 					point.Y = Reduction.Results.WinderAirGapM[q1MaxSpeed.segNumber];
 					series.Add(point);
 					motorGraph.Add("Q1MaxSpeed", series);
@@ -1865,7 +1865,7 @@ namespace DRAVEVIO.MCSize.Config
 					if(q1MaxSpeed.segNumber != q1MaxTorque.segNumber)
 					{
 						series = new ArrayList();
-						point.X = Reduction.Results.WinderAirGapOmega[q1MaxTorque.segNumber]*9.549296f;
+						point.X = Reduction.Results.WinderAirGapOmega[q1MaxTorque.segNumber]*Utility.THIRTYBYPI;
 						point.Y = Reduction.Results.WinderAirGapM[q1MaxTorque.segNumber];
 						series.Add(point);
 						motorGraph.Add("Q1MaxTorque", series);
@@ -2304,7 +2304,7 @@ namespace DRAVEVIO.MCSize.Config
 				for(int i=0; i<redRes.MMax.Length; i++)
 				{
 					mMax[i] = redRes.MMax[i];
-					nMax[i] = redRes.Omega[i]*9.549296f;
+					nMax[i] = redRes.Omega[i]*Utility.THIRTYBYPI;
 				}
 			}
 
@@ -2333,14 +2333,14 @@ namespace DRAVEVIO.MCSize.Config
 
 			// RMS power in kW is rpm/9.549296 * Nm / 1000. Example: 1000 rpm and 95.5 Nm give
 			// about 10 kW.
-			redRes.RmsPower = rmsSpeed/9.549296f*rmsTorque/1000f;
+			redRes.RmsPower = rmsSpeed/Utility.THIRTYBYPI*rmsTorque/1000f;
 
 			if(isUserValues)
 			{
 				powers = new float[mMax.Length];
 				for(int i=0; i<nMax.Length; i++)
 				{
-					powers[i] = Math.Abs(mMax[i]*nMax[i])/9.549296f;
+					powers[i] = Math.Abs(mMax[i]*nMax[i])/Utility.THIRTYBYPI;
 				}
 				// MaxPower is updated only for user values. Example: 1500 rpm and 100 Nm give 15.7
 				// kW.

@@ -156,7 +156,7 @@ namespace DRAVEVIO.MCSize.Config
         {
             try
             {
-                const float G = 9.81f;
+                const float G = Utility.GRAVITY;
                 const float One = 1;
                 const float MinusOne = -1;
                 // Pinion diameter is halved to the lever arm; units follow whatever the diameter

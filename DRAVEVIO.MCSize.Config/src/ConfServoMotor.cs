@@ -231,7 +231,7 @@ namespace DRAVEVIO.MCSize.Config
                         // Required power in kW is RMS torque times the first reduction speed in
                         // rpm, divided by 60/(2π) = 9.549296 and by 1000. For example 10 Nm at
                         // 3000 rpm gives 3.14 kW.
-                        reqPower = (motorMrms * Reduction.Results.RedSpeed[0]) / 9.549296f / 1000;
+                        reqPower = (motorMrms * Reduction.Results.RedSpeed[0]) / Utility.THIRTYBYPI / 1000;
 
                         double PN;
 

@@ -133,8 +133,8 @@ namespace DRAVEVIO.MCSize.Config
 			{
 				// Opposing torque is r*(F + mu*m*g) with g = 9.81. Q2 is its mirror for the
 				// reverse direction, so Mopp always equals the same magnitude.
-				this.Results.MoppQ1 = 1 * (this.mechanicsRequirements.ConversionDia/2) * (this.mechanicsRequirements.OpposingForce + (this.mechanicsRequirements.CoefficientFriction * this.mechanicsRequirements.LoadMass * 9.81f)) ;
-				this.Results.MoppQ2 = -1 * (this.mechanicsRequirements.ConversionDia/2) * (this.mechanicsRequirements.OpposingForce + (this.mechanicsRequirements.CoefficientFriction * this.mechanicsRequirements.LoadMass * 9.81f)) ; 
+				this.Results.MoppQ1 = 1 * (this.mechanicsRequirements.ConversionDia/2) * (this.mechanicsRequirements.OpposingForce + (this.mechanicsRequirements.CoefficientFriction * this.mechanicsRequirements.LoadMass * Utility.GRAVITY)) ;
+				this.Results.MoppQ2 = -1 * (this.mechanicsRequirements.ConversionDia/2) * (this.mechanicsRequirements.OpposingForce + (this.mechanicsRequirements.CoefficientFriction * this.mechanicsRequirements.LoadMass * Utility.GRAVITY)) ; 
 				this.Results.Mopp = Utility.Max(Math.Abs(this.Results.MoppQ1), Math.Abs(this.Results.MoppQ2));
 				return ReturnType.SUCCESS;
 			}

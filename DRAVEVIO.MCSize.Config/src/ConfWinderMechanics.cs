@@ -307,7 +307,7 @@ namespace DRAVEVIO.MCSize.Config
 						// RMS division by total time. 9.549296 converts rad/s to rpm (60/2pi).
 						m_rms_sq += (float)Math.Pow(m[j], 2)*0.1f;
 
-						rms_speed_sq += (float) Math.Pow(omega[j] * 9.549296f, 2) * 0.1f;					
+						rms_speed_sq += (float) Math.Pow(omega[j] * Utility.THIRTYBYPI, 2) * 0.1f;					
 						if (this.Results.MaxSpeedUI < omega[j])
 						{
 							this.Results.MaxSpeedUI = omega[j];
@@ -338,7 +338,7 @@ namespace DRAVEVIO.MCSize.Config
 						this.Results.RmsSpeedUI = 0;
 					else
 						this.Results.RmsSpeedUI = (float) Math.Sqrt(rms_speed_sq/this.Motion.Results.TotalTime);
-					this.Results.MaxSpeedUI = this.Results.MaxSpeedUI * 9.549296f;
+					this.Results.MaxSpeedUI = this.Results.MaxSpeedUI * Utility.THIRTYBYPI;
 
 					if (Curve_Power == 1)
 					{

@@ -27,7 +27,7 @@ namespace DRAVEVIO.MCSize.Globals
 		public const int SIXTY = 60;
         public const int THOUSAND = 1000;        
         public const int ONEEIGHTY = 180;
-		public const float THIRTYBYPI = (float)((double)(60d/(double)(TWO * Math.PI))) ;
+		public const float THIRTYBYPI = (float)(60d / (TWO * Math.PI));
 		public const float FASTESTLEVEL = 1e-3f;
 		public const float WINDERINTERVAL = 0.1f;
 		public static int NUM_POINTS_PER_S_CURVE = 20;
