@@ -1,5 +1,4 @@
 using System;
-using AppConfig = System.Configuration.ConfigurationSettings;
 
 namespace DRAVEVIO.MCSize.Config
 {

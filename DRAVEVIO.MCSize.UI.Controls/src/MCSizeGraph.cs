@@ -354,8 +354,7 @@ namespace DRAVEVIO.MCSize.UI.Controls
              *      Therefore Axis, Offset, and Peak listing, all don't match. 
              *      Added to avoid issues in case of >88.738, and <88.75 issues. 
              *      
-             *  Worked perfectly fine for Issue:
-             *  0000497: Granular Graph axis calculations against Technical Guide
+             *  Checked against the granular graph axis calculations of the technical guide.
             */
 
             chartControl.ChartAreas[0].AxisY2.LabelStyle.Format = "F2";
