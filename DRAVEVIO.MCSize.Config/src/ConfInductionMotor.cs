@@ -661,10 +661,6 @@ namespace DRAVEVIO.MCSize.Config
                     if (this.backgrogundWorker.IsBusy)
                     {
                         this.backgrogundWorker.CancelAsync();
-                        while (this.backgrogundWorker.IsBusy)
-                        {
-                            Application.DoEvents();
-                        }
                     }
 
                     this.backgrogundWorker.RunWorkerAsync();
