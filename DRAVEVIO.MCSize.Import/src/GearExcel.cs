@@ -114,11 +114,6 @@ namespace DRAVEVIO.MCSize.Import
 		private ReturnType OpenExcelFile(string filename)
 		{
 			#region implementation
-			if(excelApp == null)
-			{
-				excelApp = new Excel.ApplicationClass();
-				excelApp.Visible = false;
-			}
 			// Opened read-only; the workbook is never written by this class.
 			workBoox	=	excelApp.Workbooks.Open(filename,0,true,5,"","",true,Excel.XlPlatform.xlWindows,"",true,false,0,true);
 			if(workBoox == null)
