@@ -27,6 +27,7 @@ namespace DRAVEVIO.MCSize.Data
 		private PerDerating perTrafoDerating;
 		private PerDerating perMCSDDerating;
 		private PerGeneral perGeneral;
+		private PerGeneral perTrafoGeneral;
 		private PerTrafo2winding perTrafo2winding;
 		private PerTrafoIEEE perTrafoIEEE;
 		private PerPowerLossConst perPowerLossConst;
@@ -100,6 +101,11 @@ namespace DRAVEVIO.MCSize.Data
 		internal PerGeneral PersistentGeneral
 		{
 		    get { return perGeneral; }
+		}
+
+		internal PerGeneral PersistentTrafoGeneral
+		{
+		    get { return perTrafoGeneral; }
 		}
 
 		internal PerTrafo2winding PersistentTrafo2winding
@@ -220,6 +226,9 @@ namespace DRAVEVIO.MCSize.Data
  
 			perGeneral = new PerGeneral();
 			perGeneral.ThePersistent = this;
+
+			perTrafoGeneral = new PerGeneral();
+			perTrafoGeneral.ThePersistent = this;
 
 			perTrafo2winding = new PerTrafo2winding();
 			perTrafo2winding.ThePersistent = this;

@@ -9,7 +9,6 @@ namespace DRAVEVIO.MCSize.Data
 	public class PersistentData
 	{
 		private Persistent thePersistent;
-		private Persistent theTrafoPersistent;
 
 		public PersistentData()
 		{
@@ -49,15 +48,10 @@ namespace DRAVEVIO.MCSize.Data
 		public HashList TrafoGeneral()
 		{
 			// This uses its own loader, so it is cached separately from MCSDGeneral.
-			if(theTrafoPersistent is null)
-			{
-				theTrafoPersistent = new Persistent();
-				theTrafoPersistent.Init();
-			}
-			if(theTrafoPersistent.PersistentGeneral.ColGeneral is null) 
-				theTrafoPersistent.PersistentGeneral.Load("Trafo");
+			if(thePersistent.PersistentTrafoGeneral.ColGeneral is null) 
+				thePersistent.PersistentTrafoGeneral.Load("Trafo");
 
-			return theTrafoPersistent.PersistentGeneral.ColGeneral;
+			return thePersistent.PersistentTrafoGeneral.ColGeneral;
 		}
 
 		/// <summary>
