@@ -79,6 +79,18 @@ namespace DRAVEVIO.MCSize.Tests
 			fx.Answer = DialogResult.Yes;
 			fx.Engine.SaveProject(file);
 			Assert.Equal(ReturnType.AllOK, fx.Engine.OpenProject(file));
+
+			// So does Cancel after a new phase shift of the regenerative example's supply.
+			Assert.Equal(ReturnType.AllOK, fx.Engine.OpenProject(Path.Combine(folder, "Regenerative drive rotating table.mdd")));
+			Assert.Equal(ReturnType.AllOK, fx.Engine.SetUnitPar("SU2", "LoadProfile", AppFixture.Cell("0.5")));
+			fx.Answer = DialogResult.Cancel;
+			Assert.Equal(ReturnType.Failure, fx.Engine.ProjAction("Confirm", "", "SU2", ref none));
+			fx.Answer = DialogResult.Yes;
+			fx.Engine.SaveProject(file);
+			XmlDocument saved = new XmlDocument();
+			using (XmlReader reader = XmlReader.Create(file, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore }))
+				saved.Load(reader);
+			Assert.Equal("0", ((XmlElement)saved.SelectSingleNode("//Unit[@ID='SU2']/Parameter[@Name='LoadProfile']/ParamItem")).GetAttribute("PhaseShift"));
 			File.Delete(file);
 		}
 
@@ -117,6 +129,14 @@ namespace DRAVEVIO.MCSize.Tests
 			// The load type is set after the dialog has closed, on the UI thread.
 			fx.Ui.WaitFor(() => AppFixture.Par(fx.AppProject, "SU2", "LoadType") == "1");
 			Assert.Equal("1", AppFixture.Par(fx.AppProject, "SU2", "LoadType"));
+			// The profile dialog opened again and cancelled, twice, keeps the profile.
+			for (int i = 0; i < 2; i++)
+			{
+				dialog = fx.Open(AppFixture.Command(main, "Motion Profile").PerformClick, "InverterProfile");
+				fx.Ui.Run(() => ((Button)dialog().Controls.Find("btnCancel", true).Single()).PerformClick());
+				Assert.True(fx.Ui.WaitFor(() => dialog() == null), "the profile dialog did not close");
+			}
+			Assert.Equal("1", fx.Ui.Run(() => AppFixture.Par(fx.AppProject, "SU2", "LoadType")));
 
 			MenuItem dimensionAll = AppFixture.Command(main, "Dimension All");
 			fx.Ui.Run(() => AppFixture.Click(tree, tree.Nodes[0]));

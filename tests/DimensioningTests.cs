@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using DRAVEVIO.MCSize.Globals;
 using Xunit;
@@ -93,6 +94,26 @@ namespace DRAVEVIO.MCSize.Tests
 			Assert.Equal(ReturnType.AllOK, fx.Engine.SetUnitPar("MN6", "SegmentData", profile));
 			string errors;
 			Assert.True(dimension(out errors) == ReturnType.Success, errors);
+		}
+
+		[Fact]
+		public void AMotorTemperatureBetweenTwoTabulatedPointsIsDeratedByInterpolation()
+		{
+			// The motor derating table gives 1.0 at 40 °C and 0.96 at 45 °C: 42 °C derates by 0.984.
+			// The margin of the motor's continuous torque over the RMS torque (% in the result grid).
+			Func<double> rmsMargin = () =>
+			{
+				string errors;
+				string[,] grid;
+				Assert.Equal(ReturnType.Success, dimension(out errors));
+				fx.Engine.GetUnitGridResult("MO3", "ResultGrid", out grid);
+				Assert.Equal("n rms", grid[1, 0]);
+				return 1 + double.Parse(grid[1, 3].TrimEnd(' ', '%')) / 100;
+			};
+			fx.NewEngineProject(ProductType.MCSD);
+			double atForty = rmsMargin();
+			Assert.Equal(ReturnType.AllOK, fx.Engine.SetUnitPar("GL0", "TemperatureMotor", AppFixture.Cell("42")));
+			Assert.Equal(0.984, rmsMargin() / atForty, 2);
 		}
 
 		[Fact]

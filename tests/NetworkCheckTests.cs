@@ -87,6 +87,17 @@ namespace DRAVEVIO.MCSize.Tests
 			XmlDocument weak = simulate();
 			Assert.True(value(weak, string.Format(thd, "IEEECalcVoltage")) > value(weak, string.Format(thd, "IEEELimitVoltage")),
 				"voltage distortion " + value(weak, string.Format(thd, "IEEECalcVoltage")) + " within the limit");
+
+			// With no primary voltage the drive's simulation fails: an error, and its parameters back.
+			string[,] parameters = null;
+			fx.Engine.ProjAction("Harmonics", "GetDefaults", "TR1", ref parameters);
+			XmlDocument input = new XmlDocument();
+			input.LoadXml(parameters[0, 0]);
+			((XmlElement)input.SelectSingleNode("//Parameter[@Name='PrimVolt']")).SetAttribute("Value", "0");
+			parameters[0, 0] = input.OuterXml;
+			Assert.NotEqual(ReturnType.SUCCESS, fx.Engine.ProjAction("Harmonics", "Simulate", "TR1", ref parameters));
+			input.LoadXml(parameters[0, 0]);
+			Assert.Equal("NetworkCheckParams", input.DocumentElement.Name);
 		}
 
 		[Fact]

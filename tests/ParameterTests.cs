@@ -68,6 +68,9 @@ namespace DRAVEVIO.MCSize.Tests
 				if (typeItems[i, 0] != "Default")
 					Assert.Equal((MechanicsType)int.Parse(typeItems[i, 1]), (MechanicsType)Enum.Parse(typeof(MechanicsType), typeItems[i, 0]));
 			}
+
+			// An engine that has not loaded its parameter library answers with an error.
+			Assert.Equal(ReturnType.Error, new Designer().QueryParameter("Requirements", NodeType.Motor, "", new Hashtable()));
 		}
 
 		[Fact]

@@ -211,15 +211,16 @@ namespace DRAVEVIO.MCSize.Config
             }
             bool altFound = found;
             found = false;
-            // Point1 is not reset, so the temperature search may start from the last entry seen by
-            // the altitude search.
+            // As for the altitude, points after the first are interpolated from the previous
+            // temperature entry of the same item.
+            Point1 = null;
             foreach (Derating dpPoint2 in colDerating.AllValues)
             {
                 if (dpPoint2.DeratingType.Equals("Temperature") && dpPoint2.Item.Equals(prodType) && dpPoint2.Point >= temp)
                 {
                     Y = dpPoint2.Value;
                     X = dpPoint2.Point;
-                    if (X > 1000)
+                    if (Point1 != null)
                     {
                         Y1 = Point1.Value;
                         X1 = Point1.Point;
@@ -231,7 +232,8 @@ namespace DRAVEVIO.MCSize.Config
                     found = true;
                     break;
                 }
-                Point1 = dpPoint2;
+                if (dpPoint2.DeratingType.Equals("Temperature") && dpPoint2.Item.Equals(prodType))
+                    Point1 = dpPoint2;
             }
 
             // The error is reported when either search fails to

@@ -426,7 +426,7 @@ namespace DRAVEVIO.MCSize.Config
 			{
 				VterminalSec = float.Parse(isuSec.HarmonicsResults[0,4]);
 			}
-			Urms = float.Parse(dcPrim.HarmonicsResults[0,2]) + float.Parse(acPrim.HarmonicsResults[0,2]) + float.Parse(isuSec.HarmonicsResults[0,2]);
+			Urms = float.Parse(dcPrim.HarmonicsResults[0,2]) + float.Parse(acPrim.HarmonicsResults[0,2]) + float.Parse(isuPrim.HarmonicsResults[0,2]);
 			UrmsSec = float.Parse(dcSec.HarmonicsResults[0,2]) + float.Parse(acSec.HarmonicsResults[0,2]) + float.Parse(isuSec.HarmonicsResults[0,2]);
 			// sin φ = sqrt(1 − cos²φ), taken from the secondary cos φ of each filter type.
 			// Example: cos φ 0.8 gives sin φ 0.6.
@@ -1193,7 +1193,7 @@ namespace DRAVEVIO.MCSize.Config
 						}
 						else 
 						{
-							rv = ReturnType.OK;
+							rv = ReturnType.Value_Error;
 							return rv;
 						}
 					}
@@ -1208,7 +1208,7 @@ namespace DRAVEVIO.MCSize.Config
 						}
 						else
 						{
-							rv = ReturnType.OK;
+							rv = ReturnType.Value_Error;
 							return rv;
 						}
 					}
@@ -1223,7 +1223,7 @@ namespace DRAVEVIO.MCSize.Config
 						}
 						else
 						{
-							rv = ReturnType.OK;
+							rv = ReturnType.Value_Error;
 							return rv;
 						}
 					}
@@ -1510,13 +1510,13 @@ namespace DRAVEVIO.MCSize.Config
 						// inverters times the number of supplies.
 						if(CalcGenPower() > 0)
 						{
-							// Each matching inverter adds the same total. With three AC-filter
-							// inverters and net power 200, the result is 600.
-							powerChoke = powerChoke + (CalcMotPower()- CalcGenPower());
+							// The net power is taken once, however many inverters have this
+							// filter type.
+							powerChoke = (CalcMotPower()- CalcGenPower());
 						}
 						else
 						{
-							powerChoke = powerChoke + (CalcMotPower()+ CalcGenPower());
+							powerChoke = (CalcMotPower()+ CalcGenPower());
 						}
 					}
 				}

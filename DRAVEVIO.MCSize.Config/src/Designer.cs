@@ -973,10 +973,10 @@ namespace DRAVEVIO.MCSize.Config
 			Hashtable ht)
 		{
 			Object oParameter;
-			oParameter = Activator.CreateInstance(localeParameter);
 
 			try
 			{
+				oParameter = Activator.CreateInstance(localeParameter);
 				switch(parGroup)
 				{
 					case "Requirements":

@@ -10,8 +10,7 @@ using DRAVEVIO.MCSize.Globals;
 namespace DRAVEVIO.MCSize.Data
 {    
     /// <summary>
-    /// The Serializable attribute is not inherited. HarmonicData has to be serializable too, or
-    /// serializing this object throws.
+    /// The Serializable attribute is not inherited, so HarmonicData carries it too.
     /// </summary>
     [Serializable()]
     public class TrafoIHarmonics: HarmonicData

@@ -1,5 +1,6 @@
 namespace DRAVEVIO.MCSize.Globals
 {
+	[System.Serializable]
 	public class HarmonicData
 	{
 		public int Fn

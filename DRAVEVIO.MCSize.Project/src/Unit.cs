@@ -544,7 +544,7 @@ namespace DRAVEVIO.MCSize.Project
 									else if( pp.Dep1 == "ProdTypes")
 										temp = prodCode.ToString();
 									else
-										temp = this.GetDepUnitValue(pp.DepUnit1,pp.Dep1).ToString();
+										temp = Convert.ToString(this.GetDepUnitValue(pp.DepUnit1,pp.Dep1));
 									// A MotorVoltage that depends on Network Frequency falls back
 									// to the transformer's default Frequency when no network value
 									// is found.
@@ -565,11 +565,11 @@ namespace DRAVEVIO.MCSize.Project
 									else if(pp.Dep2 == "Cooling" && pp.Name == "SwitchFreq" && guiid.Substring(0,2).Equals("IN"))
 										dep1 = "0";
 									else
-										dep1 = this.GetDepUnitValue(pp.DepUnit2,pp.Dep2).ToString();
+										dep1 = Convert.ToString(this.GetDepUnitValue(pp.DepUnit2,pp.Dep2));
 								}
 								if(pp.Dep3 != "")
 								{
-									if(pp.Dep3 != "ProdTypes")
+									if(pp.DepUnit3 == "" && pp.Dep3 != "ProdTypes")
 									{
 										tmpProdParam = (ProdParam) this.TypeOfUnit.Parameters[pp.Dep3];
 										dep2 = tmpProdParam.DefaultValue;
@@ -577,7 +577,7 @@ namespace DRAVEVIO.MCSize.Project
 									else if( pp.Dep3 == "ProdTypes")
 										dep2 = prodCode.ToString();
 									else
-										dep2 = this.GetDepUnitValue(pp.DepUnit3,pp.Dep3).ToString();
+										dep2 = Convert.ToString(this.GetDepUnitValue(pp.DepUnit3,pp.Dep3));
 								}
 								pp.GetDefaultValue(temp,dep1,dep2);
 								foreach(ParItem pi in pp.Items)
@@ -889,18 +889,18 @@ namespace DRAVEVIO.MCSize.Project
 								if(si.InvID.Equals(id))
 								{
 									// When no item has a matching InvID, parItem keeps its last
-									// value (the first item at the start), so that item's phase
-									// shift is overwritten.
+									// value (the first item at the start); the new item takes
+									// that item's cycle time, under this inverter's ID.
 									parItem = si;
 									break;
 								}
 							}
 							if(float.Parse(objValue[i,0]) != parItem.PhaseShift)
 								otherChanged = true;
-							// newParamItem is the same object as the existing item, so the new
-							// phase shift is written into the stored list before the state checks
-							// below run.
-							newParamItem = parItem;
+							// A copy, so the stored list keeps the old phase shift until the
+							// state checks below replace it.
+							newParamItem = parItem.Clone();
+							newParamItem.InvID = id;
 							newParamItem.PhaseShift = float.Parse(objValue[i,0]);
 							itemCol.Add(newParamItem);
 						}
@@ -1800,10 +1800,13 @@ namespace DRAVEVIO.MCSize.Project
 							}
 							else
 							{
-								// Unlike the walk up the fathers, children are reset here even
-								// when locked, and no ResetComputation is sent.
-								tmpUnit.DimState = State.Idle;
-								conf.ConfigProjInterface.PIRaiseAction("DimState","","");
+								// As in the walk up the fathers, a locked child is left as it is;
+								// unlike there, no ResetComputation is sent.
+								if(!tmpUnit.LockedUnit)
+								{
+									tmpUnit.DimState = State.Idle;
+									conf.ConfigProjInterface.PIRaiseAction("DimState","","");
+								}
 							}
 						}
 					}

@@ -160,9 +160,9 @@ namespace DRAVEVIO.MCSize.Project
 				}
 				else if (this.Name.Equals("LoadCycle"))
 				{
-					// For "LoadCycle" the copy shares this same ArrayList. Adding, removing or
-					// editing segments through either parameter affects both.
-					u.Items=this.Items;
+					// For "LoadCycle" the copy gets its own list; the FloatPoint items are
+					// values, so it shares nothing with this parameter.
+					u.Items=new ArrayList(this.Items);
 
 				}
 			else

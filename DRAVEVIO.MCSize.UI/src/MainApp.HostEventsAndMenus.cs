@@ -797,7 +797,7 @@ namespace DRAVEVIO.MCSize.UI
 
             // invSegmentData is sized only once, from the first supply data seen, with every user
             // current set to "0". Column 1 holds the per-segment current that the user entered.
-            if (invSegmentData == null)
+            if (invSegmentData == null && supplyData != null)
             {
                 invSegmentData = new string[supplyData.GetLength(0), 6];
                 for (count = 0; count < supplyData.GetLength(0); count++)
@@ -963,7 +963,8 @@ namespace DRAVEVIO.MCSize.UI
                         {
                             // A cancelled dialog restores the previous selection. loadIndex 2
                             // matches neither branch below, so the combo and panels stay
-                            // unchanged, but LoadType is still written back as "1".
+                            // unchanged, LoadType is written back as "1", and pdc stays the
+                            // previous type.
                             loadIndex = 2; // to change the selectedindex to previously pdc.
                             pValue[0, 0] = "1";
                         }
@@ -1037,7 +1038,7 @@ namespace DRAVEVIO.MCSize.UI
                     grdSuppData.Visible = true;
                     pnlSupplyData.Visible = false;
                 }
-                isPrevPdc = false;
+                isPrevPdc = (loadIndex == 2);
             }
             ProjectBridge.ProjectInterface.SetUnitPar(unitId, "LoadType", pValue);
         }

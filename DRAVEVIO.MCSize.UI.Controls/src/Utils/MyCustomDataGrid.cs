@@ -167,13 +167,13 @@ namespace DRAVEVIO.MCSize.UI.Controls.Utils
 		private void comboBox_Leave(object sender, EventArgs e)
 		{
 			// SelectedItem is expected to be a DataRowView; with no selection this cast returns
-			// null.
+			// null, and the cell keeps its value.
 			DataRowView drv = ((DataRowView) comboBox.SelectedItem) ;
-			string s = (string)(drv.Row[comboBox.DisplayMember]);
 
             try
             {
-                SetColumnValueAtRow(cm, iCurrentRow, s);
+                if (drv != null)
+                    SetColumnValueAtRow(cm, iCurrentRow, (string)(drv.Row[comboBox.DisplayMember]));
             }
             catch (Exception)
             { }
@@ -415,11 +415,11 @@ namespace DRAVEVIO.MCSize.UI.Controls.Utils
 			string instantText, bool cellIsVisible)
 		{
             // If a typed value is still pending when another cell is entered, the host is told
-            // before the base Edit moves the textbox. The row is taken as the one above, or 0 for
-            // the first row. Mono calls Edit once more for the cell just edited; that is no move.
+            // before the base Edit moves the textbox, with the row the edit began in. Mono calls
+            // Edit once more for the cell just edited; that is no move.
             if (isTextEdit && rowNum != iCurrentRow)
             {
-                int rowId = rowNum == 0 ? rowNum : (rowNum - 1);
+                int rowId = rowEdit;
                 TextBoxChanged(txtBoxEdit, this.DataGridTableStyle.DataGrid[rowId, 3].ToString(), (txtBoxEdit as TextBox).Text);                
                 isTextEdit = false;
             }
@@ -512,9 +512,10 @@ namespace DRAVEVIO.MCSize.UI.Controls.Utils
 		/// </summary>
 		private void comboBox_Leave(object sender, EventArgs e)
 		{            
+            // With no selection (the cell's text matches no item) the cell keeps its value.
             DataRowView drv = ((DataRowView)comboBox.SelectedItem);
-            string s = (string)(drv.Row[comboBox.DisplayMember]);
-            SetColumnValueAtRow(cm, iCurrentRow, s);
+            if (drv != null)
+                SetColumnValueAtRow(cm, iCurrentRow, (string)(drv.Row[comboBox.DisplayMember]));
             
 			this.Invalidate();
 			comboBox.Hide();
