@@ -169,14 +169,17 @@ namespace DRAVEVIO.MCSize.UI.Controls.Utils
 			// SelectedItem is expected to be a DataRowView; with no selection this cast returns
 			// null, and the cell keeps its value.
 			DataRowView drv = ((DataRowView) comboBox.SelectedItem) ;
+			if (drv != null)
+			{
+				string s = (string)(drv.Row[comboBox.DisplayMember]);
 
-            try
-            {
-                if (drv != null)
-                    SetColumnValueAtRow(cm, iCurrentRow, (string)(drv.Row[comboBox.DisplayMember]));
-            }
-            catch (Exception)
-            { }
+				try
+				{
+					SetColumnValueAtRow(cm, iCurrentRow, s);
+				}
+				catch (Exception)
+				{ }
+			}
             this.Invalidate();
 			comboBox.Hide();
 			// Removes the scroll handler that Edit added, so each edit adds one handler and
@@ -515,7 +518,10 @@ namespace DRAVEVIO.MCSize.UI.Controls.Utils
             // With no selection (the cell's text matches no item) the cell keeps its value.
             DataRowView drv = ((DataRowView)comboBox.SelectedItem);
             if (drv != null)
-                SetColumnValueAtRow(cm, iCurrentRow, (string)(drv.Row[comboBox.DisplayMember]));
+            {
+                string s = (string)(drv.Row[comboBox.DisplayMember]);
+                SetColumnValueAtRow(cm, iCurrentRow, s);
+            }
             
 			this.Invalidate();
 			comboBox.Hide();
