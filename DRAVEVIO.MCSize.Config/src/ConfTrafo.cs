@@ -214,8 +214,7 @@ namespace DRAVEVIO.MCSize.Config
 							if(confInverter.UnitLoad.Capacitance2 > 0)
 							{
 								// The second ISU capacitance is also gathered as a sum of
-								// reciprocals, but unlike the inductances it is never inverted
-								// afterwards.
+								// reciprocals and, like the inductances, inverted afterwards.
 								defaultParams.CacISUFilter = (1/confInverter.UnitLoad.Capacitance2) + defaultParams.CacISUFilter;
 							}
 						}
@@ -243,6 +242,10 @@ namespace DRAVEVIO.MCSize.Config
 				if(defaultParams.L2ISUFilter != 0)
 				{
 					defaultParams.L2ISUFilter = 1/ defaultParams.L2ISUFilter;
+				}
+				if(defaultParams.CacISUFilter != 0)
+				{
+					defaultParams.CacISUFilter = 1/ defaultParams.CacISUFilter;
 				}
 				defaultParams.PdcDCFilter = GetPowChokeType(FilterType.ABBDSZ_DCFILTER);
 				defaultParams.PdcACFilter = GetPowChokeType(FilterType.ABBDSZ_ACFILTER);
@@ -1385,9 +1388,9 @@ namespace DRAVEVIO.MCSize.Config
 			CalcLoadPower = Convert.ToSingle(Math.Round((motSnSupplies + genSnSupplies), 2));
 
 			// A stored input of 0 means the user gave no value. The computed load is then copied
-			// into the input, and userPowers is cleared. From then on the input is non-zero, so
-			// the next call takes the else branch.
-			if(this.Requirements.TrafoSnLoadInput == 0)
+			// into the input, and userPowers is cleared. Until the user gives a value, each call
+			// copies the load again, so the copy never stands in for a user value.
+			if(this.Requirements.TrafoSnLoadInput == 0 || !this.userPowers)
 			{
 				this.Requirements.TrafoSnLoadInput = this.CalcLoadPower;
 				this.userPowers = false;
