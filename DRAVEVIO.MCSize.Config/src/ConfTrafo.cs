@@ -1508,19 +1508,18 @@ namespace DRAVEVIO.MCSize.Config
 				{
 					if(confInverter.UnitLoad.FilterTypeEnum == filterType)
 					{
-						// CalcMotPower and CalcGenPower walk all supplies again on every call, and
-						// this runs once per matching inverter. The cost grows with the number of
-						// inverters times the number of supplies.
+						// CalcMotPower and CalcGenPower walk all supplies. The net power is
+						// taken once, at the first inverter with this filter type, however many
+						// have it.
 						if(CalcGenPower() > 0)
 						{
-							// The net power is taken once, however many inverters have this
-							// filter type.
 							powerChoke = (CalcMotPower()- CalcGenPower());
 						}
 						else
 						{
 							powerChoke = (CalcMotPower()+ CalcGenPower());
 						}
+						return powerChoke;
 					}
 				}
 			}
