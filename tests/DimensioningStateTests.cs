@@ -29,13 +29,20 @@ namespace DRAVEVIO.MCSize.Tests
 			return Enumerable.Range(0, tree.GetLength(0)).Select(i => tree[i, 3] + " " + tree[i, 1]).ToArray();
 		}
 
+		/// <summary>The saved project file.</summary>
+		private static XmlDocument saved(string file)
+		{
+			XmlDocument document = new XmlDocument();
+			using (XmlReader reader = XmlReader.Create(file, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore }))
+				document.Load(reader);
+			return document;
+		}
+
 		/// <summary>The transformer's request parameters as the file holds them.</summary>
 		private static string savedRequest(string file)
 		{
-			XmlDocument saved = new XmlDocument();
-			using (XmlReader reader = XmlReader.Create(file, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore }))
-				saved.Load(reader);
-			Func<string, string> par = name => ((XmlElement)saved.SelectSingleNode("//Unit[@ID='TR1']/Parameter[@Name='" + name + "']")).GetAttribute("Value");
+			XmlDocument document = saved(file);
+			Func<string, string> par = name => ((XmlElement)document.SelectSingleNode("//Unit[@ID='TR1']/Parameter[@Name='" + name + "']")).GetAttribute("Value");
 			return par("ReqSelection") + " " + par("ReqTypeDes");
 		}
 
@@ -87,10 +94,7 @@ namespace DRAVEVIO.MCSize.Tests
 			Assert.Equal(ReturnType.Failure, fx.Engine.ProjAction("Confirm", "", "SU2", ref none));
 			fx.Answer = DialogResult.Yes;
 			fx.Engine.SaveProject(file);
-			XmlDocument saved = new XmlDocument();
-			using (XmlReader reader = XmlReader.Create(file, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore }))
-				saved.Load(reader);
-			Assert.Equal("0", ((XmlElement)saved.SelectSingleNode("//Unit[@ID='SU2']/Parameter[@Name='LoadProfile']/ParamItem")).GetAttribute("PhaseShift"));
+			Assert.Equal("0", ((XmlElement)saved(file).SelectSingleNode("//Unit[@ID='SU2']/Parameter[@Name='LoadProfile']/ParamItem")).GetAttribute("PhaseShift"));
 			File.Delete(file);
 		}
 
